@@ -1,0 +1,121 @@
+using System;
+using System.Configuration;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using System.IO;
+
+public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
+{
+    cylatro.Operation op = new cylatro.Operation();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            //用session判断是否有此权限
+            if (Session["aID"] == null)
+            {
+                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../'</script>");
+                return;
+            }
+
+            if (!op.CheckLimit(this.Session["aID"].ToString(), 14))
+            {
+                Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
+            }
+        }
+
+    }
+
+    protected void lbtn_daochu_Click(object sender, EventArgs e)
+    {
+        // Exporting needs permission 16, separate from the query permission 14 checked on first
+        // load.
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            return;
+        }
+        else if (!op.CheckLimit(this.Session["aID"].ToString(), 16))
+        {
+            Response.Write("<script>alert('您没有数据导出权限！');parent.mainFrame.history.go(-1);</script>");
+            return;
+        }
+
+        try
+        {
+            string str = System.Configuration.ConfigurationManager.ConnectionStrings["conStr"].ConnectionString.ToString();
+            //解密处理
+            str = cylatro.StringFormat.Decrypting(str).ToLower();
+
+            string[] separwww = { "user id=" };
+            string[] separwwwD = { "password=" };
+            string[] separ = { "initial catalog=" };
+            // Each value is the text after its key up to the next ';', e.g. "initial
+            // catalog=db1;user id=u1" gives "db1". A missing key throws and ends in the
+            // export-failure message.
+            string dbname = str.Split(separ, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string dbpwd = str.Split(separwwwD, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string Path = Server.MapPath("upload");
+            string dbuser = str.Split(separwww, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            op.DataBaseOut(ddl_search.Text.Trim(), txt_search.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(), sDate.Value.Trim(), eDate.Value.Trim(), Path, dbname,dbuser, dbpwd);
+
+            //开始导出  路径固定
+            string strPath = Path + "\\BeiAn.xls";
+            // DataBaseOut writes into the upload folder under the fixed name BeiAn.xls, so each
+            // export replaces the previous file.
+            DownLoad(strPath);
+            // DownLoad catches its own errors, so this log entry is written even if sending the
+            // file failed.
+            op.InsertOperate("添加", "数据导出", "备案信息", this.Session["aID"].ToString(), this.Session["aName"].ToString());
+        }
+        catch
+        {
+            cylatro.WebMessageBox.Show("注意：数据导出失败！");
+        }
+
+    }
+    /// <summary>
+    /// 跳转备案信息添加界面
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    protected void lbtn_goto_Click(object sender, EventArgs e)
+    {
+        Response.Redirect("AddBeiAn.aspx");
+    }
+    private void DownLoad(string path)
+    {
+        try
+        {
+            FileInfo fileInfo = new FileInfo(path);
+            Response.Clear();
+            Response.ClearHeaders();
+            Response.Buffer = false;
+            Response.ContentType = "application/octet-stream";
+            // The name is URL-encoded as UTF-8 so non-ASCII names survive in the header.
+            Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileInfo.Name, System.Text.Encoding.UTF8) + ";charset=GB2312");
+            Response.AppendHeader("Content-Length", fileInfo.Length.ToString());
+            Response.WriteFile(fileInfo.FullName);
+            Response.Flush();
+        }
+        catch
+        {
+
+        }
+    }
+    protected void btn_quanxian_Click(object sender, EventArgs e)
+    {
+        // These texts must match dropdown item values to restore the unfiltered defaults.
+        ddl_search.Text = "不限";
+        this.txt_search.Text = "";
+        ddl_bState.Text = "备案状态";
+        ddl_wsState.Text = "网站状态";
+        this.sDate.Value = "";
+        this.eDate.Value = "";
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class Session : System.Web.UI.Page 
+{
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        try
+        {
+            // No aID in session means the visitor is not logged in.
+            if (Session["aID"] == null)
+            {
+                Response.Write("{success:false,msg:'你还未登录'}");
+            }
+            else
+            {
+                // On success, msg carries the aID itself rather than a message.
+                Response.Write("{success:true,msg:'" + Session["aID"].ToString() + "'}");
+            }
+
+        }
+        catch (Exception ex)
+        {
+            Response.Write("{success:false,msg:'" + ex.Message + "'}");
+        }
+    }
+}
