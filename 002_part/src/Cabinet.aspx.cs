@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 public partial class Cabinet : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     /// <summary>
     /// With 1, numi % numrow is always 0, so every slot gets a row of its own.
     /// </summary>
@@ -97,7 +97,7 @@ public partial class Cabinet : System.Web.UI.Page
         }
         catch (Exception)
         {
-            jtl.WebMessageBox.Show("您查询的目标暂无数据!");
+            cylatro.WebMessageBox.Show("您查询的目标暂无数据!");
             return;
         }
     }

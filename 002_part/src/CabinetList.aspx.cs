@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 public partial class cabinetAdmin_CabinetList : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     /// <summary>
     /// Ten cabinets per table row.
     /// </summary>

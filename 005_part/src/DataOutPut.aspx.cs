@@ -18,7 +18,7 @@ public partial class SystemAdmin_DataOutPut : Page
 {
     #region
 
-    private jtl.Operation op = new jtl.Operation();
+    private cylatro.Operation op = new cylatro.Operation();
 
     #endregion
 
@@ -106,7 +106,7 @@ public partial class SystemAdmin_DataOutPut : Page
                 string alFilePath = outPath + "\\" + ddl_table.Text.Trim() + ".xls";
                 if (!IsInFolder(outPath, alFilePath))
                 {
-                    jtl.WebMessageBox.Show("注意：数据导出失败！");
+                    cylatro.WebMessageBox.Show("注意：数据导出失败！");
                     return;
                 }
                 op.DataOutput(ddl_table.Text.Trim(), outPath, databaseName ,txt_uID.Text.Trim(), txt_pwd.Text.Trim());
@@ -116,12 +116,12 @@ public partial class SystemAdmin_DataOutPut : Page
             }
             else
             {
-                jtl.WebMessageBox.Show("注意：数据导出失败！用户名或密码错误！");
+                cylatro.WebMessageBox.Show("注意：数据导出失败！用户名或密码错误！");
             }
         }
         catch
         {
-            jtl.WebMessageBox.Show("注意：数据导出失败！");
+            cylatro.WebMessageBox.Show("注意：数据导出失败！");
         }
     }
 

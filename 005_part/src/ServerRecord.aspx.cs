@@ -15,7 +15,7 @@ public partial class SystemAdmin_ServerRecord : Page
 {
     #region
 
-    private jtl.Operation op = new jtl.Operation();
+    private cylatro.Operation op = new cylatro.Operation();
 
     #endregion
 

@@ -14,7 +14,7 @@ public partial class RecordAdmin_deleteLoginRecord : Page
 {
     #region
 
-    private jtl.Operation op = new jtl.Operation();
+    private cylatro.Operation op = new cylatro.Operation();
 
     #endregion
 
@@ -44,11 +44,11 @@ public partial class RecordAdmin_deleteLoginRecord : Page
         {
             int oID = Convert.ToInt32(Request.QueryString["oID"].ToString());
             op.deleteOperate(oID);
-            jtl.WebMessageBox.Show("删除成功!", "SearchOperate.aspx");
+            cylatro.WebMessageBox.Show("删除成功!", "SearchOperate.aspx");
         }
         else
         {
-            jtl.WebMessageBox.Show("删除失败!");
+            cylatro.WebMessageBox.Show("删除失败!");
         }
     }
 

@@ -17,7 +17,7 @@ public partial class RecordAdmin_orderRecord : Page
 {
     #region
 
-    private jtl.Operation op = new jtl.Operation();
+    private cylatro.Operation op = new cylatro.Operation();
     public string aID = "";
 
     #endregion

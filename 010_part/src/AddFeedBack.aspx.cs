@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 public partial class AddFeedBack : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         string title = Request.Params["feedBack_title"];

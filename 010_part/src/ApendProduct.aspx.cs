@@ -6,7 +6,7 @@ using System.Data;
 
 public partial class Question_ApendProduct : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -45,12 +45,12 @@ public partial class Question_ApendProduct : System.Web.UI.Page
                     /*所有的ip的权限满足所有的时限*/
                     if (s_Product == "IP")
                     {
-                        jtl.WebMessageBox.Show("IP价格已存在，您可以选择修改！");
+                        cylatro.WebMessageBox.Show("IP价格已存在，您可以选择修改！");
                         return;
                     }
                     else if (dt.Rows.Count == 4 && Request.QueryString["apID"] == null)
                     {
-                        jtl.WebMessageBox.Show("当前产品已存在，您可以选择修改！");
+                        cylatro.WebMessageBox.Show("当前产品已存在，您可以选择修改！");
                         return;
                     }
                 }
@@ -58,7 +58,7 @@ public partial class Question_ApendProduct : System.Web.UI.Page
             }
             else
             {
-                jtl.WebMessageBox.Show("新产品的名称不能为空！");
+                cylatro.WebMessageBox.Show("新产品的名称不能为空！");
                 return;
             }
 
@@ -98,12 +98,12 @@ public partial class Question_ApendProduct : System.Web.UI.Page
             {
                 if ((dt5.Rows[i]["proApPrice"].ToString() == s_apPrice) && (dt5.Rows[i]["proApPrimePrice"].ToString() == s_apPrimePrice))
                 {
-                    jtl.WebMessageBox.Show("不能重复添加同一名称，并且价格相同的产品！");
+                    cylatro.WebMessageBox.Show("不能重复添加同一名称，并且价格相同的产品！");
                     return;
                 }
                 else if (dt5.Rows[i]["proTlimit"].ToString() == s_tlimit)
                 {
-                    jtl.WebMessageBox.Show("不能重复添加同一名称，并且期限相同的产品！");
+                    cylatro.WebMessageBox.Show("不能重复添加同一名称，并且期限相同的产品！");
                     return;
                 }
             }
@@ -112,12 +112,12 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         try
         {
             op.insertApendPro(s_Product, s_apPrice, s_apPrimePrice, s_tlimit, Session["aID"].ToString(),Session["aName"].ToString());
-            jtl.WebMessageBox.Show("添加成功！");
+            cylatro.WebMessageBox.Show("添加成功！");
             BDProduct();
         }
         catch (Exception)
         {
-            jtl.WebMessageBox.Show("添加失败！");
+            cylatro.WebMessageBox.Show("添加失败！");
             return;
         }
     }

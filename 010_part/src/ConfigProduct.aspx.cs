@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 public partial class Question_ConfigProduct : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)

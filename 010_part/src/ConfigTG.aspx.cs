@@ -9,7 +9,7 @@ using System.Data;
 //配置ip用这个类
 public partial class Question_ConfigTG : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)

@@ -6,7 +6,7 @@ using System.Data;
 
 public partial class OnlineServer : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         DisplayByGv();

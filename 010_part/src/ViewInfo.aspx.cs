@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 public partial class Question_ViewInfo : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack) 
@@ -128,12 +128,12 @@ public partial class Question_ViewInfo : System.Web.UI.Page
             int i = op.newUserOrder(dp, (string)Session["aID"]);
             if (i == 0)
             {
-                jtl.MsgBox.alert("成功","您已经成功定下此物品!");
+                cylatro.MsgBox.alert("成功","您已经成功定下此物品!");
                 ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "location='Orders.aspx';", true);
             }
             else
             {
-                jtl.MsgBox.alert("失败","购买订单失败!");
+                cylatro.MsgBox.alert("失败","购买订单失败!");
             }
         }
     } 

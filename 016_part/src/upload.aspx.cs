@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Text;
 using System.IO;
-using jtl;
+using cylatro;
 
 public partial class upload : System.Web.UI.Page
 {
@@ -54,7 +54,7 @@ public partial class upload : System.Web.UI.Page
         }
         if (FileUpload1.FileName == "")
         {
-            jtl.WebMessageBox.Show("未选中文件！");
+            cylatro.WebMessageBox.Show("未选中文件！");
         }
         // The reported content type must be text/plain and the extension must be .txt, compared
         // without case. Failing either sends the user back to AddBeiAn.aspx.
@@ -124,13 +124,13 @@ public partial class upload : System.Web.UI.Page
                 {
                     if (str.Split('\r')[i].Split(' ')[1].ToString().Trim() == "")
                     {
-                        jtl.WebMessageBox.Show("请注意间隔字符个数！");
+                        cylatro.WebMessageBox.Show("请注意间隔字符个数！");
                     }
                     // A dot at position 4 shows a reminder of which page this is, and the row
                     // still goes on to the domain check.
                     if ((str.Split('\r')[i].Split(' ')[4]).Split('.').Length > 1)
                     {
-                        jtl.WebMessageBox.Show("您所在页面是：备案信息数据导入页面！");
+                        cylatro.WebMessageBox.Show("您所在页面是：备案信息数据导入页面！");
                     }
                     // Position 2 may list several source domains separated by commas. Each one is
                     // checked against the domain at position 1.
@@ -146,11 +146,11 @@ public partial class upload : System.Web.UI.Page
                             {
                                 if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
                                 {
-                                    jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
                                 }
                                 else
                                 {
-                                    jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "非法！");
                                 }
                             }
                         }
@@ -165,11 +165,11 @@ public partial class upload : System.Web.UI.Page
                         {
                             if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
                             {
-                                jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "不匹配！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "不匹配！");
                             }
                             else
                             {
-                                jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "非法！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "非法！");
                             }
                         }
                     }
@@ -214,12 +214,12 @@ public partial class upload : System.Web.UI.Page
                 }
                 if (oldYM != "")
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
                     return;
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
                     return;
                 }
             }
@@ -234,7 +234,7 @@ public partial class upload : System.Web.UI.Page
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入失败！");
+                    cylatro.WebMessageBox.Show("备案信息数据导入失败！");
                     return;
                 }
             }
@@ -249,7 +249,7 @@ public partial class upload : System.Web.UI.Page
                 {
                     if ((str.Split('\r')[i].Split('\t')[4]).Split('.').Length > 1)
                     {
-                        jtl.WebMessageBox.Show("您所在页面是：备案信息数据导入页面！");
+                        cylatro.WebMessageBox.Show("您所在页面是：备案信息数据导入页面！");
                     }
                     if ((str.Split('\r')[i].Split('\t')[2]).Split(',').Length > 1)
                     {
@@ -263,11 +263,11 @@ public partial class upload : System.Web.UI.Page
                             {
                                 if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
                                 {
-                                    jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
                                 }
                                 else
                                 {
-                                    jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "非法！");
                                 }
                             }
                         }
@@ -282,11 +282,11 @@ public partial class upload : System.Web.UI.Page
                         {
                             if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
                             {
-                                jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "不匹配！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "不匹配！");
                             }
                             else
                             {
-                                jtl.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "非法！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "非法！");
                             }
                         }
                     }
@@ -323,12 +323,12 @@ public partial class upload : System.Web.UI.Page
                 }
                 if (oldYM != "")
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
                     return;
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
                     return;
                 }
             }
@@ -340,7 +340,7 @@ public partial class upload : System.Web.UI.Page
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入失败！");
+                    cylatro.WebMessageBox.Show("备案信息数据导入失败！");
                 }
             }
         }
@@ -365,12 +365,12 @@ public partial class upload : System.Web.UI.Page
                 }
                 if (oldYM == "")
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！", "AddBeiAn.aspx");
                     return;
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
+                    cylatro.WebMessageBox.Show("备案信息数据导入成功！其中：" + oldYM, "AddBeiAn.aspx");
                     return;
                 }
             }
@@ -382,7 +382,7 @@ public partial class upload : System.Web.UI.Page
                 }
                 else
                 {
-                    jtl.WebMessageBox.Show("备案信息数据导入失败！");
+                    cylatro.WebMessageBox.Show("备案信息数据导入失败！");
                 }
             }
         }

@@ -11,9 +11,9 @@ using System.Web.UI.HtmlControls;
 
 public partial class serverAdmin_SearchServer : System.Web.UI.Page
 {
-    jtl.Operation op =
+    cylatro.Operation op =
 
-new jtl.Operation();
+new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         try

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 public partial class ServerAdmin_myApply : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
 {
-    jtl.Operation op = new jtl.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -44,7 +44,7 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
             }
             else
             {
-                jtl.WebMessageBox.Show("非正常连接！");
+                cylatro.WebMessageBox.Show("非正常连接！");
             }
         }
 

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+/// <summary>
+/// A browser on the running site: keeps its cookies, follows redirects, posts a page's form back
+/// with its hidden fields, and reads alerts. Db talks to the site's database.
+/// </summary>
+public class Browser
+{
+    public static readonly string Site = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/";
+    readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site) };
+    public string Html = "";
+    public string Url = "";
+
+    public string Get(string path)
+    {
+        return Read(client.GetAsync(path).Result);
+    }
+
+    /// <summary>Posts the form of the last page read back to it, with fields set or added.</summary>
+    public string Post(params (string name, string value)[] fields)
+    {
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+        {
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        }
+        foreach (var f in fields)
+        {
+            form[f.name] = f.value;
+        }
+        return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
+    }
+
+    string Read(HttpResponseMessage response)
+    {
+        Url = response.RequestMessage.RequestUri.ToString();
+        Html = response.Content.ReadAsStringAsync().Result;
+        return Html;
+    }
+
+    /// <summary>The texts of the alert() calls in the last page read.</summary>
+    public string[] Alerts => Regex.Matches(Html, @"alert\('((?:[^'\\]|\\.)*)'\)").Select(m => m.Groups[1].Value).ToArray();
+
+    public void SignIn(string aID, string pwd = "admin123")
+    {
+        Get("Default.aspx");
+        Post(("txt_aID", aID), ("txt_aPwd", pwd), ("btn_login", "登录"));
+    }
+
+    /// <summary>A new account of the given group and role, its password the first administrator's.</summary>
+    public static string Account(string group, string role, string oID = "system", string state = "正常")
+    {
+        string aID = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        Db.Execute("insert into tb_admin(aID,aPwd,aName,aLimit,aLimitBelong,roleID,aState,oID) select @a,aPwd,@a,@r,@g,(select roleID from tb_role where roleName=@r),@s,@o from tb_admin where aID='admin'",
+            ("@a", aID), ("@r", role), ("@g", group), ("@s", state), ("@o", oID));
+        return aID;
+    }
+}
+
+public static class Db
+{
+    const string ConStr = "server=127.0.0.1;user id=hosting;password=hosting;database=hosting";
+
+    static MySqlCommand Command(MySqlConnection con, string sql, (string, object)[] values)
+    {
+        var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values)
+        {
+            cmd.Parameters.AddWithValue(name, value);
+        }
+        return cmd;
+    }
+
+    public static int Execute(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection(ConStr);
+        con.Open();
+        return Command(con, sql, values).ExecuteNonQuery();
+    }
+
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection(ConStr);
+        con.Open();
+        return Command(con, sql, values).ExecuteScalar();
+    }
+}

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MasterPage.Master" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<table width="100%"><tr>
+<td valign="top" width="160"><ul>
+
+</ul></td>
+<td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
+</tr></table>
+</asp:Content>

@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+public partial class LimitDaohang_Customer_CustomerUserInfo : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (IsPostBack == false && Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../../Default.aspx'</script>");
+            Response.End();
+        }
+    }
+}

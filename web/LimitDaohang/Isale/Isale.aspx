@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="IsaleMPage.master" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<table width="100%"><tr>
+<td valign="top" width="160"><ul>
+<li><a href="myKehu.aspx" target="mainFrame">我的客户</a></li>
+</ul></td>
+<td valign="top"><iframe id="mainFrame" name="mainFrame" src="myKehu.aspx" width="100%" height="600" frameborder="0"></iframe></td>
+</tr></table>
+</asp:Content>
