@@ -8,10 +8,10 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-RUN=$ROOT/.run
 SITE_HOST=${SITE_HOST:-127.0.0.1}
 SITE_PORT=${SITE_PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
+RUN=$ROOT/.run/$SITE_PORT
 DB=hosting
 
 install() {
@@ -41,9 +41,13 @@ database() {
 }
 
 stop() {
-  [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
-  [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
-  rm -f "$RUN"/*.pid
+  for f in "$RUN/nginx.pid" "$RUN/fastcgi.pid"; do
+    if [ -f "$f" ]; then
+      pid=$(cat "$f"); kill "$pid" 2>/dev/null || true
+      while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+      rm -f "$f"
+    fi
+  done
 }
 
 start() {
