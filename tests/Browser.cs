@@ -22,19 +22,38 @@ public class Browser
         return Read(client.GetAsync(path).Result);
     }
 
-    /// <summary>Posts the form of the last page read back to it, with fields set or added.</summary>
+    /// <summary>
+    /// Posts the form of the last page read back to it as a browser would (hidden fields, text
+    /// values, checked boxes, selected options), with fields set or added.
+    /// </summary>
     public string Post(params (string name, string value)[] fields)
     {
         var form = new Dictionary<string, string>();
-        foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+        foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
         {
-            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            string name = Attr(m.Value, "name"), type = Attr(m.Value, "type") ?? "text";
+            if (name != null && !m.Value.Contains("disabled=") && type != "submit" && type != "image" && ((type != "radio" && type != "checkbox") || m.Value.Contains("checked=")))
+            {
+                form[name] = WebUtility.HtmlDecode(Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : ""));
+            }
+        }
+        foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+        {
+            var option = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+            if (!option.Success) option = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+            if (option.Success) form[m.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
         }
         foreach (var f in fields)
         {
             form[f.name] = f.value;
         }
         return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
+    }
+
+    static string Attr(string tag, string name)
+    {
+        var m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+        return m.Success ? m.Groups[1].Value : null;
     }
 
     string Read(HttpResponseMessage response)

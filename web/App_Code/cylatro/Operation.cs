@@ -61,6 +61,43 @@ namespace cylatro
         }
 
         /// <summary>
+        /// Runs the statements in one transaction; the answer is the rows the first one affected.
+        /// </summary>
+        static int Transaction(params (string sql, object[] values)[] statements)
+        {
+            using (MySqlConnection con = new MySqlConnection(ConStr))
+            {
+                con.Open();
+                using (MySqlTransaction tran = con.BeginTransaction())
+                {
+                    int first = -1;
+                    foreach (var s in statements)
+                    {
+                        MySqlCommand cmd = Command(con, s.sql, s.values);
+                        cmd.Transaction = tran;
+                        int n = cmd.ExecuteNonQuery();
+                        if (first < 0)
+                        {
+                            first = n;
+                        }
+                    }
+                    tran.Commit();
+                    return first;
+                }
+            }
+        }
+
+        static (string, object[]) Statement(string sql, params object[] values)
+        {
+            return (sql, values);
+        }
+
+        static (string, object[]) Operate(string oType, string cType, string content, string aID, string aName)
+        {
+            return Statement("insert into tb_operate(oType,cType,oContent,aID,aName,oDate) values(@p0,@p1,@p2,@p3,@p4,now())", oType, cType, content, aID, aName);
+        }
+
+        /// <summary>
         /// Whether the role of staff account aID holds permission number limit.
         /// </summary>
         public bool CheckLimit(string aID, int limit)
@@ -81,7 +118,7 @@ namespace cylatro
         /// </summary>
         public int InsertOperate(string oType, string cType, string content, string aID, string aName)
         {
-            return Execute("insert into tb_operate(oType,cType,oContent,aID,aName,oDate) values(@p0,@p1,@p2,@p3,@p4,now())", oType, cType, content, aID, aName);
+            return Transaction(Operate(oType, cType, content, aID, aName));
         }
 
         /// <summary>

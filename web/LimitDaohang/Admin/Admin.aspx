@@ -2,6 +2,11 @@
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <table width="100%"><tr>
 <td valign="top" width="160"><ul>
+<li><a href="../../UserSystem/InsertUser.aspx" target="mainFrame">添加用户</a></li>
+<li><a href="../../UserSystem/SearchUser.aspx" target="mainFrame">用户查询</a></li>
+<li><a href="../../UserSystem/UserRg.aspx" target="mainFrame">注册客户</a></li>
+<li><a href="../../UserSystem/PowerManage/LimitManager.aspx" target="mainFrame">权限管理</a></li>
+<li><a href="../../UserSystem/changePwd.aspx" target="mainFrame">修改密码</a></li>
 
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>

@@ -18,6 +18,7 @@ public partial class SystemAdmin_InsertUser : System.Web.UI.Page
             if (Session["aID"] == null)
             {
                 Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+                return;
             }
             else
             {
