@@ -17,3 +17,15 @@ insert into tb_admin(aID,aPwd,aName,aLimit,aLimitBelong,roleID,aState,oID) value
 ('admin','6vxqFuwUuavfo/oui4pwSw==','管理员','系统管理员','管理员',1,'正常','system');
 
 insert into tb_systemSet values('主机托管','localhost','localhost','',5);
+
+-- The administrator's role may see server passwords and approve server releases (Serverlock: SearchALimit(aLimit).serverAdmin).
+update tb_role set serverAdmin='1' where roleID=1;
+
+-- One-row settings the pages read with Rows[0]: mail account, SMS account, verification switch (filled in from LimitDaohang/Admin).
+insert into tb_email(eHost,eAccount,ePwd,eFrom) values('','','','');
+insert into tb_SMS(SMSUserName,SMSMD5) values('','');
+insert into tb_yanzheng(yType) values('是');
+
+-- The part types the code names (PeijianIO, StockManage, ServerPeizhi ...) and whose ids AddProduct switches on.
+insert into tb_pjType(pTypeID,pTypeName) values
+(1,'机箱'),(2,'主板'),(3,'电源'),(4,'CPU'),(5,'CPU散热风扇'),(6,'内存'),(7,'硬盘');
