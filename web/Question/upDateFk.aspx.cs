@@ -57,10 +57,11 @@ public partial class Question_upDateFk : System.Web.UI.Page
         System.Net.Mail.MailAddress ml = new System.Net.Mail.MailAddress(dr1["eAccount"].ToString());
         if (el.Send(ml, op.selectUsersMessage(FkUsers).Tables[0].Rows[0]["uEmail"].ToString().Trim(), this.txtYjTitile.Text.Trim(), this.txtYjContent.Text.Trim()))
         {
-            op.UpdateFeedBackStat(id, "已处理");
+            op.UpdateFeedBackStat(id, "1");
             op.InsertOperate("添加", "反馈信息处理", "邮件内容:" + this.txtYjContent.Text.Trim(), FkUsers,
                            (op.SearchName(FkUsers)).Tables[0].Rows[0]["aName"].ToString());
             cylatro.WebMessageBox.Show("邮件发送成功!", "ServerList.aspx");
+            return;
         }
         cylatro.WebMessageBox.Show("发送失败!");
     }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="AddFeedBack.aspx.cs" Inherits="AddFeedBack" %>
