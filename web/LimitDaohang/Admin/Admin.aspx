@@ -8,6 +8,7 @@
 <li><a href="../../UserSystem/PowerManage/LimitManager.aspx" target="mainFrame">权限管理</a></li>
 <li><a href="../../UserSystem/changePwd.aspx" target="mainFrame">修改密码</a></li>
 
+<li><a href="../../Question/OnlineServer.aspx" target="mainFrame">反馈问题</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>
