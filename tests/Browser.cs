@@ -28,6 +28,25 @@ public class Browser
     /// </summary>
     public string Post(params (string name, string value)[] fields)
     {
+        return Read(client.PostAsync(Url, new FormUrlEncodedContent(Form(fields))).Result);
+    }
+
+    /// <summary>Posts the form back as Post does, as multipart with a file in the file input named input.</summary>
+    public string Upload(string input, string fileName, string contentType, byte[] content, params (string name, string value)[] fields)
+    {
+        var form = new MultipartFormDataContent();
+        foreach (var f in Form(fields))
+        {
+            form.Add(new StringContent(f.Value), "\"" + f.Key + "\"");
+        }
+        var file = new ByteArrayContent(content);
+        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
+        form.Add(file, "\"" + input + "\"", "\"" + fileName + "\"");
+        return Read(client.PostAsync(Url, form).Result);
+    }
+
+    Dictionary<string, string> Form((string name, string value)[] fields)
+    {
         var form = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
         {
@@ -47,7 +66,7 @@ public class Browser
         {
             form[f.name] = f.value;
         }
-        return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
+        return form;
     }
 
     static string Attr(string tag, string name)

@@ -9,6 +9,13 @@
 <li><a href="../../UserSystem/changePwd.aspx" target="mainFrame">修改密码</a></li>
 
 <li><a href="../../Question/OnlineServer.aspx" target="mainFrame">反馈问题</a></li>
+<li><a href="../../NetSafeSystem/SearchBeiAnExt.aspx" target="mainFrame">备案信息查询</a></li>
+<li><a href="../../NetSafeSystem/AddBeiAn.aspx" target="mainFrame">备案信息导入</a></li>
+<li><a href="../../NetSafeSystem/BeiAnAdmin.aspx" target="mainFrame">备案信息添加</a></li>
+<li><a href="../../NetSafeSystem/SearchFeiFa.aspx" target="mainFrame">非法信息查询</a></li>
+<li><a href="../../NetSafeSystem/AddFeiFa.aspx" target="mainFrame">非法信息导入</a></li>
+<li><a href="../../NetSafeSystem/FeiFaAdmin.aspx" target="mainFrame">非法信息添加</a></li>
+<li><a href="../../NetSafeSystem/GetTitle.aspx" target="mainFrame">网站标题</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -68,7 +68,7 @@ public partial class NetSafeSystem_SearchFeiFaExt : System.Web.UI.Page
             op.DataBaseFFOut(cBox_IP.Checked, ddl_search.Text.Trim(), txt_search.Text.Trim(), cBox_cResult.Checked, ddl_cResult.Text.Trim(), cBoxDate.Checked, sDate.Value.Trim(), eDate.Value.Trim(), filePath, db_name1, db_user1, db_pass1);
             // DownLoad expects the export to have left FeiFa.xls in the same upload folder passed
             // as filePath.
-            string path = filePath + "\\FeiFa.xls";
+            string path = Path.Combine(filePath, "FeiFa.xls");
             DownLoad(path);
             // This needs Session["aName"] as well as aID. If it is missing, ToString throws, and
             // the failure message appears after the file was already sent.
@@ -95,7 +95,7 @@ public partial class NetSafeSystem_SearchFeiFaExt : System.Web.UI.Page
             // file in memory.
             Response.Buffer = false;
             Response.ContentType = "application/octet-stream";
-            Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(file.FullName, System.Text.Encoding.UTF8) + ";charset=GB2312");
+            Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(file.Name, System.Text.Encoding.UTF8) + ";charset=GB2312");
             // Content-Length is taken from the file on disk, so the file must be complete before
             // this line runs.
             Response.AppendHeader("Content-Length", file.Length.ToString());

@@ -65,7 +65,7 @@ public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
             op.DataBaseOut(ddl_search.Text.Trim(), txt_search.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(), sDate.Value.Trim(), eDate.Value.Trim(), Path, dbname,dbuser, dbpwd);
 
             //开始导出  路径固定
-            string strPath = Path + "\\BeiAn.xls";
+            string strPath = System.IO.Path.Combine(Path, "BeiAn.xls");
             // DataBaseOut writes into the upload folder under the fixed name BeiAn.xls, so each
             // export replaces the previous file.
             DownLoad(strPath);

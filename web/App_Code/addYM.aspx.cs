@@ -362,7 +362,7 @@ public class addYM : System.Web.UI.Page
                     temp.Trim().Split(',')[0].Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim(),
                     System.DateTime.Now, updateMessage()) > 0)
                 {
-                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('网站备案信息修改成功！');location='SearchBeiAn.aspx';", true);
+                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('网站备案信息修改成功！');location='SearchBeiAnExt.aspx';", true);
                 }
                 else
                 {
@@ -382,7 +382,7 @@ public class addYM : System.Web.UI.Page
                     // single-source branch makes that distinction.
                     if (Button1.Enabled == true)
                     {
-                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('网站备案信息修改成功！');location='SearchBeiAn.aspx';", true);
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('网站备案信息修改成功！');location='SearchBeiAnExt.aspx';", true);
                     }
                     else
                     {

@@ -69,7 +69,7 @@ public partial class upload : System.Web.UI.Page
             {
                 // The saved name is the label text followed by the uploaded file name, so
                 // different users uploading the same file name get separate files.
-                FileUpload1.PostedFile.SaveAs(Server.MapPath("upload") + "\\" + lbl_aID.Text.Trim() + Path.GetFileName(FileUpload1.FileName));
+                FileUpload1.PostedFile.SaveAs(Path.Combine(Server.MapPath("upload"), lbl_aID.Text.Trim() + Path.GetFileName(FileUpload1.FileName)));
                 Session["fujian"] = Path.GetFileName(FileUpload1.FileName);
                 lbl_uState.Text = "附件上传成功!";
             }
@@ -81,7 +81,7 @@ public partial class upload : System.Web.UI.Page
         // The file is decoded as GB2312, so text saved in another encoding will not read
         // correctly. The content only fills TextBox1 for review; importing happens in
         // btn_daoru_Click.
-        StreamReader myFile = new StreamReader(MapPath("upload\\" + lbl_aID.Text.Trim() + Session["fujian"].ToString()), System.Text.Encoding.GetEncoding("GB2312"));
+        StreamReader myFile = new StreamReader(Path.Combine(MapPath("upload"), lbl_aID.Text.Trim() + Session["fujian"].ToString()), System.Text.Encoding.GetEncoding("GB2312"));
         String myString = myFile.ReadToEnd();
         myFile.Close();
         TextBox1.Text = myString;
@@ -186,7 +186,7 @@ public partial class upload : System.Web.UI.Page
                         // The log text is built before UpdateIP runs, because updateMessage reads
                         // the stored row to find what changed. After the update it would compare
                         // the new values with themselves.
-                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString().Trim(), str.Split('\r')[i].Split(' ')[5].ToString().Trim(), str.Split('\r')[i].Split(' ')[4].ToString().Trim(), str.Split('\r')[i].Split(' ')[6].ToString().Trim(), str.Split('\r')[i].Split(' ')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
+                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString().Trim(), str.Split('\r')[i].Split(' ')[4].ToString().Trim(), str.Split('\r')[i].Split(' ')[5].ToString().Trim(), str.Split('\r')[i].Split(' ')[6].ToString().Trim(), str.Split('\r')[i].Split(' ')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
                         if (str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',').Length > 1)
                         {
                             op.UpdateIP(str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString(), str.Split('\r')[i].Split(' ')[5].ToString(), str.Split('\r')[i].Split(' ')[4].ToString(), str.Split('\r')[i].Split(' ')[6].ToString(), str.Split('\r')[i].Split(' ')[7].ToString(), str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
@@ -296,7 +296,7 @@ public partial class upload : System.Web.UI.Page
                 {
                     if (op.SearchIPYM(str.Split('\r')[i].Split('\t')[1].ToString().Trim()).Tables[0].Rows.Count > 0)
                     {
-                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString().Trim(), str.Split('\r')[i].Split('\t')[6].ToString().Trim(), str.Split('\r')[i].Split('\t')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
+                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[6].ToString().Trim(), str.Split('\r')[i].Split('\t')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
                         if (str.Split('\r')[i].Split('\t')[2].Split(',').Length > 1)
                         {
                             op.UpdateIP(str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString(), str.Split('\r')[i].Split('\t')[6].ToString(), str.Split('\r')[i].Split('\t')[7].ToString(), str.Split('\r')[i].Split('\t')[2].Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
@@ -433,7 +433,7 @@ public partial class upload : System.Web.UI.Page
     }
     protected void btn_goto_Click(object sender, EventArgs e)
     {
-        Response.Redirect("SearchBeiAn.aspx");
+        Response.Redirect("SearchBeiAnExt.aspx");
     }
     /// <summary>
     /// Each timer tick is a request that keeps the session in use. A missing key makes ToString

@@ -74,10 +74,10 @@ public partial class uploadCL : System.Web.UI.Page
         {
             //上传 
             string fileName = Path.GetFileName(FileUpload1.FileName);
-            // The file is stored as upload\ plus the logged-in name plus the file name, e.g.
-            // "admin" and "a.txt" give "upload\admina.txt". The read below rebuilds the same path,
+            // The file is stored as upload/ plus the logged-in name plus the file name, e.g.
+            // "admin" and "a.txt" give "upload/admina.txt". The read below rebuilds the same path,
             // so both must use the same prefix.
-            FileUpload1.PostedFile.SaveAs(Server.MapPath("upload") + "\\" + lbl_aID.Text.Trim() + fileName);
+            FileUpload1.PostedFile.SaveAs(Path.Combine(Server.MapPath("upload"), lbl_aID.Text.Trim() + fileName));
             this.Session["fujian"] = fileName;
             lbl_uState.Text = "附件上传成功!";
         }
@@ -90,7 +90,7 @@ public partial class uploadCL : System.Web.UI.Page
 
         // The file is decoded as GB2312; a file saved in another encoding shows garbled Chinese
         // text.
-        StreamReader sr = new StreamReader(MapPath(@"upload\" + lbl_aID.Text.Trim() + this.Session["fujian"].ToString()),
+        StreamReader sr = new StreamReader(Path.Combine(MapPath("upload"), lbl_aID.Text.Trim() + this.Session["fujian"].ToString()),
                           System.Text.Encoding.GetEncoding("GB2312"));
         string htmlCodes = sr.ReadToEnd();
         sr.Close();
