@@ -519,7 +519,7 @@ create table tb_products (
   pRoom varchar(50),
   pTable varchar(50),
   pTableHeight varchar(20),
-  pIP varchar(20),
+  pIP varchar(20) not null default '0个',
   pDomainName varchar(20),
   aID varchar(50),
   aName varchar(50),

@@ -16,6 +16,13 @@
 <li><a href="../../NetSafeSystem/AddFeiFa.aspx" target="mainFrame">非法信息导入</a></li>
 <li><a href="../../NetSafeSystem/FeiFaAdmin.aspx" target="mainFrame">非法信息添加</a></li>
 <li><a href="../../NetSafeSystem/GetTitle.aspx" target="mainFrame">网站标题</a></li>
+<li><a href="../../ProductAdmin/InsertProduct.aspx" target="mainFrame">添加产品</a></li>
+<li><a href="../../ProductAdmin/AddProduct.aspx" target="mainFrame">新增产品</a></li>
+<li><a href="../../ProductAdmin/SearchProduct.aspx" target="mainFrame">产品查询</a></li>
+<li><a href="../../ProductAdmin/productList.aspx" target="mainFrame">产品列表</a></li>
+<li><a href="../../ProductAdmin/ApProduct.aspx" target="mainFrame">追加产品</a></li>
+<li><a href="../../ProductAdmin/UserProductManage.aspx" target="mainFrame">客户产品</a></li>
+<li><a href="../../Question/ReceiveProduct.aspx" target="mainFrame">产品回收</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using cylatro;//操作类
 using ASP;

@@ -388,7 +388,7 @@ public partial class ProductAdmin_AddProduct : System.Web.UI.Page
                 );
                 if (ret == 0)
                 {
-                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加租赁产品成功!');window.location='addProduct.aspx'", true);
+                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加租赁产品成功!');window.location='AddProduct.aspx'", true);
                 }
                 else
                 {
@@ -412,7 +412,7 @@ public partial class ProductAdmin_AddProduct : System.Web.UI.Page
 
                 if (ret == 0)
                 {
-                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加租赁产品成功!');window.location='addProduct.aspx'", true);
+                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加租赁产品成功!');window.location='AddProduct.aspx'", true);
                 }
                 else
                 {
@@ -427,13 +427,13 @@ public partial class ProductAdmin_AddProduct : System.Web.UI.Page
                     Convert.ToInt32(txt_price.Text.Trim()),
                     Convert.ToInt32(txt_PrimePrice.Text.Trim()),
                     txt_pRemarks.Text.Trim(), Session["aID"].ToString(),
-                    ddl_cRoom.SelectedValue.Trim(),
+                    ddl_ipCroom.SelectedValue.Trim(),
                     Convert.ToInt32(ddl_IP.SelectedValue),
                     Convert.ToInt32(ddl_pPriceAllot.SelectedValue.Trim())
                 );
                 if (ret == 0)
                 {
-                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加IP产品成功!');window.location='addProduct.aspx'", true);
+                    ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('添加IP产品成功!');window.location='AddProduct.aspx'", true);
                 }
                 else
                 {

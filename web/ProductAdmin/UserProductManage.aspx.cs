@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing;
 using cylatro;//操作类
@@ -205,7 +206,7 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
     {
         // PageIndex must be set before rebinding, or the grid stays on the old page.
         GridViewP.PageIndex = e.NewPageIndex;
-        // Pages through search results only when searchBind has set the flag.
+        // Pages through search results once a search has set the flag.
         if (Session["search"] != null && Session["search"].ToString() == "true")
         {
             searchBind();
@@ -232,6 +233,7 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
         }
         string sType = DropDownList1.SelectedValue;
         string word = TextBox2.Text.Trim();
+        Session["search"] = "true";
 
         //绑定GRIDVIEW
         this.GridViewP.DataSource = op.selectReceiveProduct(Session["aID"].ToString(), sType, word);

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing;
 using cylatro;//操作类

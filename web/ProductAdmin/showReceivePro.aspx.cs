@@ -79,7 +79,7 @@ public partial class ProductAdmin_showReceivePro : System.Web.UI.Page
             #region *****判断余额*******
             DataSet ds=op.SelectUserDetails(uLoginID);
             DataSet ds2= op.unitPrice(uProductID);
-            if (ds.Tables[0].Rows.Count >0|| ds2.Tables[0].Rows.Count>0)
+            if (ds.Tables[0].Rows.Count >0&& ds2.Tables[0].Rows.Count>0)
             {
                 int money = Convert.ToInt32(ds.Tables[0].Rows[0]["uMoney"]); ;//账户存款
                 int uPrice = Convert.ToInt32(ds2.Tables[0].Rows[0]["unitPrice"]);//产品单价
