@@ -23,6 +23,17 @@
 <li><a href="../../ProductAdmin/ApProduct.aspx" target="mainFrame">追加产品</a></li>
 <li><a href="../../ProductAdmin/UserProductManage.aspx" target="mainFrame">客户产品</a></li>
 <li><a href="../../Question/ReceiveProduct.aspx" target="mainFrame">产品回收</a></li>
+<li><a href="Email.aspx" target="mainFrame">邮件设置</a></li>
+<li><a href="SMS.aspx" target="mainFrame">短信设置</a></li>
+<li><a href="SMSTemple.aspx" target="mainFrame">短信模板</a></li>
+<li><a href="ToSetSystem.aspx" target="mainFrame">系统设置</a></li>
+<li><a href="../../SystemAdmin/DataOutPut.aspx" target="mainFrame">数据导出</a></li>
+<li><a href="../../SystemAdmin/ServerRecord.aspx" target="mainFrame">服务器记录</a></li>
+<li><a href="../../RecordAdmin/SearchLoginRecord.aspx" target="mainFrame">登录记录</a></li>
+<li><a href="../../RecordAdmin/SearchOperate.aspx" target="mainFrame">操作记录</a></li>
+<li><a href="../../RecordAdmin/orderRecord.aspx" target="mainFrame">订单记录</a></li>
+<li><a href="../../FinanceSystem/AdminFinance.aspx" target="mainFrame">财务出入登记</a></li>
+<li><a href="../../FinanceSystem/SearchFinance.aspx" target="mainFrame">财务查询</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

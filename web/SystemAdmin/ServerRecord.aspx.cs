@@ -93,7 +93,7 @@ public partial class SystemAdmin_ServerRecord : Page
     /// </summary>
     protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("../serverAdmin/DetailsServer.aspx?server=" + GridView1.SelectedRow.Cells[0].Text);
+        Response.Redirect("../ServerAdmin/DetailsServer.aspx?server=" + GridView1.SelectedRow.Cells[0].Text);
     }
 
     /// <summary>

@@ -254,6 +254,7 @@ public partial class RecordAdmin_SearchOperateExt : System.Web.UI.Page
         Session["operateAName"] = null;
         Session["operateODate"] = null;
         Session["operateContent"] = null;
+        Session["operatelDate"] = null;
     }
     private void yzCS()//验证参数 
     {//用户登录合法

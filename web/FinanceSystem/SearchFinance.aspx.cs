@@ -94,7 +94,7 @@ public partial class FinanceSystem_SearchFinance : System.Web.UI.Page
 
                 if (e.Row.Cells[4].Text.Split(p, StringSplitOptions.RemoveEmptyEntries).Length > 1)
                 {
-                    e.Row.Cells[4].Text = e.Row.Cells[4].Text.Split(p, StringSplitOptions.RemoveEmptyEntries)[0].Trim() + "品:<a href=\"../productAdmin/showProductDetails.aspx?pID="
+                    e.Row.Cells[4].Text = e.Row.Cells[4].Text.Split(p, StringSplitOptions.RemoveEmptyEntries)[0].Trim() + "品:<a href=\"../ProductAdmin/showProductDetails.aspx?pID="
                       + e.Row.Cells[4].Text.Split(p, StringSplitOptions.RemoveEmptyEntries)[1].Trim() + "\"  onclick=\"return hs.htmlExpand(this, { objectType: 'ajax', preserveContent: true} )\">"
                       + op.SearchProduct(Convert.ToInt32(e.Row.Cells[4].Text.Split(p, StringSplitOptions.RemoveEmptyEntries)[1].Trim())).Tables[0].Rows[0]["pName"].ToString() + "</a>";
                 }

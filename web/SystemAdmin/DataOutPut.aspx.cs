@@ -57,7 +57,7 @@ public partial class SystemAdmin_DataOutPut : Page
             Response.Buffer = false;
             Response.ContentType = "application/octet-stream";
             Response.AppendHeader("Content-Disposition",
-                                  "attachment;filename=" + HttpUtility.UrlEncode(file.FullName, Encoding.UTF8) +
+                                  "attachment;filename=" + HttpUtility.UrlEncode(file.Name, Encoding.UTF8) +
                                   ";charset=GB2312");
             Response.AppendHeader("Content-Length", file.Length.ToString());
             Response.WriteFile(file.FullName);
@@ -103,7 +103,7 @@ public partial class SystemAdmin_DataOutPut : Page
             if (uID == txt_uID.Text.Trim() && pwd == txt_pwd.Text.Trim())
             {
                 string outPath = Server.MapPath("download");
-                string alFilePath = outPath + "\\" + ddl_table.Text.Trim() + ".xls";
+                string alFilePath = Path.Combine(outPath, ddl_table.Text.Trim() + ".xls");
                 if (!IsInFolder(outPath, alFilePath))
                 {
                     cylatro.WebMessageBox.Show("注意：数据导出失败！");
