@@ -34,6 +34,13 @@
 <li><a href="../../RecordAdmin/orderRecord.aspx" target="mainFrame">订单记录</a></li>
 <li><a href="../../FinanceSystem/AdminFinance.aspx" target="mainFrame">财务出入登记</a></li>
 <li><a href="../../FinanceSystem/SearchFinance.aspx" target="mainFrame">财务查询</a></li>
+<li><a href="../../ResourceAdmin/InsertJF.aspx" target="mainFrame">添加机房</a></li>
+<li><a href="../../ResourceAdmin/InsertCabinet.aspx" target="mainFrame">添加机柜</a></li>
+<li><a href="../../ResourceAdmin/VlanAdmin.aspx" target="mainFrame">VLAN管理</a></li>
+<li><a href="../../cabinetAdmin/CabinetList.aspx" target="mainFrame">机柜列表</a></li>
+<li><a href="../../cabinetAdmin/SearchCabinet.aspx" target="mainFrame">机柜查询</a></li>
+<li><a href="../../ipAdmin/InsertIP.aspx" target="mainFrame">添加IP</a></li>
+<li><a href="../../ipAdmin/SearchIP.aspx" target="mainFrame">IP查询</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -19,10 +19,12 @@ public partial class ipAdmin_SearchIP : System.Web.UI.Page //IRequiresSessionSta
             if (Session["aID"] == null)//管理员登陆 禁止从后台直接登陆服务器管理页面
             {
                 Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");	//提示登陆
+                return;
             }
             else if (!op.CheckLimit(Session["aID"].ToString(), 20))
             {
                 Response.Write("<script>alert('您没有资源查询权限！');parent.mainFrame.history.go(-1);</script>");	//提示登陆
+                return;
             }
            Session["SearchIP"] = "";
             databind_ddlJF();//绑定下拉菜单cRoom
@@ -151,11 +153,11 @@ public partial class ipAdmin_SearchIP : System.Web.UI.Page //IRequiresSessionSta
     {   
         if (gv_ip.SelectedRow.Cells[3].Text == "<font color=green>已使用</font>")
         {
-            Response.Redirect("../serverAdmin/SearchServer.aspx?IP=" + gv_ip.SelectedRow.Cells[2].Text.Trim());
+            Response.Redirect("../ServerAdmin/SearchServer.aspx?IP=" + gv_ip.SelectedRow.Cells[2].Text.Trim());
         }
         else if (gv_ip.SelectedRow.Cells[3].Text == "<font color=red>未使用</font>")
         {
-            Response.Redirect("../serverAdmin/InsertServer.aspx?IP=" + gv_ip.SelectedRow.Cells[2].Text + "&&cRoom=" + gv_ip.SelectedRow.Cells[0].Text.Trim());
+            Response.Redirect("../ServerAdmin/InsertServer.aspx?IP=" + gv_ip.SelectedRow.Cells[2].Text + "&&cRoom=" + gv_ip.SelectedRow.Cells[0].Text.Trim());
         }
         else
         {

@@ -16,6 +16,7 @@ public partial class cabinetAdmin_InsertJF : System.Web.UI.Page
             if (Session["aID"] == null)
             {
                 Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+                return;
             }
             else if (!op.CheckLimit(Session["aID"].ToString(), 17))
             {

@@ -66,9 +66,9 @@ public partial class cabinetAdmin_DetailsCabinet : System.Web.UI.Page
     protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (GridView1.SelectedRow.Cells[1].Text == "<font color=green>已使用</font>")
-            Response.Redirect("../serverAdmin/DetailsServer.aspx?cRoom=" + cRoom + "&&cID=" + cID + "&&mID=" + GridView1.SelectedRow.Cells[0].Text);
+            Response.Redirect("../ServerAdmin/DetailsServer.aspx?cRoom=" + cRoom + "&&cID=" + cID + "&&mID=" + GridView1.SelectedRow.Cells[0].Text);
         else
-            Response.Redirect("../serverAdmin/InsertServer.aspx?cRoom=" + cRoom + "&&cID=" + cID + "&&mID=" + GridView1.SelectedRow.Cells[0].Text);
+            Response.Redirect("../ServerAdmin/InsertServer.aspx?cRoom=" + cRoom + "&&cID=" + cID + "&&mID=" + GridView1.SelectedRow.Cells[0].Text);
 
     }
     protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
