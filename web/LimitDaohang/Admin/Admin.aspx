@@ -41,6 +41,15 @@
 <li><a href="../../cabinetAdmin/SearchCabinet.aspx" target="mainFrame">机柜查询</a></li>
 <li><a href="../../ipAdmin/InsertIP.aspx" target="mainFrame">添加IP</a></li>
 <li><a href="../../ipAdmin/SearchIP.aspx" target="mainFrame">IP查询</a></li>
+<li><a href="../../peijianAdmin/PeijianIO.aspx" target="mainFrame">配件入库出库</a></li>
+<li><a href="../../peijianAdmin/pjTypeAdmin.aspx" target="mainFrame">配件型号管理</a></li>
+<li><a href="../../peijianAdmin/pjKCsearch.aspx" target="mainFrame">配件库存查询</a></li>
+<li><a href="../../peijianAdmin/pjKCRecord.aspx" target="mainFrame">配件入出库记录</a></li>
+<li><a href="../../KuCunAdmin/StockManage.aspx" target="mainFrame">库存管理</a></li>
+<li><a href="../../KuCunAdmin/addParts.aspx" target="mainFrame">添加配件</a></li>
+<li><a href="../../KuCunAdmin/StorageInfo.aspx" target="mainFrame">库存信息</a></li>
+<li><a href="../../KuCunAdmin/StorageRecord.aspx" target="mainFrame">库存记录</a></li>
+<li><a href="../../KuCunAdmin/manageParts.aspx" target="mainFrame">配件管理</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -43,7 +43,7 @@ public partial class peijianAdmin_phUseCondition : System.Web.UI.Page
     protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
     {
         // Column 3 of the grid must hold the server ID, which the detail page receives as sID.
-        Response.Redirect("../serverAdmin/DetailsServer.aspx?sID=" + GridView1.SelectedRow.Cells[3].Text);
+        Response.Redirect("../ServerAdmin/DetailsServer.aspx?sID=" + GridView1.SelectedRow.Cells[3].Text);
     }
     protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
     {

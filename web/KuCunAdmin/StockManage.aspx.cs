@@ -160,6 +160,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
             if (cBox_JX.Checked == false && cBox_DY.Checked == false && cBox_ZB.Checked == false && cBox_DY.Checked == false && cBox_CPU.Checked == false && cBox_FS.Checked == false && cBox_NC.Checked == false && cBox_YP.Checked == false)
             {
                 WebMessageBox.Show("注意：入库对象不能为空！");
+                return;
             }
 
             //机箱检查
@@ -173,7 +174,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 {
                     WebMessageBox.Show("注意：机箱数量不能为空！");
                 }
-                if (op.searchParts("机箱", Convert.ToInt32(ddl_JXxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
+                if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_JXxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_JXxh.SelectedValue.Trim())) < Convert.ToInt32(txt_JXsl.Text.Trim()))
                     {

@@ -128,6 +128,7 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
             if (!cBox_JX.Checked && !cBox_DY.Checked && !cBox_ZB.Checked && !cBox_DY.Checked && !cBox_CPU.Checked && !cBox_FS.Checked && !cBox_NC.Checked && !cBox_YP.Checked)
             {
                 cylatro.WebMessageBox.Show("注意：入库对象不能为空！");
+                return;
             }
             if (cBox_JX.Checked)
             {
