@@ -572,7 +572,7 @@ namespace cylatro
         /// </summary>
         public DataSet SelectuProductByID(string sID)
         {
-            return Query("tb_userProduct", "select up.*,p.pName,p.pMainBoard,p.pRoom,p.pPriceAllot,p.pCfg,a.aName from tb_userProduct up join tb_products p on p.productID=up.productID left join tb_admin a on a.aID=up.aID where up.sID=@p0 order by up.uProductID desc", sID);
+            return Query("tb_userProduct", "select up.*,p.pName,p.pMainBoard,p.pRoom,p.pPriceAllot,p.pCfg,p.pIP,a.aName from tb_userProduct up join tb_products p on p.productID=up.productID left join tb_admin a on a.aID=up.aID where up.sID=@p0 order by up.uProductID desc", sID);
         }
 
         /// <summary>

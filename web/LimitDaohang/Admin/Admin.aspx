@@ -50,6 +50,7 @@
 <li><a href="../../KuCunAdmin/StorageInfo.aspx" target="mainFrame">库存信息</a></li>
 <li><a href="../../KuCunAdmin/StorageRecord.aspx" target="mainFrame">库存记录</a></li>
 <li><a href="../../KuCunAdmin/manageParts.aspx" target="mainFrame">配件管理</a></li>
+<li><a href="../../Question/ApendProduct.aspx" target="mainFrame">附加产品价格</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

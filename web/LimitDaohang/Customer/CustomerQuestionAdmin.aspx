@@ -3,9 +3,8 @@
 <table width="100%"><tr>
 <td valign="top" width="160"><ul>
 <li><a href="../../Question/Client.aspx" target="mainFrame">问题反馈</a></li>
-<li><a href="../../Question/ShowFeedBack.aspx" target="mainFrame">我的反馈</a></li>
 <li><a href="../../Question/Messages.aspx" target="mainFrame">消息</a></li>
 </ul></td>
-<td valign="top"><iframe id="mainFrame" name="mainFrame" src="../../Question/Blank.aspx" width="100%" height="600" frameborder="0"></iframe></td>
+<td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>
 </asp:Content>

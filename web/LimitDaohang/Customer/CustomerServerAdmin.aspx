@@ -3,12 +3,11 @@
 <table width="100%"><tr>
 <td valign="top" width="160"><ul>
 <li><a href="../../Question/Servers.aspx" target="mainFrame">服务器</a></li>
-<li><a href="../../Question/ServerList.aspx" target="mainFrame">我的服务器</a></li>
+<li><a href="../../Question/ServerList.aspx" target="mainFrame">服务器IP</a></li>
 <li><a href="../../Question/Strusteeship.aspx" target="mainFrame">托管</a></li>
-<li><a href="../../Question/FreeServer.aspx" target="mainFrame">空闲服务器</a></li>
-<li><a href="../../Question/websites.aspx" target="mainFrame">网站域名</a></li>
-<li><a href="../../Question/ApplyBeiAnList.aspx" target="mainFrame">备案申请</a></li>
+<li><a href="../../Question/websites.aspx" target="mainFrame">网站备案申请</a></li>
+<li><a href="../../Question/ApplyBeiAnList.aspx" target="mainFrame">我的备案</a></li>
 </ul></td>
-<td valign="top"><iframe id="mainFrame" name="mainFrame" src="../../Question/Blank.aspx" width="100%" height="600" frameborder="0"></iframe></td>
+<td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>
 </asp:Content>

@@ -41,7 +41,7 @@ public partial class ServerAdmin_TrustshipApply : System.Web.UI.Page
     }
     protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("ServerPeizhi.aspx?sID=" + GridView1.SelectedRow.Cells[0].Text.Trim() + "&&type=1");
+        Response.Redirect("../ServerAdmin/ServerPeizhi.aspx?sID=" + GridView1.SelectedRow.Cells[0].Text.Trim() + "&&type=1");
     }
     protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {

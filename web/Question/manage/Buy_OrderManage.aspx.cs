@@ -24,7 +24,7 @@ public partial class Question_manage_Buy_OrderManage : System.Web.UI.Page
                 //检查用户是否已登陆
                 if (Session["aID"] == null)
                 {
-                    Response.Write("<script lanuage=javascript>alert('你还未登录,请先登录!');parent.location='../Default.aspx';</script>");
+                    Response.Write("<script lanuage=javascript>alert('你还未登录,请先登录!');parent.location='../../Default.aspx';</script>");
                     return;
                 }
                 else
@@ -82,7 +82,7 @@ public partial class Question_manage_Buy_OrderManage : System.Web.UI.Page
             {
                 if (Session["aID"] == null)//如果没有登录
                 {
-                    Response.Write("<script lanuage=javascript>alert('你还未登录,请先登录!');parent.location='../Default.aspx';</script>");
+                    Response.Write("<script lanuage=javascript>alert('你还未登录,请先登录!');parent.location='../../Default.aspx';</script>");
                     return;
                 }
                 else//下单

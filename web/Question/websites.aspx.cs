@@ -114,7 +114,7 @@ public partial class addYM :System.Web.UI.Page
             }
             else
             {
-                int i = op.InsertBeiAnPro(dp_iIP.SelectedValue, txt_iYuming.Text.Trim(), txt_iLYuming.Text.Trim(), txt_wsShouye.Text.Trim(), "", txt_iCompany.Text.Trim(), "未备案", "", txt_iLYuming.Text.Trim().Split(',')[0].Trim(), Session["aID"].ToString(), Session["aID"].ToString());
+                int i = op.InsertBeiAnPro(dp_iIP.SelectedValue, txt_iYuming.Text.Trim(), txt_iLYuming.Text.Trim(), txt_wsShouye.Text.Trim(), "", txt_iCompany.Text.Trim(), "未备案", "", txt_iLYuming.Text.Trim().Split(',')[0].Trim(), Session["aID"].ToString(), Session["aName"].ToString());
                 if (i == 1)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(),

@@ -62,13 +62,13 @@ public partial class Question_ConfigProduct : System.Web.UI.Page
         if (userServerTrue(sID))
         {
             op.InsertServer(sID, "租赁", dt.Rows[0]["pMainBoard"].ToString(), "", dt.Rows[0]["pRoom"].ToString(),
-                 DropDownListTb.SelectedValue.Trim(), DropDownListTb_Position.SelectedValue.Trim(), "", "", dt.Rows[0]["aID"].ToString(), dt.Rows[0]["aName"].ToString());
+                 DropDownListTb.SelectedValue.Trim(), DropDownListTb_Position.SelectedItem.Text.Trim(), "", "", dt.Rows[0]["aID"].ToString(), dt.Rows[0]["aName"].ToString());
         }
         else
         {
             op.InsertUserServer(sID, productDT.Rows[0]["aID"].ToString());
             op.InsertServer(sID, "租赁", dt.Rows[0]["pMainBoard"].ToString(), "", dt.Rows[0]["pRoom"].ToString(),
-           DropDownListTb.SelectedValue.Trim(), DropDownListTb_Position.SelectedValue.Trim(), "", "", dt.Rows[0]["aID"].ToString(), dt.Rows[0]["aName"].ToString());
+           DropDownListTb.SelectedValue.Trim(), DropDownListTb_Position.SelectedItem.Text.Trim(), "", "", dt.Rows[0]["aID"].ToString(), dt.Rows[0]["aName"].ToString());
         }
     }
     protected bool userServerTrue(string upID)

@@ -129,7 +129,7 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         {
             this.ddl_product.DataSource = dt.DefaultView;
             ddl_product.DataBind();
-            ddl_product.Items[0].Selected = true;
+            ddl_product.SelectedIndex = 0;
         }
         else
         {

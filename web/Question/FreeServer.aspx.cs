@@ -327,7 +327,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
     }
     protected void btn_ToBuy_Click(object sender, EventArgs e)
     {
-        int Val = -1;
+        int Val = 0;
         int proID;
         DataTable dtPro = null;
         DataTable dtDetails = null;
