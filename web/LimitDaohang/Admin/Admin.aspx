@@ -51,6 +51,14 @@
 <li><a href="../../KuCunAdmin/StorageRecord.aspx" target="mainFrame">库存记录</a></li>
 <li><a href="../../KuCunAdmin/manageParts.aspx" target="mainFrame">配件管理</a></li>
 <li><a href="../../Question/ApendProduct.aspx" target="mainFrame">附加产品价格</a></li>
+<li><a href="../../ServerAdmin/InsertServer.aspx" target="mainFrame">添加服务器</a></li>
+<li><a href="../../ServerAdmin/SearchServer.aspx" target="mainFrame">服务器查询</a></li>
+<li><a href="../../ServerAdmin/InsertPeizhi.aspx" target="mainFrame">配置管理</a></li>
+<li><a href="../../ServerAdmin/PeizhiCondition.aspx" target="mainFrame">配置状况</a></li>
+<li><a href="../../ServerAdmin/SearchRoom.aspx" target="mainFrame">机房查询</a></li>
+<li><a href="../../ServerAdmin/YongtuAdmin.aspx" target="mainFrame">服务器用途</a></li>
+<li><a href="../../ServerAdmin/ConfigChange.aspx" target="mainFrame">配置变更</a></li>
+<li><a href="../../ServerAdmin/ServerConfig.aspx" target="mainFrame">配置记录</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using DAO;
 
 public partial class serverAdmin_PeizhiServer : System.Web.UI.Page
 {

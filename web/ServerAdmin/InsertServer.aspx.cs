@@ -334,7 +334,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
             }
             catch
             {
-                ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + " 中有未入库的配件型号！请初始化完！');location='../KuCunAdmin/PeijianIO.aspx';", true);
+                ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + " 中有未入库的配件型号！请初始化完！');location='../peijianAdmin/PeijianIO.aspx';", true);
                 return;
             }
             if (op.SelectServerSID(sIDServer).Tables[0].Rows.Count > 0)

@@ -54,7 +54,7 @@ public class serverAdmin_YongtuAdmin : System.Web.UI.Page
         {
             op.InsertServerYT(txt_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), Session["aID"].ToString(), Session["aName"].ToString());
 
-            cylatro.WebMessageBox.Show("服务器用途添加成功！", "ServerTrustship.aspx");
+            cylatro.WebMessageBox.Show("服务器用途添加成功！", "serverTrustship.aspx");
         }
         catch
         {
