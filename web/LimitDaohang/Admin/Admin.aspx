@@ -59,6 +59,7 @@
 <li><a href="../../ServerAdmin/YongtuAdmin.aspx" target="mainFrame">服务器用途</a></li>
 <li><a href="../../ServerAdmin/ConfigChange.aspx" target="mainFrame">配置变更</a></li>
 <li><a href="../../ServerAdmin/ServerConfig.aspx" target="mainFrame">配置记录</a></li>
+<li><a href="../../ServerAdmin/ServerCondition.aspx" target="mainFrame">服务器监控</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

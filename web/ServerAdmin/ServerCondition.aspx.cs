@@ -1382,7 +1382,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         thread4.Abort();
         thread5.Abort();
         thread6.Abort();
-        Session["serverJiankong"] = null;
+        Session["serverJiankong"] = "";
         dataSource();
     }
     protected void gv_serverCondition_RowDataBound(object sender, GridViewRowEventArgs e)
@@ -1417,11 +1417,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
         {
-            // Any exception from Create maps to 不正常.
+            // Any exception from Create or GetResponse maps to 不正常.
             return "不正常";
         }
     }
@@ -1431,6 +1432,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
@@ -1444,6 +1446,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
@@ -1457,6 +1460,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
@@ -1470,6 +1474,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
@@ -1483,6 +1488,7 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
         try
         {
             WebRequest webRequest = WebRequest.Create(urlString);
+            webRequest.GetResponse().Close();
             return "正常";
         }
         catch (Exception ex)
