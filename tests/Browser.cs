@@ -6,6 +6,9 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using MySqlConnector;
 
+// The tests share one site and one database (settings rows, the mail account): one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// A browser on the running site: keeps its cookies, follows redirects, posts a page's form back
 /// with its hidden fields, and reads alerts. Db talks to the site's database.

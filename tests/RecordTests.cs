@@ -35,9 +35,9 @@ public class RecordTests
         string account = NewID();
         object[] old = { Db.Scalar("select eHost from tb_email"), Db.Scalar("select eAccount from tb_email"), Db.Scalar("select ePwd from tb_email"), Db.Scalar("select eFrom from tb_email") };
         b.Get("LimitDaohang/Admin/Email.aspx");
-        b.Post(("txt_eHost", "smtp.example.com"), ("txt_eAccount", account), ("txt_ePwd", "pw-" + account), ("txt_eFrom", account + "@example.com"), ("btn_baocun", "保存"));
+        b.Post(("txt_eHost", "127.0.0.1"), ("txt_eAccount", account), ("txt_ePwd", "pw-" + account), ("txt_eFrom", account + "@example.com"), ("btn_baocun", "保存"));
         Assert.Equal(new[] { "保存成功!" }, b.Alerts);
-        Assert.Equal("pw-" + account, Db.Scalar("select ePwd from tb_email where eAccount=@a and eHost='smtp.example.com' and eFrom=concat(@a,'@example.com')", ("@a", account)));
+        Assert.Equal("pw-" + account, Db.Scalar("select ePwd from tb_email where eAccount=@a and eHost='127.0.0.1' and eFrom=concat(@a,'@example.com')", ("@a", account)));
         b.Get("LimitDaohang/Admin/Email.aspx");
         Assert.Contains("value=\"" + account + "\"", b.Html);
         Assert.Contains("getElementById('txt_ePwd').value='pw-" + account + "'", b.Html);
