@@ -347,12 +347,12 @@ namespace cylatro
         }
 
         /// <summary>
-        /// The server with the highest number among those whose sID starts with the head of the
+        /// The highest server number, among servers and hosting requests, that starts with the
         /// room head (given by room name or by the head itself); [0] = sID.
         /// </summary>
         public DataSet SelectServerSbh(string head)
         {
-            return Query("tb_server", "select s.* from tb_server s join tb_mRoom r on s.sID like concat(r.sIDhead,'%') where r.cRoom=@p0 or r.sIDhead=@p0 order by s.sID desc limit 1", head);
+            return Query("tb_server", "select s.sID from (select sID from tb_server union select sID from tb_trustShip) s join tb_mRoom r on s.sID like concat(r.sIDhead,'%') where r.cRoom=@p0 or r.sIDhead=@p0 order by s.sID desc limit 1", head);
         }
 
         /// <summary>

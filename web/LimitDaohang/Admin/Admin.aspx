@@ -60,6 +60,12 @@
 <li><a href="../../ServerAdmin/ConfigChange.aspx" target="mainFrame">配置变更</a></li>
 <li><a href="../../ServerAdmin/ServerConfig.aspx" target="mainFrame">配置记录</a></li>
 <li><a href="../../ServerAdmin/ServerCondition.aspx" target="mainFrame">服务器监控</a></li>
+<li><a href="../../ServerAdmin/serverTrustship.aspx" target="mainFrame">托管申请</a></li>
+<li><a href="../../ServerAdmin/myApply.aspx" target="mainFrame">我的托管申请</a></li>
+<li><a href="../../ServerAdmin/TrustshipApply.aspx" target="mainFrame">托管申请处理</a></li>
+<li><a href="../../ServerAdmin/ServerPassword.aspx" target="mainFrame">服务器密码</a></li>
+<li><a href="../../ServerAdmin/ServerLockShenhe.aspx" target="mainFrame">领取审核</a></li>
+<li><a href="../../ServerAdmin/ServerReceive.aspx" target="mainFrame">服务器领取</a></li>
 </ul></td>
 <td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
 </tr></table>

@@ -10,7 +10,7 @@ using cylatro;
 public partial class ServerAdmin_Reason : System.Web.UI.Page
 {
     Operation op = new Operation();
-    static string sID;
+    string sID { get { return (string)ViewState["sID"]; } set { ViewState["sID"] = value; } }
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!this.IsPostBack)

@@ -98,7 +98,7 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
         }
         catch (Exception)
         {
-            Response.Write("<script>alert('信息读取失败！');parent.location='history.go(-1)'</script>");
+            Response.Write("<script>alert('信息读取失败！');parent.mainFrame.history.go(-1)</script>");
         }
     }
     protected void copy(string pwd)
@@ -161,6 +161,7 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
+        if (Session["serverfangshi"] == null) Session["serverfangshi"] = "全部";
         if (Session["serverfangshi"].ToString() == "精确查询")
         {
             Session["serverfangshiJQ"] = "精确查询";
@@ -181,7 +182,7 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
         {
             Session["serverfangshiQB"] = "全部";
         }
-        Response.Write("<script>parent.iframe1.history.go(-2)</script>");
+        Response.Write("<script>parent.mainFrame.history.go(-2)</script>");
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
