@@ -45,13 +45,15 @@ public class PartTests
         b.Post(("ddl_pType", "内存"), ("btn_searchType", "查询"));
         Assert.Contains("内存|" + memory + "|16", Rows(b));
         Assert.DoesNotContain(Rows(b), r => r.Contains(box));
+        string list = b.Html, url = b.Url;
+        b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$" + RowIndex(b, memory)));
+        Assert.EndsWith("peijianAdmin/pjKCsearch.aspx?pTypeName=内存", b.Url);
+
+        (b.Html, b.Url) = (list, url);
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Delete$" + RowIndex(b, memory)));
         Assert.Equal(new[] { "配件型号删除成功！" }, b.Alerts);
         Assert.Equal(0L, Db.Scalar("select count(*) from tb_pjXinghao where pXinghao=@m", ("@m", memory)));
         Assert.Equal(1L, Db.Scalar("select count(*) from tb_operate where oType='删除' and oContent=concat('内存 ',@m)", ("@m", memory)));
-
-        b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$0"));
-        Assert.EndsWith("peijianAdmin/pjKCsearch.aspx?pTypeName=内存", b.Url);
     }
 
     [Fact]

@@ -59,6 +59,7 @@ public class ProductTests
         {
             Db.Execute("insert into tb_peijian(cRoom,pType,pXinghao,pTotal,pNotUse) values(@r,@t,concat(@t,@r),10,10)", ("@r", room), ("@t", t));
         }
+        Db.Execute("insert into tb_BZpeizhi(bPeizhi) values(concat(@b,'-0'))", ("@b", plan)); // the list's first plan is not chosen by a change
         Db.Execute("insert into tb_BZpeizhi(bPeizhi,JXxh,JXsl,ZBxh,ZBsl,DYxh,DYsl,CPUxh,CPUsl,FSxh,FSsl,NCxh,NCsl,YPxh,YPsl) values(@b,concat('机箱',@r),1,concat('主板',@r),1,concat('电源',@r),1,concat('CPU',@r),2,concat('CPU散热风扇',@r),2,concat('内存',@r),4,concat('硬盘',@r),2)",
             ("@b", plan), ("@r", room));
         var b = Admin();
@@ -116,6 +117,7 @@ public class ProductTests
             ids.Add(Db.Scalar("insert into tb_parts(pTypeID,configType,configParam) values(@t,'件',@m); select last_insert_id()", ("@t", t), ("@m", name + t)).ToString());
         }
         string[] inputs = { "jx_input", "zb_input", "dy_input", "cpu_input", "fs_input", "nc_input", "yp_input" };
+        Db.Execute("insert into tb_config(cfName) values(concat(@n,'-0'))", ("@n", name)); // the list's first configuration is not chosen by a change
         int cfID = System.Convert.ToInt32(Db.Scalar("insert into tb_config(cfName,pBox,pMainboard,pPower,pCPU,pCPUFan,pMemory,pHD) values(@n,@1,@2,@3,@4,@5,@6,@7); select last_insert_id()",
             ("@n", name), ("@1", ids[0] + ","), ("@2", ids[1] + ","), ("@3", ids[2] + ","), ("@4", ids[3] + ","), ("@5", ids[4] + ","), ("@6", ids[5] + ","), ("@7", ids[6] + ",")));
         var b = Admin();
