@@ -108,7 +108,7 @@ namespace cylatro
             s.Add(CabinetCount(cRoom, cID));
             s.AddRange(UseIPs(sID, ips, aID));
             s.Add(Operate("添加", "托管申请", sID + " " + uID + " " + cRoom + "-" + cID + "-" + mID, aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace cylatro
                 s.Add(CabinetCount(r["cRoom"].ToString(), r["cID"].ToString()));
             }
             s.Add(Operate("删除", "托管申请", sID + " " + r["tState"], aID, aName));
-            return ServerTransaction(s) > 0 ? 1 : 0;
+            return Transaction(s) > 0 ? 1 : 0;
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace cylatro
             s.AddRange(UseIPs(sID, ips, aID));
             s.AddRange(Fit(sID, cRoom, Parts(jx, jxsl, zb, zbsl, dy, dysl, cpu, cpusl, fs, fssl, new[] { nc }, new[] { ncsl.ToString() }, new[] { yp }, new[] { ypsl.ToString() }), sXingzhi == "租赁", aID, aName));
             s.Add(Operate("添加", "服务器", sID + " " + cRoom + "-" + cID + "-" + mID + " " + sPeizhi, aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace cylatro
             s.AddRange(Unfit(sID, stock));
             s.AddRange(Fit(sID, cRoom, Parts(jx, jxsl, zb, zbsl, dy, dysl, cpu, cpusl, fs, fssl, new[] { nc }, new[] { ncsl.ToString() }, new[] { yp }, new[] { ypsl.ToString() }), stock, aID, aName));
             s.Add(Operate("修改", "服务器配置", sID + " " + jx + "(" + jxsl + ") " + zb + "(" + zbsl + ") " + dy + "(" + dysl + ") " + cpu + "(" + cpusl + ") " + fs + "(" + fssl + ") " + nc + "(" + ncsl + ") " + yp + "(" + ypsl + ")", aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace cylatro
             s.AddRange(Unfit(sID, stock));
             s.AddRange(Fit(sID, cRoom, parts, stock, aID, aName));
             s.Add(Operate("修改", "服务器", changeLog, aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace cylatro
             s.Add(Unit(cRoom, cID, mID, "未使用"));
             s.Add(CabinetCount(cRoom, cID));
             s.Add(Operate("删除", "服务器", sID + " " + cRoom + "-" + cID + "-" + mID, aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         /// <summary>
@@ -248,40 +248,12 @@ namespace cylatro
             s.Add(Statement("update tb_trustShip set tState='已处理',pState='已处理',sMAC=@p1,aIDEnd=@p2,aNameEnd=@p3,tEndDate=now() where sID=@p0", sID, sMac, aID, aName));
             s.AddRange(Fit(sID, cRoom, Parts(jx, jxsl, zb, zbsl, dy, dysl, cpu, cpusl, fs, fssl, nc.Split('-'), ncsl.Split('-'), yp.Split('-'), ypsl.Split('-')), false, aID, aName));
             s.Add(Operate("添加", "托管服务器配置", sID + " " + sPeizhi, aID, aName));
-            return ServerTransaction(s);
+            return Transaction(s);
         }
 
         public int deleteSPwd(string sID)
         {
             return Execute("delete from tb_sPassword where sID=@p0", sID);
-        }
-
-        /// <summary>
-        /// Transaction for statements gathered in a list (mcs cannot pass a built array of tuples
-        /// to Transaction's params); the answer is the rows the first one affected.
-        /// </summary>
-        static int ServerTransaction(List<(string sql, object[] values)> statements)
-        {
-            using (MySqlConnection con = new MySqlConnection(ConStr))
-            {
-                con.Open();
-                using (MySqlTransaction tran = con.BeginTransaction())
-                {
-                    int first = -1;
-                    foreach (var s in statements)
-                    {
-                        MySqlCommand cmd = Command(con, s.sql, s.values);
-                        cmd.Transaction = tran;
-                        int n = cmd.ExecuteNonQuery();
-                        if (first < 0)
-                        {
-                            first = n;
-                        }
-                    }
-                    tran.Commit();
-                    return first;
-                }
-            }
         }
 
         static string SpState(int memNew, int memPlan, int diskNew, int diskPlan)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using MySqlConnector;
@@ -64,6 +65,16 @@ namespace cylatro
         /// Runs the statements in one transaction; the answer is the rows the first one affected.
         /// </summary>
         static int Transaction(params (string sql, object[] values)[] statements)
+        {
+            var list = new List<(string sql, object[] values)>();
+            foreach (var s in statements)
+            {
+                list.Add(s);
+            }
+            return Transaction(list);
+        }
+
+        static int Transaction(List<(string sql, object[] values)> statements)
         {
             using (MySqlConnection con = new MySqlConnection(ConStr))
             {
