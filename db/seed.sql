@@ -12,6 +12,9 @@ insert into tb_role(roleID,roleName,roleBelong) values
 (1,'系统管理员','管理员'),(2,'技术员','技术员'),(3,'业务员','业务员'),(4,'客户','客户');
 
 insert into tb_roleLimit(roleID,limitID) select 1,limitID from tb_limit;
+-- What the other roles' own code branches need: a salesman's own customers' orders (orderRecord, edit_order),
+-- a customer's renewal of his own product (showReceivePro). The technician's come from LimitManager.
+insert into tb_roleLimit(roleID,limitID) values(3,37),(3,38),(4,32),(4,39);
 
 insert into tb_admin(aID,aPwd,aName,aLimit,aLimitBelong,roleID,aState,oID) values
 ('admin','6vxqFuwUuavfo/oui4pwSw==','管理员','系统管理员','管理员',1,'正常','system');

@@ -33,18 +33,21 @@ public class FeedbackTests
         string customer = Browser.Account("客户", "客户");
         var b = new Browser();
         b.SignIn(customer);
-        b.Get("Question/FeedBackNewsAdd.aspx?sID=S7");
+        string sID = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        Db.Execute("insert into tb_server(sID,sState) values(@s,'使用'); insert into tb_userServer(sID,aID) values(@s,@a)", ("@s", sID), ("@a", customer));
+        b.Get("Question/Servers.aspx");
+        b.Get("Question/" + Regex.Match(b.Html, "href=\"(FeedBackNewsAdd.aspx\\?sID=[^\"]+)\"").Groups[1].Value);
         Assert.Contains("action=\"../AddFeedBack.aspx\"", b.Html);
-        Assert.Contains("name=\"sID\" value=\"S7\"", b.Html);
+        Assert.Contains("name=\"sID\" value=\"" + sID + "\"", b.Html);
 
         foreach (string title in new[] { "无法远程", "带宽不足" })
         {
-            Assert.Equal("{success:true,title:'操作成功',msg:'问题已经成功提交'}", b.Get("AddFeedBack.aspx?sID=S7&feedBack_type=网络&feedBack_info=内容&feedBack_title=" + title));
+            Assert.Equal("{success:true,title:'操作成功',msg:'问题已经成功提交'}", b.Get("AddFeedBack.aspx?sID=" + sID + "&feedBack_type=网络&feedBack_info=内容&feedBack_title=" + title));
         }
-        Assert.Equal(2L, Db.Scalar("select count(*) from tb_feedBack where aID=@a and sID='S7' and stat='0' and feedBack_title in ('无法远程','带宽不足')", ("@a", customer)));
+        Assert.Equal(2L, Db.Scalar("select count(*) from tb_feedBack where aID=@a and sID=@s and stat='0' and feedBack_title in ('无法远程','带宽不足')", ("@a", customer), ("@s", sID)));
 
-        Assert.Equal("{success:false,msg:'您填的数据不完整'}", b.Get("AddFeedBack.aspx?sID=S7&feedBack_type=网络&feedBack_info=内容&feedBack_title="));
-        Assert.Equal("{success:false,msg:'您还未登陆,请先登陆'}", new Browser().Get("AddFeedBack.aspx?sID=S7&feedBack_type=网络&feedBack_info=内容&feedBack_title=x"));
+        Assert.Equal("{success:false,msg:'您填的数据不完整'}", b.Get("AddFeedBack.aspx?sID=" + sID + "&feedBack_type=网络&feedBack_info=内容&feedBack_title="));
+        Assert.Equal("{success:false,msg:'您还未登陆,请先登陆'}", new Browser().Get("AddFeedBack.aspx?sID=" + sID + "&feedBack_type=网络&feedBack_info=内容&feedBack_title=x"));
         Assert.Equal(2L, Db.Scalar("select count(*) from tb_feedBack where aID=@a", ("@a", customer)));
     }
 

@@ -281,14 +281,17 @@ public class ProductTests
     [Fact]
     public void RenewalTakesTheMonthlyPriceAndMovesTheExpiry()
     {
-        string room = Room(), aID = Customer(700);
+        string room = Room(), aID = Browser.Account("客户", "客户");
+        Db.Execute("insert into tb_userDetails(aID,uMoney) values(@a,700)", ("@a", aID));
         int uID = UserProduct(Product(NewID(), "租赁", room, 300, "3个月"), aID, NewID(), 30);
         var b = new Browser();
         b.SignIn(aID);
-        b.Get("ProductAdmin/Continuation.aspx?uProductID=" + uID);
+        b.Get("Question/MyProduct.aspx");
+        b.Get("Question/" + Regex.Match(b.Html, "href='([^']*Continuation.aspx[^']*)'").Groups[1].Value);
         Assert.Contains("changValue(this,100);", b.Html);
         Assert.Contains("LabelpPriceAllot\">3个月<", b.Html);
-        b.Get("ProductAdmin/showReceivePro.aspx?uProductID=" + uID);
+        b.Get("Question/MyProduct.aspx");
+        b.Get("Question/" + Regex.Match(b.Html, "href='([^']*showReceivePro.aspx[^']*)'").Groups[1].Value);
         b.Post(("__EVENTTARGET", "ddl_XfTime"), ("ddl_XfTime", "6"));
         Assert.Contains("lbl_Price\">1800<", b.Html);
         b.Post(("ddl_XfTime", "3"), ("btn_sure", "确认续费"));

@@ -224,7 +224,6 @@ public class RecordTests
     public void SalesmanSeesHisCustomersOrdersAndSubmitsATradePrice()
     {
         string salesman = Browser.Account("业务员", "业务员");
-        Db.Execute("insert into tb_role(roleName,roleBelong) values(@r,'业务员'); insert into tb_roleLimit(roleID,limitID) values(last_insert_id(),37),(last_insert_id(),38); update tb_admin set roleID=(select roleID from tb_role where roleName=@r) where aID=@r", ("@r", salesman));
         var (customer, sID, orderID) = PendingOrder(100, 300, salesman);
         var (_, otherID, _) = PendingOrder(100, 300);
         var b = new Browser();

@@ -18,7 +18,8 @@
       <asp:BoundField DataField="expiryDay" HeaderText="到期时间" />
       <asp:TemplateField HeaderText="IP"><ItemTemplate><%# getState(Eval("pType").ToString(), Eval("state").ToString()) %></ItemTemplate></asp:TemplateField>
       <asp:BoundField DataField="state" HeaderText="状态" />
-      <asp:TemplateField HeaderText="操作"><ItemTemplate><a id="a" runat="server" href='<%# "ConfigProduct.aspx?uProductID=" + Eval("uProductID") + "&sID=" + Server.UrlEncode(Eval("sID").ToString()) + "&pType=" + Server.UrlEncode(Eval("pType").ToString()) %>'>配置</a></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="操作"><ItemTemplate><a id="a" runat="server" href='<%# "ConfigProduct.aspx?uProductID=" + Eval("uProductID") + "&sID=" + Server.UrlEncode(Eval("sID").ToString()) + "&pType=" + Server.UrlEncode(Eval("pType").ToString()) %>'>配置</a>
+        <a href='<%# "../ProductAdmin/showReceivePro.aspx?uProductID=" + Eval("uProductID") %>'>续费</a> <a href='<%# "../ProductAdmin/Continuation.aspx?uProductID=" + Eval("uProductID") %>'>续费价格</a></ItemTemplate></asp:TemplateField>
     </Columns>
   </asp:GridView>
 </form>

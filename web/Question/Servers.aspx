@@ -17,6 +17,7 @@
       <asp:BoundField DataField="mID" HeaderText="机位" />
       <asp:BoundField DataField="sDaikuan" HeaderText="带宽" />
       <asp:BoundField DataField="sState" HeaderText="状态" />
+      <asp:HyperLinkField Text="提交问题" DataNavigateUrlFields="sID" DataNavigateUrlFormatString="FeedBackNewsAdd.aspx?sID={0}" />
     </Columns>
   </asp:GridView>
 </form>

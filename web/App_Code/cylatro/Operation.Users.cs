@@ -61,6 +61,39 @@ namespace cylatro
         }
 
         /// <summary>
+        /// The permissions that role roleID holds (held) or lacks (not held): LimitManager.
+        /// </summary>
+        public DataSet SearchRoleLimit(int roleID, bool held)
+        {
+            return Query("tb_limit", "select limitID,limitName from tb_limit where (limitID in (select limitID from tb_roleLimit where roleID=@p0))=@p1 order by limitID", roleID, held);
+        }
+
+        /// <summary>
+        /// Gives role roleID permission limitID, with the operation record.
+        /// </summary>
+        public int InsertRoleLimit(int roleID, int limitID, string aID, string aName)
+        {
+            return Transaction(
+                Statement("insert into tb_roleLimit(roleID,limitID) values(@p0,@p1)", roleID, limitID),
+                Operate("添加", "用户信息", RoleLimitName(roleID, limitID), aID, aName));
+        }
+
+        /// <summary>
+        /// Takes permission limitID from role roleID, with the operation record.
+        /// </summary>
+        public int DeleteRoleLimit(int roleID, int limitID, string aID, string aName)
+        {
+            return Transaction(
+                Statement("delete from tb_roleLimit where roleID=@p0 and limitID=@p1", roleID, limitID),
+                Operate("删除", "用户信息", RoleLimitName(roleID, limitID), aID, aName));
+        }
+
+        static string RoleLimitName(int roleID, int limitID)
+        {
+            return "权限 " + Scalar("select concat(r.roleName,' ',l.limitName) from tb_role r join tb_limit l on l.limitID=@p1 where r.roleID=@p0", roleID, limitID);
+        }
+
+        /// <summary>
         /// Adds a staff account brought in by opID, with the operation record.
         /// </summary>
         public int InsertAdminPeople(string aID, string aPwd, string aName, string aLimitBelong, string aLimit, int roleID, string opID, string opName)
