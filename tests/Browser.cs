@@ -34,6 +34,14 @@ public class Browser
         return Read(client.PostAsync(Url, new FormUrlEncodedContent(Form(fields))).Result);
     }
 
+    /// <summary>Posts the form back as the async postback of control target in UpdatePanel panel, as the page's script does.</summary>
+    public string PostAsync(string panel, string target)
+    {
+        var request = new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(Form(new[] { ("__EVENTTARGET", target), ("ScriptManager1", panel + "|" + target), ("__ASYNCPOST", "true") })) };
+        request.Headers.Add("X-MicrosoftAjax", "Delta=true");
+        return Read(client.SendAsync(request).Result);
+    }
+
     /// <summary>Posts the form back as Post does, as multipart with a file in the file input named input.</summary>
     public string Upload(string input, string fileName, string contentType, byte[] content, params (string name, string value)[] fields)
     {

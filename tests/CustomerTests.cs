@@ -94,6 +94,16 @@ public class CustomerTests
     }
 
     [Fact]
+    public void ATickedFilterWithoutAWordIsRefusedOnThePage()
+    {
+        var b = new Browser();
+        b.SignIn(Browser.Account("客户", "客户"));
+        b.Get("Question/BuyProduct.aspx");
+        b.Post(("cbox_type", "on"), ("txtType", ""), ("btnSearch", "搜索"));
+        Assert.Equal(new[] { "您填写的信息不能为空!" }, b.Alerts);
+    }
+
+    [Fact]
     public void BuyingAnIPOrHostingProductChargesTheBalanceAndRentingPlacesAnOrder()
     {
         var s = new Shop();
@@ -225,6 +235,25 @@ public class CustomerTests
         {
             Assert.Contains(ip, b.Get("Question/ServerList.aspx"));
         }
+    }
+
+    [Fact]
+    public void ARentedServerMovedToAnotherCabinetFreesItsOldUnitAndBothCountsFollow()
+    {
+        var s = new Shop();
+        string other = "C" + Id();
+        Db.Execute("insert into tb_DetailsCabinet(cRoom,cID,mID,vlan,dcState) values(@r,@c,1,@r,'未使用'); insert into tb_cabinet(cRoom,cID,mNum,mNotUse,cState) values(@r,@s,3,1,'已使用'),(@r,@c,1,1,'未使用')",
+            ("@r", s.Room), ("@c", other), ("@s", s.Cabinet));
+        string rent = s.Bought(s.Rent, s.Servers[0], "未使用", 1);
+        var b = s.SignedIn();
+        b.Get("Question/ConfigProduct.aspx?uProductID=" + rent + "&sID=" + s.Servers[0] + "&pType=%E7%A7%9F%E8%B5%81");
+        b.Post(("__EVENTTARGET", "DropDownListTb"), ("DropDownListTb", other));
+        b.Post(("__EVENTTARGET", "DropDownListTb_Position"), ("DropDownListTb_Position", Regex.Match(b.Html, "<option value=\"(\\d+)\">1</option>").Groups[1].Value));
+        b.Post(("ListBoxIP", s.Ips[0]), ("ButtonLeft", "<<"));
+        b.Post(("ButtonSConfig", "配置"));
+        Assert.Equal(new[] { "配置成功!" }, b.Alerts);
+        Assert.Equal("未使用 已使用", Db.Scalar("select group_concat(dcState order by cID=@c separator ' ') from tb_DetailsCabinet where cRoom=@r and mID=1", ("@r", s.Room), ("@c", other)));
+        Assert.Equal("2 0", Db.Scalar("select group_concat(mNotUse order by cID=@c separator ' ') from tb_cabinet where cRoom=@r", ("@r", s.Room), ("@c", other)));
     }
 
     [Fact]

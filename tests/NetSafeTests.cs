@@ -231,6 +231,15 @@ public class NetSafeTests
     }
 
     [Fact]
+    public void AnAddressWithoutATitleSaysSo()
+    {
+        var b = Admin();
+        b.Get("NetSafeSystem/GetTitle.aspx");
+        b.Post(("txtUrl", "127.0.0.1:1"), ("btnGetUrl", "获取标题"));
+        Assert.Contains("value=\"未找到,请确认域名输入是否正确!\"", b.Html);
+    }
+
+    [Fact]
     public void EachJobIsRefusedWithoutItsPermission()
     {
         string none = Browser.Account("技术员", "技术员");

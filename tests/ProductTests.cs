@@ -59,8 +59,8 @@ public class ProductTests
         {
             Db.Execute("insert into tb_peijian(cRoom,pType,pXinghao,pTotal,pNotUse) values(@r,@t,concat(@t,@r),10,10)", ("@r", room), ("@t", t));
         }
-        Db.Execute("insert into tb_BZpeizhi(bPeizhi) values(concat(@b,'-0'))", ("@b", plan)); // the list's first plan is not chosen by a change
-        Db.Execute("insert into tb_BZpeizhi(bPeizhi,JXxh,JXsl,ZBxh,ZBsl,DYxh,DYsl,CPUxh,CPUsl,FSxh,FSsl,NCxh,NCsl,YPxh,YPsl) values(@b,concat('机箱',@r),1,concat('主板',@r),1,concat('电源',@r),1,concat('CPU',@r),2,concat('CPU散热风扇',@r),2,concat('内存',@r),4,concat('硬盘',@r),2)",
+        // Listed first: it is applied by choosing it all the same.
+        Db.Execute("insert into tb_BZpeizhi(bID,bPeizhi,JXxh,JXsl,ZBxh,ZBsl,DYxh,DYsl,CPUxh,CPUsl,FSxh,FSsl,NCxh,NCsl,YPxh,YPsl) select least(min(bID),0)-1,@b,concat('机箱',@r),1,concat('主板',@r),1,concat('电源',@r),1,concat('CPU',@r),2,concat('CPU散热风扇',@r),2,concat('内存',@r),4,concat('硬盘',@r),2 from tb_BZpeizhi",
             ("@b", plan), ("@r", room));
         var b = Admin();
         b.Get("ProductAdmin/InsertProduct.aspx");
@@ -117,8 +117,8 @@ public class ProductTests
             ids.Add(Db.Scalar("insert into tb_parts(pTypeID,configType,configParam) values(@t,'件',@m); select last_insert_id()", ("@t", t), ("@m", name + t)).ToString());
         }
         string[] inputs = { "jx_input", "zb_input", "dy_input", "cpu_input", "fs_input", "nc_input", "yp_input" };
-        Db.Execute("insert into tb_config(cfName) values(concat(@n,'-0'))", ("@n", name)); // the list's first configuration is not chosen by a change
-        int cfID = System.Convert.ToInt32(Db.Scalar("insert into tb_config(cfName,pBox,pMainboard,pPower,pCPU,pCPUFan,pMemory,pHD) values(@n,@1,@2,@3,@4,@5,@6,@7); select last_insert_id()",
+        // Listed first: it is applied by choosing it all the same.
+        int cfID = System.Convert.ToInt32(Db.Scalar("insert into tb_config(cfID,cfName,pBox,pMainboard,pPower,pCPU,pCPUFan,pMemory,pHD) select least(min(cfID),0)-1,@n,@1,@2,@3,@4,@5,@6,@7 from tb_config; select cfID from tb_config where cfName=@n",
             ("@n", name), ("@1", ids[0] + ","), ("@2", ids[1] + ","), ("@3", ids[2] + ","), ("@4", ids[3] + ","), ("@5", ids[4] + ","), ("@6", ids[5] + ","), ("@7", ids[6] + ",")));
         var b = Admin();
         b.Get("ProductAdmin/AddProduct.aspx");
@@ -279,6 +279,24 @@ public class ProductTests
     }
 
     [Fact]
+    public void AProductRemovedBeforeItsReclaimIsToldInThePartialAnswer()
+    {
+        string room = Room(), aID = Customer(0), sID = Server(aID);
+        int pID = Product(NewID(), "租赁", room);
+        var b = Admin();
+        foreach (string page in new[] { "Question/ReceiveProduct.aspx", "ProductAdmin/UserProductManage.aspx" })
+        {
+            int uID = UserProduct(pID, aID, sID, -1);
+            b.Get(page);
+            b.Post(("DropDownList1", "服务器"), ("TextBox2", sID), ("Button1", "查询"));
+            Db.Execute("delete from tb_userProduct where uProductID=@u", ("@u", uID));
+            b.PostAsync("UpdatePanel1", "GridViewP$ctl02$LinkButton1");
+            Assert.Contains("|scriptStartupBlock|ScriptContentNoTags|alert('提示：该产品被移除或不存在');|", b.Html);
+            Assert.DoesNotContain("<script>", b.Html);
+        }
+    }
+
+    [Fact]
     public void RenewalTakesTheMonthlyPriceAndMovesTheExpiry()
     {
         string room = Room(), aID = Browser.Account("客户", "客户");
@@ -305,6 +323,19 @@ public class ProductTests
         Assert.Equal(new[] { "未找到用户或产品!" }, b.Alerts);
         b.Get("ProductAdmin/Continuation.aspx");
         Assert.Equal(new[] { "产品编号失败!" }, b.Alerts);
+    }
+
+    [Fact]
+    public void RenewalPricesOfAProductWithoutAServerAreNotAnotherCustomers()
+    {
+        string room = Room(), aID = Customer(0);
+        int uID = UserProduct(Product(NewID(), "租赁", room, 300, "3个月"), aID, null, 30);
+        UserProduct(Product(NewID(), "租赁", room, 300, "6个月"), Customer(0), "", 30);
+        var b = new Browser();
+        b.SignIn(aID);
+        b.Get("ProductAdmin/Continuation.aspx?uProductID=" + uID);
+        Assert.Contains("LabelpPriceAllot\"></span>", b.Html);
+        Assert.DoesNotContain("changValue(this,", b.Html);
     }
 
     [Fact]

@@ -143,6 +143,20 @@ public class RecordTests
     }
 
     [Fact]
+    public void OperationRecordsAreFoundByEachContentTypeTheCodeWrites()
+    {
+        string aID = NewID();
+        var b = Admin();
+        foreach (string type in new[] { "产品信息", "附加产品", "客户产品", "标准配置", "服务器", "服务器配置", "服务器配置状态", "托管申请", "托管服务器配置", "配件型号", "配件库存", "反馈信息处理" })
+        {
+            Db.Execute("insert into tb_operate(oType,cType,oContent,aID,aName,oDate) values('添加',@t,concat(@a,@t),@a,'某人',now())", ("@t", type), ("@a", aID));
+            b.Get("RecordAdmin/SearchOperate.aspx");
+            b.Post(("ddl_cType", type), ("txt_content", aID), ("btn_chaxun", "查询"));
+            Assert.Contains(aID + type + "<", b.Html);
+        }
+    }
+
+    [Fact]
     public void RecordsOlderThanTheChosenPeriodAreDeleted()
     {
         string aID = NewID();

@@ -141,6 +141,29 @@ public class ResourceTests
     }
 
     [Fact]
+    public void DeletingAUnitLeavesTheSameUnitOfTheSameCabinetInAnotherRoom()
+    {
+        var (room, vlan) = RoomAndVlan();
+        var (room2, _) = RoomAndVlan();
+        string cID = Cabinet(room, vlan, 2);
+        Db.Execute("insert into tb_DetailsCabinet(cRoom,cID,mID,vlan) values(@r,@c,2,@v)", ("@r", room2), ("@c", cID), ("@v", vlan));
+        Admin().Get("ResourceAdmin/deleteCabinet.aspx?cID=" + cID + "&mID=2&cRoom=" + Url(room));
+        Assert.Equal("0 1", Db.Scalar("select concat(sum(cRoom=@r),' ',sum(cRoom=@r2)) from tb_DetailsCabinet where cID=@c and mID=2", ("@r", room), ("@r2", room2), ("@c", cID)));
+    }
+
+    [Fact]
+    public void UnitVlanPageGoesBackToItsCabinet()
+    {
+        var (room, vlan) = RoomAndVlan();
+        string cID = Cabinet(room, vlan, 1);
+        var b = Admin();
+        b.Get("ResourceAdmin/UpdateVlan.aspx?cRoom=" + Url(room) + "&cID=" + cID + "&mID=1");
+        b.Post(("btn_fanhui", "返回"));
+        Assert.Contains("ResourceAdmin/Cabinet.aspx?cRoom=", b.Url);
+        Assert.Contains("cRoomcID\">" + room + "-" + cID + "<", b.Html);
+    }
+
+    [Fact]
     public void CabinetListShowsEachRoomWithItsCabinetsUsedAndFree()
     {
         var (room, vlan) = RoomAndVlan();

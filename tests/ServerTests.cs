@@ -238,6 +238,19 @@ public class ServerTests
     }
 
     [Fact]
+    public void ADeletedServersIPsAndAFreeIPChosenForANewServerAreListed()
+    {
+        var s = new Site();
+        string sID = s.Head + "0001";
+        Db.Execute("insert into tb_serverRecord(sID,sIP,cRoom,cID,mID) values(@s,@i,@r,@c,'1')", ("@s", sID), ("@i", s.IPs[0] + "\n" + s.IPs[1]), ("@r", s.Room), ("@c", s.Cabinet));
+        var b = Admin();
+        b.Get("ServerAdmin/DetailsServer.aspx?server=" + sID);
+        Assert.Equal(new[] { s.IPs[0], s.IPs[1] }, Items(b, "lBox_useIP"));
+        b.Get("ServerAdmin/InsertServer.aspx?IP=" + s.IPs[2] + "&&cRoom=" + Uri.EscapeDataString(s.Room));
+        Assert.Equal(new[] { s.IPs[2] }, Items(b, "lBox_useIP"));
+    }
+
+    [Fact]
     public void StandardConfigurationsAreAddedViewedChangedAndDeleted()
     {
         var s = new Site();

@@ -124,6 +124,22 @@ public class UserTests
     }
 
     [Fact]
+    public void AWrongCaptchaSendsTheVisitorBackToTheAddressHeCameBy()
+    {
+        string salesman = Browser.Account("业务员", "业务员");
+        foreach (var (page, button) in new[] { ("UserSystem/UserRg.aspx", "btnPwdModify"), ("Sample/userHelpRigister.aspx", "btnXg") })
+        {
+            var b = new Browser();
+            b.Get("ValidateCode.aspx");
+            b.Get(page + "?oID=" + salesman);
+            b.Post(("imgcode", "0000"), (button, "提交"));
+            b.Get(System.Text.RegularExpressions.Regex.Match(b.Html, "location='([^']*)'").Groups[1].Value);
+            Assert.Empty(b.Alerts);
+            Assert.Contains("lbl_oID\">" + salesman + "<", b.Html);
+        }
+    }
+
+    [Fact]
     public void PasswordChangeAsksForTheCaptcha()
     {
         var b = Admin();

@@ -228,6 +228,7 @@ public partial class NetSafeSystem_GetTitle : System.Web.UI.Page
 
             if (GetTitle(GetHtml(getUrl())) == null || GetTitle(GetHtml(getUrl())) == "")
             {
+                txtTitle.Visible = true;
                 txtTitle.Text = "未找到,请确认域名输入是否正确!";
                 return;
             }

@@ -29,7 +29,7 @@ function addsel(ddlId, listId, hiddenId) {
       <asp:ListItem Value="1">1个月</asp:ListItem><asp:ListItem Value="3">3个月</asp:ListItem><asp:ListItem Value="6">半年</asp:ListItem><asp:ListItem Value="12">1年</asp:ListItem>
     </asp:DropDownList></p>
   <div id="tuoguan" runat="server">
-    <p>配置：<asp:DropDownList ID="ddl_sPeizhi" runat="server" AutoPostBack="True" OnSelectedIndexChanged="ddl_sPeizhi_SelectedIndexChanged" />
+    <p>配置：<asp:DropDownList ID="ddl_sPeizhi" runat="server" AutoPostBack="True" OnSelectedIndexChanged="ddl_sPeizhi_SelectedIndexChanged" AppendDataBoundItems="True"><asp:ListItem /></asp:DropDownList>
       <asp:Button ID="btn_addPeizhi" runat="server" Text="配置管理" OnClick="btn_addPeizhi_Click" /></p>
     <p>机箱：<asp:DropDownList ID="ddl_JXxh" runat="server" /> <input type="button" value="添加" onclick="addsel('ddl_JXxh','jxs','jx_input')" /> <select id="jxs" size="2"></select><input type="hidden" id="jx_input" runat="server" /></p>
     <p>电源：<asp:DropDownList ID="ddl_DYxh" runat="server" /> <input type="button" value="添加" onclick="addsel('ddl_DYxh','dys','dy_input')" /> <select id="dys" size="2"></select><input type="hidden" id="dy_input" runat="server" /></p>

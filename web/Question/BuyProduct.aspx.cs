@@ -35,6 +35,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                         if (type == null || type == "" || dk == null || dk == "" || uName == null || uName == "")
                         {
                             cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                            return;
                         }
                         setSession();
                         Response.Redirect("BuyProduct.aspx");
@@ -48,6 +49,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                     if (type == null || type == "" || dk == null || dk == "")
                     {
                         cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                        return;
                     }
                     setSession();
                     Response.Redirect("BuyProduct.aspx");
@@ -60,6 +62,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                     if (type == null || type == "" || uName == null || uName == "")
                     {
                         cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                        return;
                     }
                     setSession();
                     Response.Redirect("BuyProduct.aspx");
@@ -72,6 +75,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                     if (dk == null || dk == "" || uName == null || uName == "")
                     {
                         cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                        return;
                     }
                     setSession();
                     Response.Redirect("BuyProduct.aspx");
@@ -82,6 +86,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                 if (type == null || type == "")
                 {
                     cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                    return;
                 }
                 setSession();
                 Response.Redirect("BuyProduct.aspx");
@@ -91,6 +96,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                 if (dk == null || dk == "")
                 {
                     cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                    return;
                 }
                 setSession();
                 Response.Redirect("BuyProduct.aspx");
@@ -100,6 +106,7 @@ public partial class Question_BuyProductExt : System.Web.UI.Page
                 if (uName == null || uName == "")
                 {
                     cylatro.WebMessageBox.Show("您填写的信息不能为空!");
+                    return;
                 }
                 setSession();
                 Response.Redirect("BuyProduct.aspx");

@@ -12,6 +12,8 @@
       <asp:ListItem>机房</asp:ListItem><asp:ListItem>机柜</asp:ListItem><asp:ListItem>VLAN</asp:ListItem><asp:ListItem>IP地址</asp:ListItem>
       <asp:ListItem>服务器状态</asp:ListItem><asp:ListItem>服务器密码</asp:ListItem><asp:ListItem>服务器锁定</asp:ListItem><asp:ListItem>服务器领取</asp:ListItem>
       <asp:ListItem>订单</asp:ListItem><asp:ListItem>财务</asp:ListItem><asp:ListItem>备案信息</asp:ListItem><asp:ListItem>非法信息</asp:ListItem><asp:ListItem>反馈信息</asp:ListItem>
+      <asp:ListItem>产品信息</asp:ListItem><asp:ListItem>附加产品</asp:ListItem><asp:ListItem>客户产品</asp:ListItem><asp:ListItem>标准配置</asp:ListItem><asp:ListItem>服务器</asp:ListItem><asp:ListItem>服务器配置</asp:ListItem><asp:ListItem>服务器配置状态</asp:ListItem>
+      <asp:ListItem>托管申请</asp:ListItem><asp:ListItem>托管服务器配置</asp:ListItem><asp:ListItem>配件型号</asp:ListItem><asp:ListItem>配件库存</asp:ListItem><asp:ListItem>反馈信息处理</asp:ListItem>
     </asp:DropDownList>
     操作人：<asp:TextBox ID="txt_aName" runat="server" />
     <asp:DropDownList ID="ddl_oDate" runat="server">

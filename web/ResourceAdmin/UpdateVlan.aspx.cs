@@ -46,6 +46,7 @@ public partial class ResourceAdmin_UpdateVlan : System.Web.UI.Page  //IRequiresS
 
     protected void btn_fanhui_Click(object sender, EventArgs e)
     {
+        Response.Redirect("Cabinet.aspx?cRoom=" + Server.UrlEncode(lbl_cRoom.Text.Trim()) + "&&cID=" + Server.UrlEncode(lbl_cID.Text.Trim()));
     }
     //修改vlan
     protected void btn_update_Click(object sender, EventArgs e)

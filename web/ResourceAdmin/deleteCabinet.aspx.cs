@@ -28,7 +28,7 @@ public partial class ResourceAdmin_deleteCabinet : System.Web.UI.Page //IRequire
                 string cabli_cID = Request.QueryString["cID"].ToString();
                 string cabli_mID = Request.QueryString["mID"].ToString();
                 string cabli_DZXH = Request.QueryString["cRoom"].ToString();
-                op.DeleteDectBycIDmID(cabli_cID, cabli_mID);
+                op.DeleteDectBycIDmID(cabli_DZXH, cabli_cID, cabli_mID);
                 op.UpdateCabinetMNotUse(cabli_DZXH, cabli_cID);
 
                 //机柜RUsNumberUse

@@ -132,18 +132,18 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
 
         if (Session["ValidateCode"] == null)
         {
-            cylatro.WebMessageBox.Show("验证码已过期", "userHelpRigister.aspx?aID=" + Session["aID"]);
+            cylatro.WebMessageBox.Show("验证码已过期", Request.RawUrl);
 
             return;
         }
         if (string.IsNullOrEmpty(imgcode.Text.Trim()))
         {
-            cylatro.WebMessageBox.Show("验证码不能为空", "userHelpRigister.aspx?aID=" + Session["aID"]);
+            cylatro.WebMessageBox.Show("验证码不能为空", Request.RawUrl);
             return;
         }
         if (Session["ValidateCode"].ToString() != imgcode.Text.ToUpper())
         {
-            cylatro.WebMessageBox.Show("验证码错误", "userHelpRigister.aspx?aID=" + Session["aID"]);
+            cylatro.WebMessageBox.Show("验证码错误", Request.RawUrl);
             return;
 
         }

@@ -51,12 +51,6 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                     lbl_sXingzhi.Text = server.Tables[0].Rows[0][2].ToString();//性质
                     databind_ddl_BZpeizhi();
                     ddl_sPeizhi.Text = server.Tables[0].Rows[0][4].ToString(); //配置
-                    //IP
-                    for (int n = 0; n < server.Tables[0].Rows.Count; n++)
-                    {
-                        lBox_useIP.Items.Add(server.Tables[0].Rows[n][7].ToString().Trim());
-                    }
-
                     //MAC
                     for (int n = 0; n < server.Tables[0].Rows[0][3].ToString().Split('\n').Length; n++)
                     {
@@ -85,6 +79,14 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                         lbl_kID.Text = "(" + op.searchServerBelongKehu(sid).Tables[0].Rows[0]["aID"].ToString().Trim() + "-" + op.searchServerBelongKehu(sid).Tables[0].Rows[0]["oID"].ToString().Trim() + ")";
                     }
                     lBox_allIP();
+                    //IP
+                    for (int n = 0; n < server.Tables[0].Rows[0][7].ToString().Split('\n').Length; n++)
+                    {
+                        if (server.Tables[0].Rows[0][7].ToString().Split('\n')[n].Trim() != "")
+                        {
+                            lBox_useIP.Items.Add(server.Tables[0].Rows[0][7].ToString().Split('\n')[n].Trim());
+                        }
+                    }
                     databind_ddl_serverYT();
                     //配件型号
                     databind_ddlJXxh(ddl_cRoom.Text.Trim());

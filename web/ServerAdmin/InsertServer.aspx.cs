@@ -46,7 +46,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                 }
                 try
                 {
-                    lBox_useIP.Items.Insert(0, Request.QueryString["IP"].ToString().Trim());
+                    Request.QueryString["IP"].ToString();
                     flag = "IP";
                 }
                 catch
@@ -93,6 +93,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                     databind_ddl_BZpeizhi();
                 }
                 lBox_allIP();
+                if (flag == "IP") lBox_useIP.Items.Insert(0, Request.QueryString["IP"].ToString().Trim());
             }
         }
         catch (Exception)

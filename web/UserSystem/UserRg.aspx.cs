@@ -111,12 +111,12 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
     {
         if (this.Session["ValidateCode"] == null)
         {
-            cylatro.WebMessageBox.Show("验证码已过期", "UserRg.aspx");
+            cylatro.WebMessageBox.Show("验证码已过期", Request.RawUrl);
             return;
         }
         if (this.Session["ValidateCode"].ToString() != "" + this.imgcode.Text.ToUpper())
         {
-            cylatro.WebMessageBox.Show("验证码错误", "UserRg.aspx");
+            cylatro.WebMessageBox.Show("验证码错误", Request.RawUrl);
             return;
         }
 

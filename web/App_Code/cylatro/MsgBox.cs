@@ -1,4 +1,5 @@
 using System.Web;
+using System.Web.UI;
 
 namespace cylatro
 {
@@ -7,8 +8,18 @@ namespace cylatro
     /// </summary>
     public class MsgBox
     {
+        /// <summary>
+        /// In an UpdatePanel's async postback the alert is a startup script of the partial answer.
+        /// </summary>
         public static void alert(string title, string msg)
         {
+            Page page = HttpContext.Current.Handler as Page;
+            ScriptManager manager = page == null ? null : ScriptManager.GetCurrent(page);
+            if (manager != null && manager.IsInAsyncPostBack)
+            {
+                ScriptManager.RegisterStartupScript(page, page.GetType(), "alert", "alert('" + WebMessageBox.Escape(title + "：" + msg) + "');", true);
+                return;
+            }
             WebMessageBox.Show(title + "：" + msg);
         }
 

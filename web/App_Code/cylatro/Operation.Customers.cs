@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 
@@ -221,12 +222,21 @@ namespace cylatro
 
         /// <summary>
         /// Records server sID in use at its rack position (cRoom, cID, mID); a server already
-        /// recorded is moved there.
+        /// recorded is moved there and its old unit freed. Both cabinets' counts follow.
         /// </summary>
         public int InsertServer(string sID, string sXingzhi, string sPeizhi, string mHeight, string cRoom, string cID, string mID, string sRemark, string sMac, string aID, string aName)
         {
-            return Execute("insert into tb_server(sID,sXingzhi,sPeizhi,mHeight,cRoom,cID,mID,sRemark,sMac,aID,aName,sState,sLockState) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'使用','---') " +
-                "on duplicate key update cRoom=@p4,cID=@p5,mID=@p6,sState='使用',sLockState='---'", sID, sXingzhi, sPeizhi, mHeight, cRoom, cID, mID, sRemark, sMac, aID, aName);
+            var s = new List<(string sql, object[] values)>();
+            s.Add(Statement("insert into tb_server(sID,sXingzhi,sPeizhi,mHeight,cRoom,cID,mID,sRemark,sMac,aID,aName,sState,sLockState) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'使用','---') " +
+                "on duplicate key update cRoom=@p4,cID=@p5,mID=@p6,sState='使用',sLockState='---'", sID, sXingzhi, sPeizhi, mHeight, cRoom, cID, mID, sRemark, sMac, aID, aName));
+            foreach (DataRow old in Query("tb_server", "select cRoom,cID,mID from tb_server where sID=@p0", sID).Tables[0].Rows)
+            {
+                s.Add(Unit(old["cRoom"].ToString(), old["cID"].ToString(), old["mID"].ToString(), "未使用"));
+                s.Add(CabinetCount(old["cRoom"].ToString(), old["cID"].ToString()));
+            }
+            s.Add(Unit(cRoom, cID, mID, "已使用"));
+            s.Add(CabinetCount(cRoom, cID));
+            return Transaction(s);
         }
 
         /// <summary>

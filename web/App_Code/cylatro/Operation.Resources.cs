@@ -43,11 +43,11 @@ namespace cylatro
         }
 
         /// <summary>
-        /// Deletes unit mID of cabinet cID (its callers give no room).
+        /// Deletes unit mID of cabinet cID in room cRoom.
         /// </summary>
-        public int DeleteDectBycIDmID(string cID, string mID)
+        public int DeleteDectBycIDmID(string cRoom, string cID, string mID)
         {
-            return Execute("delete from tb_DetailsCabinet where cID=@p0 and mID=@p1", cID, mID);
+            return Execute("delete from tb_DetailsCabinet where cRoom=@p0 and cID=@p1 and mID=@p2", cRoom, cID, mID);
         }
 
         public int InsertDetailsCabinet(string cRoom, string cID, string mID, string vlan, string aID, string aName)

@@ -568,11 +568,11 @@ namespace cylatro
 
         /// <summary>
         /// The customer's product of server sID, the latest first, with its product's pName,
-        /// pMainBoard, pRoom, pPriceAllot and the customer's aID and aName.
+        /// pMainBoard, pRoom, pPriceAllot and the customer's aID and aName; none for no server ('').
         /// </summary>
         public DataSet SelectuProductByID(string sID)
         {
-            return Query("tb_userProduct", "select up.*,p.pName,p.pMainBoard,p.pRoom,p.pPriceAllot,p.pCfg,p.pIP,a.aName from tb_userProduct up join tb_products p on p.productID=up.productID left join tb_admin a on a.aID=up.aID where up.sID=@p0 order by up.uProductID desc", sID);
+            return Query("tb_userProduct", "select up.*,p.pName,p.pMainBoard,p.pRoom,p.pPriceAllot,p.pCfg,p.pIP,a.aName from tb_userProduct up join tb_products p on p.productID=up.productID left join tb_admin a on a.aID=up.aID where up.sID=@p0 and up.sID<>'' order by up.uProductID desc", sID);
         }
 
         /// <summary>
