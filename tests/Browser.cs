@@ -96,6 +96,13 @@ public class Browser
     /// <summary>The texts of the alert() calls in the last page read.</summary>
     public string[] Alerts => Regex.Matches(Html, @"alert\('((?:[^'\\]|\\.)*)'\)").Select(m => m.Groups[1].Value).ToArray();
 
+    /// <summary>Follows the link of the last page read whose text is text, as a click would.</summary>
+    public string Follow(string text)
+    {
+        string href = Regex.Match(Html, "<a href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</a>").Groups[1].Value;
+        return Get(new Uri(new Uri(Url), WebUtility.HtmlDecode(href)).ToString());
+    }
+
     public void SignIn(string aID, string pwd = "admin123")
     {
         Get("Default.aspx");

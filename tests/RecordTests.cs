@@ -242,7 +242,7 @@ public class RecordTests
         var (_, otherID, _) = PendingOrder(100, 300);
         var b = new Browser();
         b.SignIn(salesman);
-        b.Get("RecordAdmin/orderRecord.aspx");
+        b.Follow("订单记录");
         Assert.Contains(">" + sID + "<", b.Html);
         Assert.DoesNotContain(">" + otherID + "<", b.Html);
         b.Post(("__EVENTTARGET", "GridView1$ctl02$lbtn_edit"));

@@ -167,28 +167,29 @@ public class UserTests
     [Fact]
     public void PermissionManagerGivesARoleAPermissionAndTakesItAwayFromItsNextPage()
     {
-        string role = NewID();
-        Db.Execute("insert into tb_role(roleName,roleBelong) values(@r,'技术员')", ("@r", role));
         var tech = new Browser();
-        tech.SignIn(Browser.Account("技术员", role));
-        tech.Get("ServerAdmin/SearchServer.aspx");
+        tech.SignIn(Browser.Account("技术员", "技术员"));
+        tech.Follow("服务器查询");
         Assert.Equal(new[] { "您没有服务器查询权限！" }, tech.Alerts);
 
         var b = Admin();
         b.Get("UserSystem/PowerManage/LimitManager.aspx");
         b.Post(("fv_limit$btn_add", "添加"));
         Assert.Contains("没有可添加的权限", b.Html);
-        b.Post(("__EVENTTARGET", "ddl_role"), ("ddl_role", Db.Scalar("select roleID from tb_role where roleName=@r", ("@r", role)).ToString()));
+        b.Post(("__EVENTTARGET", "ddl_role"), ("ddl_role", Db.Scalar("select roleID from tb_role where roleName='技术员'").ToString()));
         b.Post(("fv_limit$ddl_limit", "24"), ("fv_limit$btn_add", "添加"));
         Assert.Contains("<td>24</td><td>服务器查询</td>", b.Html);
         Assert.DoesNotContain(">服务器查询</option>", b.Html);
-        tech.Get("ServerAdmin/SearchServer.aspx");
+        tech.Get("LimitDaohang/Technician/Technician.aspx");
+        tech.Follow("服务器查询");
         Assert.Empty(tech.Alerts);
+        Assert.Contains("ServerAdmin/SearchServer.aspx", tech.Url);
 
         b.Post(("__EVENTTARGET", "gv_limit"), ("__EVENTARGUMENT", "Delete$0"));
         Assert.Contains("此角色没有权限", b.Html);
-        tech.Get("ServerAdmin/SearchServer.aspx");
+        tech.Get("LimitDaohang/Technician/Technician.aspx");
+        tech.Follow("服务器查询");
         Assert.Equal(new[] { "您没有服务器查询权限！" }, tech.Alerts);
-        Assert.Equal("添加 删除", Db.Scalar("select group_concat(oType order by oID separator ' ') from tb_operate where cType='用户信息' and aID='admin' and oContent=concat('权限 ',@r,' 服务器查询')", ("@r", role)));
+        Assert.Equal("添加 删除", Db.Scalar("select group_concat(oType order by oID separator ' ') from tb_operate where cType='用户信息' and aID='admin' and oContent='权限 技术员 服务器查询'"));
     }
 }

@@ -1,11 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="TechnicianM.master" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<table width="100%"><tr>
-<td valign="top" width="160"><ul>
-<li><a href="../../UserSystem/changePwd.aspx" target="mainFrame">修改密码</a></li>
-
-<li><a href="../../Question/OnlineServer.aspx" target="mainFrame">反馈问题</a></li>
-</ul></td>
-<td valign="top"><iframe id="mainFrame" name="mainFrame" src="about:blank" width="100%" height="600" frameborder="0"></iframe></td>
-</tr></table>
+<!-- #include file="../StaffMenu.inc" -->
 </asp:Content>
