@@ -99,7 +99,7 @@ public class Browser
     /// <summary>Follows the link of the last page read whose text is text, as a click would.</summary>
     public string Follow(string text)
     {
-        string href = Regex.Match(Html, "<a href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</a>").Groups[1].Value;
+        string href = Regex.Match(Html, "<a href=[\"']([^\"']*)[\"'][^>]*>" + Regex.Escape(text) + "</a>").Groups[1].Value;
         return Get(new Uri(new Uri(Url), WebUtility.HtmlDecode(href)).ToString());
     }
 

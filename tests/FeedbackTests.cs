@@ -36,7 +36,7 @@ public class FeedbackTests
         string sID = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
         Db.Execute("insert into tb_server(sID,sState) values(@s,'使用'); insert into tb_userServer(sID,aID) values(@s,@a)", ("@s", sID), ("@a", customer));
         b.Get("Question/Servers.aspx");
-        b.Get("Question/" + Regex.Match(b.Html, "href=\"(FeedBackNewsAdd.aspx\\?sID=[^\"]+)\"").Groups[1].Value);
+        b.Follow("提交问题");
         Assert.Contains("action=\"../AddFeedBack.aspx\"", b.Html);
         Assert.Contains("name=\"sID\" value=\"" + sID + "\"", b.Html);
 

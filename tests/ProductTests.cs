@@ -305,11 +305,11 @@ public class ProductTests
         var b = new Browser();
         b.SignIn(aID);
         b.Get("Question/MyProduct.aspx");
-        b.Get("Question/" + Regex.Match(b.Html, "href='([^']*Continuation.aspx[^']*)'").Groups[1].Value);
+        b.Follow("续费价格");
         Assert.Contains("changValue(this,100);", b.Html);
         Assert.Contains("LabelpPriceAllot\">3个月<", b.Html);
         b.Get("Question/MyProduct.aspx");
-        b.Get("Question/" + Regex.Match(b.Html, "href='([^']*showReceivePro.aspx[^']*)'").Groups[1].Value);
+        b.Follow("续费");
         b.Post(("__EVENTTARGET", "ddl_XfTime"), ("ddl_XfTime", "6"));
         Assert.Contains("lbl_Price\">1800<", b.Html);
         b.Post(("ddl_XfTime", "3"), ("btn_sure", "确认续费"));

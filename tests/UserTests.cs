@@ -167,6 +167,7 @@ public class UserTests
     [Fact]
     public void PermissionManagerGivesARoleAPermissionAndTakesItAwayFromItsNextPage()
     {
+        object before = Db.Scalar("select coalesce(max(oID),0) from tb_operate");
         var tech = new Browser();
         tech.SignIn(Browser.Account("技术员", "技术员"));
         tech.Follow("服务器查询");
@@ -190,6 +191,6 @@ public class UserTests
         tech.Get("LimitDaohang/Technician/Technician.aspx");
         tech.Follow("服务器查询");
         Assert.Equal(new[] { "您没有服务器查询权限！" }, tech.Alerts);
-        Assert.Equal("添加 删除", Db.Scalar("select group_concat(oType order by oID separator ' ') from tb_operate where cType='用户信息' and aID='admin' and oContent='权限 技术员 服务器查询'"));
+        Assert.Equal("添加 删除", Db.Scalar("select group_concat(oType order by oID separator ' ') from tb_operate where cType='用户信息' and aID='admin' and oContent='权限 技术员 服务器查询' and oID>@o", ("@o", before)));
     }
 }
