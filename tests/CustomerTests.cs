@@ -134,6 +134,8 @@ public class CustomerTests
         Assert.Equal("你的余额不足!", Buy(b, "Question/ViewInfo.aspx?pID=" + s.Host, "LinkButtonBuy"));
         b.Get("Question/manage/Buy_OrderManage.aspx?type=buy&sID=" + s.Servers[0] + "&pID=" + s.Rent + "&price=300");
         Assert.Equal(new[] { "你的余额不足!" }, b.Alerts);
+        b.Get("Question/manage/Buy_OrderManage.aspx?type=buy&sID=" + s.Servers[0] + "&pID=" + s.Rent + "&price=100");
+        Assert.Equal(new[] { "购买失败!" }, b.Alerts);
         Assert.Equal(150, s.Money);
         Assert.Equal(0L, Db.Scalar("select count(*) from tb_userProduct where aID=@a", ("@a", s.Customer)));
     }

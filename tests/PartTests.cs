@@ -109,14 +109,20 @@ public class PartTests
     public void StockOutRefusesMoreThanTheRoomHasAndNothingTicked()
     {
         var b = Admin();
-        var (room, box, _) = StockIn(b);
+        var (room, box, memory) = StockIn(b);
         string empty = NewRoom();
         b.Get("peijianAdmin/PeijianIO.aspx");
         b.Post(("ddl_cRoom", room), ("caozuo", "rrbtn_chuku"), ("cBox_JX", "on"), ("ddl_JXxh", box), ("txt_JXsl", "6"), ("btn_dengji", "登记"));
-        Assert.Equal(new[] { "注意：" + room + "中机箱库存没有那么多数量！出库失败！", "   机箱出库失败！ " }, b.Alerts);
+        Assert.Equal(new[] { "注意：" + room + "中机箱库存没有那么多数量！出库失败！" }, b.Alerts);
         b.Get("peijianAdmin/PeijianIO.aspx");
         b.Post(("ddl_cRoom", empty), ("caozuo", "rrbtn_chuku"), ("cBox_JX", "on"), ("ddl_JXxh", box), ("txt_JXsl", "1"), ("btn_dengji", "登记"));
-        Assert.Equal(new[] { "注意：" + empty + " 库存中无此型号的机箱！出库失败！", "   机箱出库失败！ " }, b.Alerts);
+        Assert.Equal(new[] { "注意：" + empty + " 库存中无此型号的机箱！出库失败！" }, b.Alerts);
+        b.Get("peijianAdmin/PeijianIO.aspx");
+        b.Post(("ddl_cRoom", room), ("caozuo", "rrbtn_chuku"), ("cBox_JX", "on"), ("ddl_JXxh", box), ("txt_JXsl", "6"), ("cBox_NC", "on"), ("ddl_NCxh", memory), ("txt_NCsl", "1"), ("btn_dengji", "登记"));
+        Assert.Equal("3/3", Stock(room, memory));
+        b.Get("peijianAdmin/PeijianIO.aspx");
+        b.Post(("ddl_cRoom", room), ("cBox_JX", "on"), ("ddl_JXxh", box), ("txt_JXsl", "1"), ("cBox_NC", "on"), ("ddl_NCxh", memory), ("txt_NCsl", "x"), ("btn_dengji", "登记"));
+        Assert.Equal(new[] { "注意：入库失败！" }, b.Alerts);
         b.Get("peijianAdmin/PeijianIO.aspx");
         b.Post(("ddl_cRoom", room), ("btn_dengji", "登记"));
         Assert.Equal(new[] { "注意：入库对象不能为空！" }, b.Alerts);
@@ -133,6 +139,7 @@ public class PartTests
         Db.Execute("insert into tb_spCondition(sID,pType,pXinghao,cNum,cRoom) values(@s,'机箱',@b,1,@r)", ("@s", server), ("@b", box), ("@r", room));
 
         b.Get("peijianAdmin/pjKCsearch.aspx");
+        Assert.DoesNotContain(box, new Browser { Html = b.Html, Url = b.Url }.Post(("btn_quanxian", "全部")));
         b.Post(("ddl_cRoom", room), ("btn_chaxun", "查询"));
         Assert.Equal(new[] { room + "|内存|" + memory, room + "|机箱|" + box }, Rows(b));
         b.Post(("ddl_pType", "机箱"), ("__EVENTTARGET", "ddl_pType"));
@@ -142,6 +149,7 @@ public class PartTests
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$0"));
         Assert.Contains("peijianAdmin/phUseCondition.aspx?cRoom=" + room, b.Url);
         Assert.Contains(server, b.Html);
+        Assert.DoesNotContain(server, new Browser { Html = b.Html, Url = b.Url }.Post(("__EVENTTARGET", "AspNetPager1"), ("__EVENTARGUMENT", "1")));
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$0"));
         Assert.EndsWith("ServerAdmin/DetailsServer.aspx?sID=" + server, b.Url);
 
@@ -197,8 +205,14 @@ public class PartTests
 
         b.Get("KuCunAdmin/StockManage.aspx");
         b.Post(("ddl_cRoom", room), ("caozuo", "rrbtn_chuku"), ("cBox_JX", "on"), ("ddl_JXxh", boxID), ("txt_JXsl", "2"), ("btn_dengji", "登记"));
-        Assert.Equal(new[] { "注意：" + room + "中机箱库存没有那么多数量！出库失败！", "   机箱出库失败！ " }, b.Alerts);
+        Assert.Equal(new[] { "注意：" + room + "中机箱库存没有那么多数量！出库失败！" }, b.Alerts);
         Assert.Equal(1, Db.Scalar("select psNum from tb_partsStock where cRoom=@r and configID=@c", ("@r", room), ("@c", boxID)));
+        b.Get("KuCunAdmin/StockManage.aspx");
+        b.Post(("ddl_cRoom", room), ("caozuo", "rrbtn_chuku"), ("cBox_JX", "on"), ("ddl_JXxh", boxID), ("txt_JXsl", "2"), ("cBox_NC", "on"), ("ddl_NCxh", memoryID), ("txt_NCsl", "1"), ("btn_dengji", "登记"));
+        b.Get("KuCunAdmin/StockManage.aspx");
+        b.Post(("ddl_cRoom", room), ("cBox_JX", "on"), ("ddl_JXxh", boxID), ("txt_JXsl", "1"), ("cBox_NC", "on"), ("ddl_NCxh", memoryID), ("txt_NCsl", "x"), ("btn_dengji", "登记"));
+        Assert.Equal(new[] { "注意：入库失败！" }, b.Alerts);
+        Assert.Equal("1,6", Db.Scalar("select group_concat(psNum order by configID) from tb_partsStock where cRoom=@r", ("@r", room)));
     }
 
     [Fact]

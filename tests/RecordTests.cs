@@ -127,6 +127,14 @@ public class RecordTests
         b.Get("RecordAdmin/SearchOperate.aspx?aID=" + aID + "&lDate=" + DateTime.Now.ToString("yyyy-MM-dd"));
         Assert.Contains(aID + " new", b.Html);
         Assert.DoesNotContain(aID + " old", b.Html);
+        Assert.DoesNotContain(aID + " new", new Browser().Get("RecordAdmin/SearchOperate.aspx?aID=" + aID));
+        foreach (var (oType, cType, aName, oDate, content, gone) in new[] { ("删除", "机房", "", "一天内", "", "old"),
+            ("添加", "内容类型", aID, "不限", aID + " old", "new"), ("删除", "内容类型", aID, "一周内", "", "new"), ("操作类型", "VLAN", "", "一周内", aID, "new") })
+        {
+            b.Post(("ddl_oType", oType), ("ddl_cType", cType), ("txt_aName", aName), ("ddl_oDate", oDate), ("txt_content", content), ("btn_chaxun", "查询"));
+            Assert.DoesNotContain(aID + " " + gone, b.Html);
+        }
+        b.Post(("btn_quanxian", "全部"));
         b.Post(("ddl_oType", "删除"), ("txt_content", aID), ("btn_chaxun", "查询"));
         Assert.Contains(aID + " old", b.Html);
         Assert.DoesNotContain(aID + " new", b.Html);
@@ -183,6 +191,13 @@ public class RecordTests
         b.Get("SystemAdmin/ServerRecord.aspx");
         Assert.Contains(">" + a + "<", b.Html);
         Assert.Contains(">" + c + "<", b.Html);
+        var n = new Browser();
+        Assert.DoesNotContain(">" + c + "<", n.Get("SystemAdmin/ServerRecord.aspx"));
+        (n.Html, n.Url) = (b.Html, b.Url);
+        Assert.DoesNotContain(">" + c + "<", n.Post(("btn_quanxian", "全部")));
+        b.Post(("ddl_type", "服务器编号"), ("txt_value", a), ("btn_search", "查询"));
+        b.Post(("btn_quanxian", "全部"));
+        Assert.Contains(">" + c + "<", b.Post(("__EVENTTARGET", "AspNetPager1"), ("__EVENTARGUMENT", "1")));
         foreach (var (type, value) in new[] { ("IP地址", a), ("MAC地址", "mac-" + a), ("服务器编号", a) })
         {
             b.Post(("ddl_type", type), ("txt_value", value), ("btn_search", "查询"));
@@ -214,6 +229,9 @@ public class RecordTests
         var (customer, sID, orderID) = PendingOrder(500, 300);
         var b = Admin();
         b.Get("RecordAdmin/orderRecord.aspx");
+        var n = new Browser { Html = b.Html, Url = b.Url };
+        n.Post(("btn_search", "查询"));
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, n.Alerts);
         b.Post(("ddl_searchType", "服务器编号"), ("txt_searchValue", sID), ("btn_search", "查询"));
         Assert.Contains("edit_order.aspx?orderID=" + orderID + "&amp;sID=" + sID, b.Html);
         b.Post(("__EVENTTARGET", "GridView1$ctl02$lbtn_edit"));
@@ -304,6 +322,7 @@ public class RecordTests
         Assert.Contains("购买产品:<a href=\"../ProductAdmin/showProductDetails.aspx?pID=", b.Html);
         Assert.Contains(">" + customer + "</a>", b.Html);
         Assert.Contains(">-20<", b.Html);
+        Assert.DoesNotContain(">预存<", new Browser { Html = b.Html, Url = b.Url }.Post(("btn_chaxun", "查询")));
         b.Post(("ddl_fOperate", "入款"), ("btn_chaxun", "查询"));
         Assert.Contains(">预存<", b.Html);
         Assert.DoesNotContain(">-20<", b.Html);

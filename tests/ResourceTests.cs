@@ -115,6 +115,11 @@ public class ResourceTests
         Assert.Matches("id=\"[^\"]*cNUse\"[^>]*height=\"10px\"[\\s\\S]*deleteCabinet.aspx\\?cID=" + cID + "&mID=1&cRoom=", b.Html);
         Assert.Matches("id=\"[^\"]*cUse\"[^>]*height=\"40px\"[\\s\\S]*192.0.2.9[\\s\\S]*10M", b.Html);
         Assert.Contains("UpdateVlan.aspx?cRoom=" + Url(room).ToLower() + "&cID=" + cID + "&mID=2", b.Html);
+        var n = new Browser();
+        n.SignIn(Browser.Account("业务员", "业务员"));
+        (n.Html, n.Url) = (b.Html, b.Url);
+        n.Post(("lbtn_addDC", ""), ("__EVENTTARGET", "lbtn_addDC"));
+        Assert.Equal(new[] { "您没有资源查询权限！" }, n.Alerts);
 
         b.Post(("lbtn_addDC", ""), ("__EVENTTARGET", "lbtn_addDC"));
         Assert.Equal("3 2", Db.Scalar("select concat(mNum,' ',mNotUse) from tb_cabinet where cRoom=@r and cID=@c", ("@r", room), ("@c", cID)));

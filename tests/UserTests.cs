@@ -23,6 +23,9 @@ public class UserTests
 
         b.Get("UserSystem/InsertUser.aspx?aID=" + aID);
         Assert.Contains("value=\"pw1\"", b.Html);
+        var tech = new Browser();
+        tech.SignIn(Browser.Account("技术员", "技术员"));
+        Assert.DoesNotContain("value=\"pw1\"", tech.Get("UserSystem/InsertUser.aspx?aID=" + aID));
         b.Post(("txt_aName", "李四"), ("txt_aPwd", "pw2"), ("ddl_topLimit", "业务员"), ("ddl_aLimit", "业务员"), ("txt_daili", "admin"), ("btn_update", "修改"));
         Assert.Contains("用户信息修改成功！", b.Alerts);
         Assert.Equal("李四业务员", Db.Scalar("select concat(aName,aLimitBelong) from tb_admin where aID=@a", ("@a", aID)));
@@ -103,6 +106,9 @@ public class UserTests
         Assert.Contains("lbl_uCompany\">某公司<", b.Html);
         Assert.Contains("lbl_uMoney\">300<", b.Html);
         Assert.Contains("lbl_dailiID\">system<", b.Html);
+        var tech = new Browser();
+        tech.SignIn(Browser.Account("技术员", "技术员"));
+        Assert.DoesNotContain("某公司", tech.Get("UserSystem/showUserDetails.aspx?aID=" + aID));
     }
 
     [Fact]
@@ -112,6 +118,7 @@ public class UserTests
         foreach (var (page, button) in new[] { ("UserSystem/UserRg.aspx", "btnPwdModify"), ("Sample/userHelpRigister.aspx", "btnXg") })
         {
             var b = new Browser();
+            Assert.DoesNotContain("value=\"" + salesman + "\"", b.Get(page + "?aID=" + salesman));
             b.Get(page + "?oID=nobody");
             Assert.Equal(new[] { "非正常链接！请与业务员联系！" }, b.Alerts);
             b.Get(page + "?oID=" + salesman);

@@ -13,19 +13,21 @@ public partial class FinanceSystem_SearchFinance : System.Web.UI.Page
     cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>"); 
+            Response.End();
+            return;
+        }
+        if (!op.CheckLimit(Session["aID"].ToString(), 34))
+        {
+            Response.Write("<script>alert('您没有财务查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+            return;
+        }
         if (!IsPostBack)
         {
             ViewState["aID"] = null;
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>"); 
-                return;
-            }
-            if (!op.CheckLimit(Session["aID"].ToString(), 34))
-            {
-                Response.Write("<script>alert('您没有财务查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             if (Request.QueryString["aID"] != null)
             {
                 ViewState["aID"] = Request.QueryString["aID"].ToString().Trim();

@@ -169,16 +169,20 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_JXxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：机箱型号不能为空！");
+                    return;
                 }
                 if (txt_JXsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：机箱数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_JXsl.Text.Trim());//数量须为数字，否则转到catch，一件也不登记
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_JXxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_JXxh.SelectedValue.Trim())) < Convert.ToInt32(txt_JXsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中机箱库存没有那么多数量！出库失败！");
+                        return;
                     }
 
                 }
@@ -187,6 +191,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的机箱！出库失败！");
+                        return;
                     }
                 }
             }
@@ -196,16 +201,20 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_ZBxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：主板型号不能为空！");
+                    return;
                 }
                 if (txt_ZBsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：主板数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_ZBsl.Text.Trim());
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_ZBxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_ZBxh.SelectedValue.Trim())) < Convert.ToInt32(txt_ZBsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中主板库存没有那么多数量！出库失败！");
+                        return;
                     }
 
                 }
@@ -214,6 +223,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的主板！出库失败！");
+                        return;
                     }
                 }
             }
@@ -223,17 +233,21 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_DYxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：电源型号不能为空！");
+                    return;
                 }
                 if (txt_DYsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：电源数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_DYsl.Text.Trim());
 
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_DYxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_DYxh.SelectedValue.Trim())) < Convert.ToInt32(txt_DYsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中电源库存没有那么多数量！出库失败！");
+                        return;
                     }
 
                 }
@@ -242,6 +256,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的电源！出库失败！");
+                        return;
                     }
                 }
             }
@@ -251,17 +266,21 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_CPUxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：CPU型号不能为空！");
+                    return;
                 }
                 if (txt_CPUsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：CPU数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_CPUsl.Text.Trim());
 
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_CPUxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_CPUxh.SelectedValue.Trim())) < Convert.ToInt32(txt_CPUsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中CPU库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
@@ -269,6 +288,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的CPU！出库失败！");
+                        return;
                     }
                 }
             }
@@ -278,16 +298,20 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_FSxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：CPU散热风扇型号不能为空！");
+                    return;
                 }
                 if (txt_FSsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：CPU散热风扇数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_FSsl.Text.Trim());
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_FSxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_FSxh.SelectedValue.Trim())) < Convert.ToInt32(txt_FSsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中CPU散热风扇库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
@@ -295,6 +319,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的CPU散热风扇！出库失败！");
+                        return;
                     }
                 }
             }
@@ -304,16 +329,20 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_NCxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：内存型号不能为空！");
+                    return;
                 }
                 if (txt_NCsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：内存数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_NCsl.Text.Trim());
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_NCxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_NCxh.SelectedValue.Trim())) < Convert.ToInt32(txt_NCsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中内存库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
@@ -321,6 +350,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的内存！出库失败！");
+                        return;
                     }
                 }
             }
@@ -330,16 +360,20 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                 if (ddl_YPxh.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：硬盘型号不能为空！");
+                    return;
                 }
                 if (txt_YPsl.Text.Trim() == "")
                 {
                     WebMessageBox.Show("注意：硬盘数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_YPsl.Text.Trim());
                 if (op.searchParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_YPxh.SelectedValue.Trim())).Tables[0].Rows.Count > 0)
                 {
                     if (bl == false && op.selectCountParts(ddl_cRoom.Text.Trim(), Convert.ToInt32(ddl_YPxh.SelectedValue.Trim())) < Convert.ToInt32(txt_YPsl.Text.Trim()))
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中硬盘库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
@@ -347,6 +381,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
                     if (bl == false)
                     {
                         WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的硬盘！出库失败！");
+                        return;
                     }
                 }
             }
@@ -355,6 +390,7 @@ public partial class KuCunAdmin_StockManage : System.Web.UI.Page
         catch
         {
             WebMessageBox.Show("注意：" + sl + "失败！");
+            return;
         }
         #endregion
         #region 入出库操作

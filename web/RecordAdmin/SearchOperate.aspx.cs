@@ -160,6 +160,30 @@ public partial class RecordAdmin_SearchOperateExt : System.Web.UI.Page
             Session["operateAName"] = adminName;
             Session["operateContent"] = conten;
         }
+        else if (operateType != "操作类型" && ctype != "内容类型" && operateDate != "不限")
+        {
+            Session["operateOType"] = operateType;
+            Session["operateCtype"] = ctype;
+            Session["operateODate"] = operateDate;
+        }
+        else if (operateType != "操作类型" && adminName != "" && adminName != null && conten != null && conten != "")
+        {
+            Session["operateOType"] = operateType;
+            Session["operateAName"] = adminName;
+            Session["operateContent"] = conten;
+        }
+        else if (operateType != "操作类型" && adminName != "" && adminName != null && operateDate != "不限")
+        {
+            Session["operateOType"] = operateType;
+            Session["operateAName"] = adminName;
+            Session["operateODate"] = operateDate;
+        }
+        else if (ctype != "内容类型" && operateDate != "不限" && conten != null && conten != "")
+        {
+            Session["operateCtype"] = ctype;
+            Session["operateODate"] = operateDate;
+            Session["operateContent"] = conten;
+        }
         else if (operateType != "操作类型" && ctype != "内容类型")
         {
             Session["operateOType"] = operateType;
@@ -261,11 +285,13 @@ public partial class RecordAdmin_SearchOperateExt : System.Web.UI.Page
         if (this.Session["aID"]==null)
         {
             Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
             return;
         }
         if (!op.CheckLimit(this.Session["aID"].ToString(), 15))
         {
             Response.Write("<script>alert('您没有日常管理权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
         }
     }
 }

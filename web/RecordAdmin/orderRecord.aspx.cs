@@ -26,18 +26,20 @@ public partial class RecordAdmin_orderRecord : Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+            return;
+        }
+        if (!op.CheckLimit(Session["aID"].ToString(), 37))
+        {
+            Response.Write("<script>alert('您没有订单查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+            return;
+        }
         if (! IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
-            if (!op.CheckLimit(Session["aID"].ToString(), 37))
-            {
-                Response.Write("<script>alert('您没有订单查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             dataSource();
         }
     }

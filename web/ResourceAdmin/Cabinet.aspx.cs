@@ -16,20 +16,22 @@ public partial class Cabinet : System.Web.UI.Page
     int numrow = 1;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+            return;
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(),20))
+        {
+            Response.Write("<script>alert('您没有资源查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+            return;
+        }
         // The table is built only on the first request; after an add the page reloads itself
         // instead of rebinding on postback.
         if (!IsPostBack)               //首次执行初始化内容
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(),20))
-            {
-                Response.Write("<script>alert('您没有资源查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             // Both cRoom and cID are required; a missing one throws here, before any binding.
             string cRoom = Request.QueryString["cRoom"].ToString().Trim();
             cRoom=Server.UrlDecode(cRoom);
@@ -113,8 +115,8 @@ public partial class Cabinet : System.Web.UI.Page
             // that row's vlan.
             int MID = Convert.ToInt32(dtJWNuse.Rows[0]["mID"].ToString()) + 1;
             string vlan = dtJWNuse.Rows[0]["vlan"].ToString();
-            // Session aID and aName must be set; this handler does not repeat the Page_Load
-            // checks.
+            // Session aID and aName are set: Page_Load's checks end any other request, postbacks
+            // included.
             op.InsertDetailsCabinet(cRoom, cID, MID.ToString(), vlan, Session["aID"].ToString(), Session["aName"].ToString());   //添加机位
             op.UpdateCabinetMNumUse(cRoom, cID);                //机位总数改变
             op.UpdateCabinetMNotUseDel(cRoom, cID);             //删除未用机位

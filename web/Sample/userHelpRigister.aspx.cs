@@ -10,9 +10,9 @@ using System.Web.UI.HtmlControls;
 public partial class Sample_userHelpRigister : System.Web.UI.Page
 {
     cylatro.Operation op = new cylatro.Operation();
-    private static string uPwd;
-    public static string pID = "";  //sPupploe 为了解决系统中使用的相应产品页面pID 问题,为全局变量
-    public static string utype = ""; // 为了解决下载时注册的用户跳转问题
+    private string uPwd { get { return (string)ViewState["uPwd"]; } set { ViewState["uPwd"] = value; } }
+    public string pID { get { return (string)ViewState["pID"]; } set { ViewState["pID"] = value; } }  //sPupploe 为了解决系统中使用的相应产品页面pID 问题,存于本页的ViewState
+    public string utype { get { return (string)ViewState["utype"]; } set { ViewState["utype"] = value; } } // 为了解决下载时注册的用户跳转问题
 
     protected void Page_Load(object sender, System.EventArgs e)
     {
@@ -27,6 +27,11 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
             if (Request.QueryString["aID"] != null)
             {
                 string aID = Request.QueryString["aID"].ToString().Trim();
+                if (!judgeOwner(aID))
+                {
+                    cylatro.WebMessageBox.Show("非正常链接！请与业务员联系！", "http://www.partner-site.example");
+                    Response.End();
+                }
                 databind_userInfo(aID);
             }
             ////////////////////////////////////////////////////////////
@@ -91,6 +96,13 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
 
     }
 
+    //此帐号是否为登录者本人或其代理的客户
+    private bool judgeOwner(string aID)
+    {
+        DataSet ds = op.selectAdminPeople(aID);
+        return Session["aID"] != null && (Session["aID"].ToString().Trim() == aID || (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["oID"].ToString().Trim() == Session["aID"].ToString().Trim()));
+    }
+
     private void databind_userInfo(string aID)
     {
         DataSet userInfo = op.selectUserInfo(aID);
@@ -147,11 +159,16 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
             return;
 
         }
+        if (!judgeOwner(UserName_Input.Text.Trim()))
+        {
+            cylatro.WebMessageBox.Show("非正常链接！请与业务员联系！");
+            return;
+        }
 
         try
         {
             string uPwd1;
-            if (PassWord_Input1.Text.Trim() == "SystemPwd")
+            if (PassWord_Input1.Text.Trim() == "SystemPwds")
             {
                 uPwd1 = uPwd;
             }
@@ -162,6 +179,7 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
             if (Receiver_Input.Value.Trim().Length > 5)
             {
                 cylatro.WebMessageBox.Show("姓名为5个汉字以内！");
+                return;
             }
             string sex = "男";
             if (Sex_Input1.Checked)
@@ -174,12 +192,13 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
             }
             if (Request.QueryString["aLimit"] != null)
             {
-                int u = op.upDatetb_userDetails(UserName_Input.Text.Trim(), Receiver_Input.Value.Trim(), sex, Question_Input.Value.Trim(), Answer_Input.Value.Trim(), CompanyName_Input.Value.Trim(), UAdd_Input.Value.Trim(), PostCode_Input.Value.Trim(), Phone_Input.Value.Trim(), Fax_Input.Value.Trim(), Mobile_Input.Value.Trim(), QQ_Input.Value.Trim(), Email_Input.Text.Trim(), HomePage_Input.Value.Trim());
+                int u = op.upDatetb_userDetails(UserName_Input.Text.Trim(), uPwd1, Receiver_Input.Value.Trim(), sex, Question_Input.Value.Trim(), Answer_Input.Value.Trim(), CompanyName_Input.Value.Trim(), UAdd_Input.Value.Trim(), PostCode_Input.Value.Trim(), Phone_Input.Value.Trim(), Fax_Input.Value.Trim(), Mobile_Input.Value.Trim(), QQ_Input.Value.Trim(), Email_Input.Text.Trim(), HomePage_Input.Value.Trim());
                 if (u > 0)
                 {
                     if (Request.QueryString["Utype"] != null)
                     {
                         cylatro.WebMessageBox.Show("用户修改成功！", "../Question/BuyProduct.aspx");
+                        return;
                     }
                     cylatro.WebMessageBox.Show("用户信息已修改！", "../Question/ViewInfoHelp.aspx?pID=" + pID);
 
@@ -195,13 +214,15 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
                 if (uName == "system")
                 {
                     cylatro.WebMessageBox.Show("注意：该帐号不允许注册！请用其他的帐号！");
+                    return;
                 }
                 if (PassWord_Input1.Text.Trim() == "SystemPwd")
                 {
                     cylatro.WebMessageBox.Show("注意：不允许使用该密码！");
+                    return;
                 }
 
-                int i = op.upDatetb_userDetails(UserName_Input.Text.Trim(), Receiver_Input.Value.Trim(), sex, Question_Input.Value.Trim(), Answer_Input.Value.Trim(), CompanyName_Input.Value.Trim(), UAdd_Input.Value.Trim(), PostCode_Input.Value.Trim(), Phone_Input.Value.Trim(), Fax_Input.Value.Trim(), Mobile_Input.Value.Trim(), QQ_Input.Value.Trim(), Email_Input.Text.Trim(), HomePage_Input.Value.Trim());
+                int i = op.upDatetb_userDetails(UserName_Input.Text.Trim(), uPwd1, Receiver_Input.Value.Trim(), sex, Question_Input.Value.Trim(), Answer_Input.Value.Trim(), CompanyName_Input.Value.Trim(), UAdd_Input.Value.Trim(), PostCode_Input.Value.Trim(), Phone_Input.Value.Trim(), Fax_Input.Value.Trim(), Mobile_Input.Value.Trim(), QQ_Input.Value.Trim(), Email_Input.Text.Trim(), HomePage_Input.Value.Trim());
                 if (i > 0)
                 {
                     if (Request.QueryString["oID"] != null)
@@ -209,6 +230,7 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
                         if (Request.QueryString["Utype"] != null)
                         {
                             cylatro.WebMessageBox.Show("用户修改成功！", "../Question/BuyProduct.aspx");
+                            return;
                         }
                         cylatro.WebMessageBox.Show("用户修改成功！", "../Default.aspx");
                     }
@@ -217,6 +239,7 @@ public partial class Sample_userHelpRigister : System.Web.UI.Page
                         if (Request.QueryString["Utype"] != null)
                         {
                             cylatro.WebMessageBox.Show("用户修改成功！", "../Question/BuyProduct.aspx");
+                            return;
                         }
                         cylatro.WebMessageBox.Show("用户修改成功！", "../Question/ViewInfoHelp.aspx?pID=" + pID);
                     }

@@ -23,16 +23,18 @@ public partial class SystemAdmin_ServerRecord : Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 15)) //查询服务器权限 
+        {
+            Response.Write("<script>alert('您没有日常管理权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+        }
         if (! IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 15)) //查询服务器权限 
-            {
-                Response.Write("<script>alert('您没有日常管理权限！');parent.mainFrame.history.go(-1);</script>");
-            }
             Session["SearchServerRecord"] = "";
             dataSource();
         }
@@ -40,6 +42,7 @@ public partial class SystemAdmin_ServerRecord : Page
 
     protected void btn_quanxian_Click(object sender, EventArgs e)
     {
+        Session["SearchServerRecord"] = "全部";
         dataSource();
     }
 

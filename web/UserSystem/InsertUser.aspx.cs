@@ -25,6 +25,7 @@ public partial class SystemAdmin_InsertUser : System.Web.UI.Page
                 if (!op.CheckLimit(Session["aID"].ToString(), 5))
                 {
                     Response.Write("<script>alert('您没有用户管理权限！');parent.mainFrame.history.go(-1);</script>");
+                    Response.End();
                 }
             }
             btn_update.Enabled = false;

@@ -11,7 +11,7 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
 {
     cylatro.Operation op = new cylatro.Operation();
 
-    private static string uPwd;
+    private string uPwd { get { return (string)ViewState["uPwd"]; } set { ViewState["uPwd"] = value; } }
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -19,6 +19,11 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
         {
             if (Request.QueryString["aID"] != null)
             {
+                if (Session["aID"] == null || !op.CheckLimit(Session["aID"].ToString(), 5))
+                {
+                    Response.Write("<script>alert('您没有用户管理权限！');parent.mainFrame.history.go(-1);</script>");
+                    Response.End();
+                }
                 string aID = Request.QueryString["aID"].ToString().Trim();
                 databind_userInfo(aID);
 
@@ -148,6 +153,11 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
 
             if (Request.QueryString["aLimit"] != null)
             {
+                if (Session["aID"] == null || !op.CheckLimit(Session["aID"].ToString(), 5))
+                {
+                    cylatro.WebMessageBox.Show("您没有用户管理权限！");
+                    return;
+                }
                 if (op.InsertUserDetailsPro(UserName_Input.Text.Trim(), astr_aPwd, Receiver_Input.Value.Trim(), Request.QueryString["aLimit"].ToString().Trim(), sex, Question_Input.Value.Trim(), Answer_Input.Value.Trim(), CompanyName_Input.Value.Trim(), UAdd_Input.Value.Trim(), PostCode_Input.Value.Trim(), Phone_Input.Value.Trim(), Fax_Input.Value.Trim(), Mobile_Input.Value.Trim(), QQ_Input.Value.Trim(), Email_Input.Text.Trim(), HomePage_Input.Value.Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
                 {
                     cylatro.WebMessageBox.Show("用户信息已保存！", "SearchUser.aspx");

@@ -23,6 +23,11 @@ public partial class UserSystem_showUserDetails : System.Web.UI.Page
             }
             else
             {
+                if (!op.CheckLimit(Session["aID"].ToString(), 5))
+                {
+                    Response.Write("<script>alert('您没有用户管理权限！');parent.mainFrame.history.go(-1);</script>");
+                    Response.End();
+                }
                 string aID = Request.QueryString["aID"].ToString().Trim();
                 databind_userInfo(aID);
             }

@@ -135,22 +135,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_JXxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：机箱型号不能为空！");
+                    return;
                 }
                 if (txt_JXsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：机箱数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_JXsl.Text.Trim());//数量须为数字，否则转到catch，一件也不登记
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "机箱", ddl_JXxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "机箱", ddl_JXxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_JXsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中机箱库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的机箱！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -159,22 +166,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_ZBxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：主板型号不能为空！");
+                    return;
                 }
                 if (txt_ZBsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：主板数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_ZBsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "主板", ddl_ZBxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "主板", ddl_ZBxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_ZBsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中主板库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的主板！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -183,22 +197,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_DYxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：电源型号不能为空！");
+                    return;
                 }
                 if (txt_DYsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：电源数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_DYsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "电源", ddl_DYxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "电源", ddl_DYxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_DYsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中电源库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的电源！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -207,22 +228,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_CPUxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：CPU型号不能为空！");
+                    return;
                 }
                 if (txt_CPUsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：CPU数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_CPUsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "CPU", ddl_CPUxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "CPU", ddl_CPUxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_CPUsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中CPU库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的CPU！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -231,22 +259,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_FSxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：CPU散热风扇型号不能为空！");
+                    return;
                 }
                 if (txt_FSsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：CPU散热风扇数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_FSsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "CPU散热风扇", ddl_FSxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "CPU散热风扇", ddl_FSxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_FSsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中CPU散热风扇库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的CPU散热风扇！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -255,22 +290,29 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_NCxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：内存型号不能为空！");
+                    return;
                 }
                 if (txt_NCsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：内存数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_NCsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", ddl_NCxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", ddl_NCxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_NCsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中内存库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的内存！出库失败！");
+                        return;
+                    }
                 }
             }
 
@@ -279,28 +321,36 @@ public partial class peijianAdmin_PeijianIO : System.Web.UI.Page
                 if (ddl_YPxh.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：硬盘型号不能为空！");
+                    return;
                 }
                 if (txt_YPsl.Text.Trim() == "")
                 {
                     cylatro.WebMessageBox.Show("注意：硬盘数量不能为空！");
+                    return;
                 }
+                Convert.ToInt32(txt_YPsl.Text.Trim());
                 if (op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", ddl_YPxh.Text.Trim()).Tables[0].Rows.Count > 0)
                 {
                     if (str == "出库" && Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", ddl_YPxh.Text.Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(txt_YPsl.Text.Trim()))
                     {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + "中硬盘库存没有那么多数量！出库失败！");
+                        return;
                     }
                 }
                 else
                 {
                     if (str == "出库")
+                    {
                         cylatro.WebMessageBox.Show("注意：" + ddl_cRoom.Text.Trim() + " 库存中无此型号的硬盘！出库失败！");
+                        return;
+                    }
                 }
             }
         }
         catch
         {
             cylatro.WebMessageBox.Show("注意：" + str + "失败！");
+            return;
         }
         #endregion
 

@@ -17,24 +17,26 @@ public partial class peijianAdmin_phUseCondition : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        // The login check comes first because CheckLimit needs the aID from session. Either
+        // failure ends the request, postbacks included, so no rows are bound.
+        if (Session["aID"] == null)
         {
-            // The login check comes first because CheckLimit needs the aID from session. Either
-            // failure returns before dataSource, so no rows are bound.
-            if (Session["aID"] == null)
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+            return;
+        }
+        else
+        {
+            // Right 9 is the stock query right, going by its alert text.
+            if (!op.CheckLimit(Session["aID"].ToString(), 9))
             {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+                Response.Write("<script>alert('您没有库存查询权限！');parent.mainFrame.history.go(-1);</script>");
+                Response.End();
                 return;
             }
-            else
-            {
-                // Right 9 is the stock query right, going by its alert text.
-                if (!op.CheckLimit(Session["aID"].ToString(), 9))
-                {
-                    Response.Write("<script>alert('您没有库存查询权限！');parent.mainFrame.history.go(-1);</script>");
-                    return;
-                }
-            }
+        }
+        if (!IsPostBack)
+        {
             // The grid is bound only on first load. Later pages are bound from
             // AspNetPager1_PageChanged.
             dataSource();

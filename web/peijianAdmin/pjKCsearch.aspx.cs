@@ -12,18 +12,20 @@ public partial class peijianAdmin_pjKCsearch : System.Web.UI.Page
     cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+            return;
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 9))//查询权限模块为9
+        {
+            Response.Write("<script>alert('您没有库存查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 9))//查询权限模块为9
-            {
-                Response.Write("<script>alert('您没有库存查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             Session["SearchPeijianKC"] = "";
             databind_ddlJF();
             databind_ddlPType();

@@ -153,12 +153,12 @@ namespace cylatro
         }
 
         /// <summary>
-        /// Saves a customer's name and details.
+        /// Saves a customer's password, name and details.
         /// </summary>
-        public int upDatetb_userDetails(string aID, string aName, string sex, string question, string answer, string company, string address, string post, string phone, string fax, string mobile, string qq, string email, string url)
+        public int upDatetb_userDetails(string aID, string aPwd, string aName, string sex, string question, string answer, string company, string address, string post, string phone, string fax, string mobile, string qq, string email, string url)
         {
             return Transaction(
-                Statement("update tb_admin set aName=@p1 where aID=@p0", aID, aName),
+                Statement("update tb_admin set aPwd=@p1,aName=@p2 where aID=@p0", aID, aPwd, aName),
                 Details(aID, sex, question, answer, company, address, post, phone, fax, mobile, qq, email, url));
         }
 

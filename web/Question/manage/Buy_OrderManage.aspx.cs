@@ -50,7 +50,7 @@ public partial class Question_manage_Buy_OrderManage : System.Web.UI.Page
                             if (r["pType"].ToString() == "租赁")
                             {
                                 System.Data.DataTable dt = DS_prouct.Tables[0];
-                                result = op.buy_server(dt.Rows[0]["pPriceAllot"].ToString(), seriID, Session["aID"].ToString(), Session["aID"].ToString(), Session["aName"].ToString(), price.ToString(), proID);
+                                result = op.buy_server(dt.Rows[0]["pPriceAllot"].ToString(), seriID, Session["aID"].ToString(), Session["aID"].ToString(), Session["aName"].ToString(), dt.Rows[0]["pPrice"].ToString(), proID);
                             }
                             if (result == 0)
                             {
