@@ -91,6 +91,11 @@ public class CustomerTests
             Assert.Matches("库存</th>.*<td>" + stock + "</td>", Regex.Replace(b.Html, "\\s+", ""));
             Assert.Contains("FreeServer.aspx?pID=" + product, b.Html);
         }
+        // A part the rental needs with no stock record leaves none; a product not on sale shows an empty page.
+        Db.Execute("update tb_products set pPower='x',pPowerNum=1 where productID=@p", ("@p", s.Rent));
+        b.Get("Question/ViewInfo.aspx?pID=" + s.Rent);
+        Assert.Matches("库存</th>.*<td>0</td>", Regex.Replace(b.Html, "\\s+", ""));
+        Assert.Contains("选择空闲服务器", b.Get("Question/ViewInfo.aspx?pID=0"));
     }
 
     [Fact]
@@ -179,6 +184,32 @@ public class CustomerTests
         Assert.Equal(1L, Db.Scalar("select count(*) from tb_productOrders where sID=@s and uID=@a and orderState='待处理'", ("@s", t.Servers[1]), ("@a", t.Customer)));
         b.Get(string.Format(buy, "Orderbuy", t.Servers[1]));
         Assert.Equal(new[] { "购买订单失败!" }, b.Alerts);
+        Assert.Contains("没有空闲服务器", b.Get("Question/FreeServer.aspx?pID=0"));
+
+        // 14 free servers take two pages; two ticked with 2 IPs each pay both IPs when the term changes.
+        var u = new Shop();
+        for (int i = 0; i < 12; i++)
+        {
+            Db.Execute("insert into tb_server(sID,sXingzhi,sPeizhi,cRoom) values(@s,'租赁',@r,@r)", ("@s", "Z" + Id()), ("@r", u.Room));
+        }
+        Db.Execute("insert into tb_apendProduct(proApName,proApPrice) select 'IP',50 from dual where not exists(select 1 from tb_apendProduct where proApName='IP')");
+        int ipPrice = Convert.ToInt32(Db.Scalar("select proApPrice from tb_apendProduct where proApName='IP' order by id limit 1"));
+        b = u.SignedIn();
+        b.Get("Question/FreeServer.aspx?pID=" + u.Rent);
+        Assert.Equal(13, Regex.Matches(b.Html, "\\$CheckBox\"").Count);
+        Assert.Contains("id=\"div_page\"", b.Html);
+        b.Post(("__EVENTTARGET", "AspNetPager1"), ("__EVENTARGUMENT", "2"));
+        Assert.Single(Regex.Matches(b.Html, "\\$CheckBox\""));
+        b.Get("Question/FreeServer.aspx?pID=" + u.Rent);
+        string taken = Regex.Match(b.Html, "value=\"(Z[0-9a-f]+)\"").Groups[1].Value;
+        b.Post(("GridView1$ctl02$CheckBox", "on"), ("GridView1$ctl03$CheckBox", "on"), ("__EVENTTARGET", "lbtn_tj"));
+        b.Post(("__EVENTTARGET", "ddl_IpNum"), ("ddl_IpNum", "2"));
+        b.Post(("__EVENTTARGET", "ddl_Time"), ("ddl_Time", "3个月"));
+        Assert.Contains("lbl_Money\">" + (600 + 2 * ipPrice) + "<", b.Html);
+        // One of them taken by someone else meanwhile: the order is not told as placed.
+        Db.Execute("update tb_server set sLockState='锁定' where sID=@s", ("@s", taken));
+        b.Post(("btn_ToOrder", "订购"));
+        Assert.Equal(new[] { "订购失败!" }, b.Alerts);
     }
 
     [Fact]
@@ -194,10 +225,18 @@ public class CustomerTests
         b.Get("Question/helpBuy.aspx?pID=" + s.IP);
         b.Post(("txtUserID", s.Customer), ("txtYz", "0000"), ("ibtnRegister.x", "1"), ("ibtnRegister.y", "1"));
         Assert.Equal(new[] { "验证码错误!" }, b.Alerts);
+        Assert.Contains("location='helpBuy.aspx?pID=" + s.IP + "'", b.Html);
+        var customer = new Browser();
+        customer.SignIn(Browser.Account("客户", "客户"));
+        Assert.Equal("你的权限不够", Buy(customer, "Question/ViewInfoHelp.aspx?pID=" + s.IP + "&hID=" + s.Customer, "LinkButtonBuy"));
 
         Assert.Equal("购买成功!", Buy(b, "Question/ViewInfoHelp.aspx?pID=" + s.IP + "&hID=" + s.Customer, "LinkButtonBuy"));
         Assert.Equal(900, s.Money);
         Assert.Equal("2", s.Owned("state", s.IP));
+        Db.Execute("update tb_peijian set pUse=pTotal where cRoom=@r", ("@r", s.Room));
+        b.Get("Question/ViewInfoHelp.aspx?pID=" + s.Rent + "&hID=" + s.Customer);
+        Assert.Matches("库存</th>.*<td>0</td>", Regex.Replace(b.Html, "\\s+", ""));
+        Assert.Contains("代客户购买", b.Get("Question/ViewInfoHelp.aspx?pID=0"));
     }
 
     [Fact]
@@ -319,6 +358,11 @@ public class CustomerTests
         Assert.Equal(new[] { "不能重复添加同一名称，并且期限相同的产品！" }, b.Alerts);
         b.Post(("hd_Np", "新添产品"), ("ddl_product", name), ("ddl_Time", "3个月"), ("txt_bPrice", "50"), ("txt_cPrice", "30"), ("btn_sure", "确定"));
         Assert.Equal(new[] { "不能重复添加同一名称，并且价格相同的产品！" }, b.Alerts);
+
+        b.Get("Question/ApendProduct.aspx?apID=" + Db.Scalar("select id from tb_apendProduct where proApName=@n and proTlimit='12个月'", ("@n", name)));
+        b.Post(("ddl_Time", "1年"), ("txt_bPrice", "95"), ("txt_cPrice", "55"), ("btn_sure", "确定"));
+        Assert.Equal(new[] { "添加成功！" }, b.Alerts);
+        Assert.Equal("12个月 95,6个月 50", Db.Scalar("select group_concat(concat_ws(' ',proTlimit,proApPrice) order by id) from tb_apendProduct where proApName=@n", ("@n", name)));
     }
 
     [Fact]

@@ -98,6 +98,19 @@ public class FeedbackTests
         var visitor = new Browser();
         visitor.Get("Question/ShowFeedBack.aspx?id=" + id);
         Assert.Equal(new[] { "你还未登陆" }, visitor.Alerts);
+        Assert.DoesNotContain(title, visitor.Get("Question/ClientView.aspx?id=" + id));
+        var other = new Browser();
+        other.SignIn(Browser.Account("客户", "客户"));
+        Assert.DoesNotContain(title, other.Get("Question/ClientView.aspx?id=" + id));
+
+        // The staff page left open after its session ended deletes nothing.
+        var staff = Admin();
+        staff.Get("Question/ShowFeedBack.aspx?id=" + id);
+        visitor.Html = staff.Html;
+        visitor.Url = staff.Url;
+        visitor.Post((Regex.Match(visitor.Html, "name=\"([^\"]*btn_del)\"").Groups[1].Value, "删除"));
+        Assert.Equal(new[] { "你还未登陆" }, visitor.Alerts);
+        Assert.Equal(1L, Db.Scalar("select count(*) from tb_feedBack where id=@i", ("@i", id)));
     }
 
     [Fact]
@@ -153,6 +166,8 @@ public class FeedbackTests
 
         Db.Execute("update tb_email set eHost='127.0.0.1:1',eAccount='site@localhost',ePwd='pw',eFrom='site@localhost'");
         b.Get("Question/upDateFk.aspx?id=" + id + "&title=" + title + "&type=网络&content=" + WebUtility.UrlEncode("服务器无法访问 & 丢包") + "&users=" + customer);
+        string second = Browser.Account("客户", "客户");
+        Admin().Get("Question/upDateFk.aspx?id=" + Feedback(second, out _) + "&title=t&type=网络&content=c&users=" + second);
         Assert.Contains("服务器无法访问 &amp; 丢包", b.Html);
         b.Post(("btnEmail", "邮件回复"));
         b.Post(("txtYjTitile", "答复"), ("txtYjContent", "已为您重启服务器"), ("btnFs", "发送"));

@@ -117,9 +117,9 @@ public class ProductTests
             ids.Add(Db.Scalar("insert into tb_parts(pTypeID,configType,configParam) values(@t,'件',@m); select last_insert_id()", ("@t", t), ("@m", name + t)).ToString());
         }
         string[] inputs = { "jx_input", "zb_input", "dy_input", "cpu_input", "fs_input", "nc_input", "yp_input" };
-        // Listed first: it is applied by choosing it all the same.
+        // Listed first, a comma in its name: it is applied by choosing it all the same.
         int cfID = System.Convert.ToInt32(Db.Scalar("insert into tb_config(cfID,cfName,pBox,pMainboard,pPower,pCPU,pCPUFan,pMemory,pHD) select least(min(cfID),0)-1,@n,@1,@2,@3,@4,@5,@6,@7 from tb_config; select cfID from tb_config where cfName=@n",
-            ("@n", name), ("@1", ids[0] + ","), ("@2", ids[1] + ","), ("@3", ids[2] + ","), ("@4", ids[3] + ","), ("@5", ids[4] + ","), ("@6", ids[5] + ","), ("@7", ids[6] + ",")));
+            ("@n", name + ",1"), ("@1", ids[0] + ","), ("@2", ids[1] + ","), ("@3", ids[2] + ","), ("@4", ids[3] + ","), ("@5", ids[4] + ","), ("@6", ids[5] + ","), ("@7", ids[6] + ",")));
         var b = Admin();
         b.Get("ProductAdmin/AddProduct.aspx");
         b.Post(("__EVENTTARGET", "ddl_sPeizhi"), ("ddl_sPeizhi", cfID.ToString()));
@@ -218,6 +218,10 @@ public class ProductTests
         b.Get("ProductAdmin/showProductDetails.aspx?pID=" + pID + "&sID=" + sID + "&orderID=" + live);
         Assert.Contains("lbl_productKucun\">配件:0 机位:3 IP:1<", b.Html);
         Assert.Contains("lblPwdTxt\">pw-7<", b.Html);
+        string other = NewID();
+        Db.Execute("insert into tb_sPassword(sID,sPwd) values(@s,'pw-8')", ("@s", other));
+        b.Get("ProductAdmin/showProductDetails.aspx?pID=" + pID + "&sID=" + other + "&orderID=" + live);
+        Assert.DoesNotContain("pw-8", b.Html);
         b.Get("ProductAdmin/showProductDetails.aspx?pID=" + pID + "&sID=" + sID + "&orderID=" + cancelled);
         Assert.DoesNotContain("pw-7", b.Html);
         b.Get("ProductAdmin/showProductDetails.aspx?pID=" + pID);
@@ -318,6 +322,14 @@ public class ProductTests
         Assert.Equal(1L, Db.Scalar("select count(*) from tb_userProduct where uProductID=@u and expiryDay > now() + interval 3 month", ("@u", uID)));
         b.Post(("ddl_XfTime", "12"), ("btn_sure", "确认续费"));
         Assert.Equal(new[] { "账户余额不足,请充值!" }, b.Alerts);
+        Db.Execute("update tb_userProduct set uTradePrice=100 where uProductID=@u", ("@u", uID));
+        b.Post(("ddl_XfTime", "3"), ("btn_sure", "确认续费"));
+        Assert.Equal(300L, System.Convert.ToInt64(Db.Scalar("select uMoney from tb_userDetails where aID=@a", ("@a", aID))));
+        b.Get("ProductAdmin/Continuation.aspx?uProductID=" + uID);
+        Assert.Contains("changValue(this,33.33", b.Html);
+        b.Get("ProductAdmin/showReceivePro.aspx?uProductID=" + UserProduct(Product(NewID(), "租赁", room, 300, "1个月"), aID, NewID(), 7));
+        b.Post(("__EVENTTARGET", "ddl_XfTime"), ("ddl_XfTime", "3"));
+        Assert.Contains("lbl_Price\">900<", b.Html);
         b.Get("ProductAdmin/showReceivePro.aspx?uProductID=0");
         b.Post(("btn_sure", "确认续费"));
         Assert.Equal(new[] { "未找到用户或产品!" }, b.Alerts);
@@ -359,6 +371,12 @@ public class ProductTests
         {
             b.Get(c.page);
             Assert.Equal(new[] { c.alert }, b.Alerts);
+        }
+        foreach (string page in new[] { "ProductAdmin/ProductManage.aspx", "ProductAdmin/SearchProduct.aspx", "ProductAdmin/UserProductManage.aspx", "Question/ReceiveProduct.aspx" })
+        {
+            b.Get(page);
+            b.Post(("btn_chaxun", "查询"), ("Button1", "查询"));
+            Assert.DoesNotContain("<form", b.Html);
         }
         var guest = new Browser();
         guest.Get("ProductAdmin/MyProduct.aspx");

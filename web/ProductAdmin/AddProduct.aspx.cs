@@ -245,6 +245,7 @@ public partial class ProductAdmin_AddProduct : System.Web.UI.Page
             {
                 foreach (DataColumn col in ds.Tables[0].Columns)
                 {
+                    if (col.ColumnName == "cfName") continue;
                     retStr += sItem(dr[col.ColumnName].ToString(), col.ColumnName);
                 }
             }

@@ -72,10 +72,10 @@ public partial class ProductAdmin_Continuation : System.Web.UI.Page
                     this.LabelExpiryDay.Text = ((DateTime)dra["expiryDay"]).ToShortDateString();
                     this.LabelPrice.Text = dra["uTradePrice"].ToString();
                     // The daily price is uTradePrice divided by pPriceAllot without its last two
-                    // characters, using integer division. For example, 300 over 30 gives 10, and
-                    // 100 over 30 gives 3. Both must be whole-number text, or the catch handles
-                    // it.
-                    int price_day = Convert.ToInt32(dra["uTradePrice"].ToString()) / Convert.ToInt32(pPriceAllot.Substring(0, pPriceAllot.Length - 2));
+                    // characters, keeping the fraction. For example, 300 over 3 gives 100, and
+                    // 100 over 3 gives 33.33…. Both must be whole-number text, or the catch
+                    // handles it.
+                    decimal price_day = Convert.ToDecimal(dra["uTradePrice"].ToString()) / Convert.ToInt32(pPriceAllot.Substring(0, pPriceAllot.Length - 2));
                     //续租的时间
                     TextBoxDate.Attributes.Add("onchange", "changValue(this," + price_day.ToString() + ");");
                 }

@@ -17,19 +17,17 @@ public partial class ProductAdmin_ProductManage : System.Web.UI.Page
     /// <param name="e"></param>
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        // Access gate only: requires a login and query permission 32 on every request. Nothing
+        // else runs here either way.
+        if (Session["aID"] == null)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
-                return;
-            }
-            // Access gate only: requires a login and query permission 32 on first load. Nothing
-            // else runs here either way.
-            if (!op.CheckLimit(Session["aID"].ToString(), 32))
-            {
-                Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
-            }
+            Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 32))
+        {
+            Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
+            Response.End();
         }
     }
 

@@ -15,18 +15,18 @@ public partial class ServerAdmin_ProductAdmin_SearchProduct : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 32))
+        {
+            Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
-                return;
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 32))
-            {
-                Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
-                return;
-            }
             databind_ddlJF();            
             databind_ddl_BZpeizhi();
             dataSource();

@@ -22,18 +22,18 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 32))
+        {
+            Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
-                return;
-            }
-            if (!op.CheckLimit(Session["aID"].ToString(), 32))
-            {
-                Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
-                return;
-            }
             loadData();
 
         }

@@ -154,7 +154,7 @@ public partial class ProductAdmin_showProductDetails : System.Web.UI.Page
 
         if(_dtSearchOrderList.Rows.Count > 0)
         {
-            if (_dtSearchOrderList.Rows[0]["orderState"].ToString() != "已撤销")
+            if (_dtSearchOrderList.Rows[0]["orderState"].ToString() != "已撤销" && _dtSearchOrderList.Rows[0]["sID"].ToString() == sID)
             {
                 if(_dt_other.Rows.Count>0)
                 {

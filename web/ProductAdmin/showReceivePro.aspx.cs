@@ -34,7 +34,7 @@ public partial class ProductAdmin_showReceivePro : System.Web.UI.Page
                     DateTime dBuyDay = Convert.ToDateTime(dt.Rows[0]["buyDate"].ToString());
                     DateTime dExpDay = Convert.ToDateTime(dt.Rows[0]["expiryDay"].ToString());
                     double iSp = Convert.ToDouble((dExpDay - dBuyDay).Days) / 30;
-                    if (iSp > 0.5 && iSp < 1)
+                    if (iSp < 1)
                     {
                         lbl_SyTime.Text = "1";
                     }
@@ -82,8 +82,8 @@ public partial class ProductAdmin_showReceivePro : System.Web.UI.Page
             if (ds.Tables[0].Rows.Count >0&& ds2.Tables[0].Rows.Count>0)
             {
                 int money = Convert.ToInt32(ds.Tables[0].Rows[0]["uMoney"]); ;//账户存款
-                int uPrice = Convert.ToInt32(ds2.Tables[0].Rows[0]["unitPrice"]);//产品单价
-                int zullin = uPrice * Convert.ToInt32(applyMonth);//租赁价格
+                decimal uPrice = Convert.ToDecimal(ds2.Tables[0].Rows[0]["unitPrice"]);//产品单价
+                int zullin = Convert.ToInt32(uPrice * Convert.ToInt32(applyMonth));//租赁价格
                 if (money < zullin)
                 {
                     cylatro.WebMessageBox.Show("账户余额不足,请充值!");
@@ -117,7 +117,7 @@ public partial class ProductAdmin_showReceivePro : System.Web.UI.Page
         int iMoney = getInt(lbl_GmPrice.Text.Trim());
         int iTime = getInt(lbl_SyTime.Text.Trim());
         int iSelectTime = getInt(ddl_XfTime.SelectedItem.Text.Trim());
-        lbl_Price.Text = (iMoney / iTime * iSelectTime).ToString();
+        lbl_Price.Text = (iMoney * iSelectTime / iTime).ToString();
     }
     public int getInt(string sInt)
     {

@@ -66,7 +66,7 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         }
         else
         {
-            s_Product = ddl_product.SelectedItem.Text.Trim();
+            s_Product = Request.QueryString["apID"] != null ? lbl_product.Text : ddl_product.SelectedItem.Text.Trim();
         }
 
         /*判断时限是否由下拉框选择*/
@@ -96,6 +96,10 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         {
             for (int i = 0; i < dt5.Rows.Count; i++)
             {
+                if (dt5.Rows[i]["id"].ToString() == Request.QueryString["apID"])
+                {
+                    continue;
+                }
                 if ((dt5.Rows[i]["proApPrice"].ToString() == s_apPrice) && (dt5.Rows[i]["proApPrimePrice"].ToString() == s_apPrimePrice))
                 {
                     cylatro.WebMessageBox.Show("不能重复添加同一名称，并且价格相同的产品！");
@@ -111,7 +115,10 @@ public partial class Question_ApendProduct : System.Web.UI.Page
 
         try
         {
-            op.insertApendPro(s_Product, s_apPrice, s_apPrimePrice, s_tlimit, Session["aID"].ToString(),Session["aName"].ToString());
+            if (Request.QueryString["apID"] != null)
+                op.updateApendPro(Request.QueryString["apID"], s_apPrice, s_apPrimePrice, s_tlimit, Session["aID"].ToString(), Session["aName"].ToString());
+            else
+                op.insertApendPro(s_Product, s_apPrice, s_apPrimePrice, s_tlimit, Session["aID"].ToString(),Session["aName"].ToString());
             cylatro.WebMessageBox.Show("添加成功！");
             BDProduct();
         }

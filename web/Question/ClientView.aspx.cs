@@ -15,6 +15,11 @@ public partial class ClientView : System.Web.UI.Page
     }
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+        }
         string id = Request.Params["id"];
         if (!IsPostBack && id != null)
         {
@@ -29,6 +34,10 @@ public partial class ClientView : System.Web.UI.Page
     public void ShowFeedBack(string id)
     {
         DataSet ds = op.SelectFeedBackByID(id);
+        if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["aID"].ToString() != Session["aID"].ToString())
+        {
+            Response.Redirect("Client.aspx");
+        }
         gridView.DataSource = ds;
         gridView.DataBind();
     }

@@ -84,8 +84,8 @@ public partial class Question_FreeServer : System.Web.UI.Page
                 }
             }
 
-            pd.DataSource = tableAll.Tables[0].DefaultView;
-            if (tableAll.Tables[0].Rows.Count <= 0)
+            pd.DataSource = tableAll == null ? new DataView() : tableAll.Tables[0].DefaultView;
+            if (tableAll == null || tableAll.Tables[0].Rows.Count <= 0)
             {
                 AspNetPager1.Visible = false;
                 div_page.Visible = false;
@@ -107,7 +107,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
         AspNetPager1.PageSize = 13;
         pd.CurrentPageIndex = AspNetPager1.CurrentPageIndex - 1;
 
-        if (pd.Count > 13)
+        if (pd.DataSourceCount > 13)
         {
             AspNetPager1.RecordCount = tableAll.Tables[0].Rows.Count;
         }
@@ -247,7 +247,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
     private void SumPrice(string type, string content)
     {
         DataTable dt = op.SearchProduct(Convert.ToInt32(Request.Params["pID"].ToString())).Tables[0];
-        int sum = Convert.ToInt32(hf_Money.Value.Trim());
+        int sum = Convert.ToInt32(dt.Rows[0]["pPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
         int IPMoney = 0;
         int proMoney = 0;
 
@@ -267,7 +267,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
             int appendqty = Convert.ToInt32(ddl_IpNum.SelectedItem.Text.Trim()) - 1;
             if (dtIP.Rows.Count > 0)
             {
-                IPMoney = Convert.ToInt32(dtIP.Rows[0]["proApPrice"].ToString()) * appendqty;
+                IPMoney = Convert.ToInt32(dtIP.Rows[0]["proApPrice"].ToString()) * appendqty * Convert.ToInt32(lbl_proNum.Text.Trim());
             }
         }
         //单独IP的折算
@@ -426,8 +426,8 @@ public partial class Question_FreeServer : System.Web.UI.Page
                 proprice = Convert.ToInt32(lbl_Money.Text.Trim()) / Convert.ToInt32(lbl_proNum.Text.Trim());
                 for (int i = 0; i < list.Count; i++)
                 {
-                    Val = op.newOrder_s(childProID, list[i].ToString(),
-                    this.Session["aID"].ToString(), this.Session["aID"].ToString(), this.Session["aName"].ToString(), proprice, appendServiceMonth, "订购的", uName);
+                    Val = Math.Max(Val, op.newOrder_s(childProID, list[i].ToString(),
+                    this.Session["aID"].ToString(), this.Session["aID"].ToString(), this.Session["aName"].ToString(), proprice, appendServiceMonth, "订购的", uName));
 
                 }
                 if (Val == 0)

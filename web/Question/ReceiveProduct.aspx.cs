@@ -26,24 +26,22 @@ public partial class Question_ReceiveProduct : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        // Checks run only on the first load. The delete handler checks login and permission 31
-        // again for itself.
+        // Checks run on every request, postbacks included. The delete handler checks login and
+        // permission 31 again for itself.
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
+            Response.End();
+        }
+        // Going by the alerts, code 32 is the product query permission and code 31 (checked in
+        // the delete handler) is the product management permission.
+        if (!op.CheckLimit(Session["aID"].ToString(), 32))
+        {
+            Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('超时！请重新登录！');parent.location='../Default.aspx';</script>");
-                return;
-            }
-            // Going by the alerts, code 32 is the product query permission and code 31 (checked in
-            // the delete handler) is the product management permission.
-            if (!op.CheckLimit(Session["aID"].ToString(), 32))
-            {
-                Response.Write("<script>alert('您没有产品查询权限！');parent.mainFrame.history.go(-1)</script>");
-                return;
-            }
-
-
             DataSet ds = op.selectProducts(Session["aID"].ToString());
 
             this.dataSource(ds);

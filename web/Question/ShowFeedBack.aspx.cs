@@ -11,7 +11,6 @@ public partial class ShowFeedBack : System.Web.UI.Page
     cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (IsPostBack) return;
         string id = Request.Params["id"];
         if (id == "")
         {
@@ -20,14 +19,15 @@ public partial class ShowFeedBack : System.Web.UI.Page
         if ((this.Session["aID"] == null) || this.Session["aID"].Equals(null))
         {
             Script("你还未登陆", "Client.aspx");
-            return;
+            Response.End();
         }
         DataSet ds = op.SelectUserInfoByUserID(this.Session["aID"].ToString());
         if (ds.Tables[0].Rows[0]["aLimit"].ToString() == "客户")
         {
             Script("你的权限不够", "Client.aspx");
-            return;
+            Response.End();
         }
+        if (IsPostBack) return;
 
         ShowData(id);
     }

@@ -139,6 +139,10 @@ public partial class Question_ViewInfo : System.Web.UI.Page
     } 
     protected void GridView1_DataBound(object sender, EventArgs e)
     {
+        if (GridView1.Rows.Count == 0)
+        {
+            return;
+        }
         LinkButton lb = (LinkButton)GridView1.Controls[0].Controls[1].Controls[0].Controls[3];
         lb.Attributes.Add("onclick", "return confirm('确定要购买?');");
         lb = (LinkButton)GridView1.Controls[0].Controls[1].Controls[0].Controls[5];
@@ -177,7 +181,7 @@ public partial class Question_ViewInfo : System.Web.UI.Page
                             leaveP=(int)dr1["pTotal"]-(int)dr1["pUse"];
                             if(leaveP<=0)
                             {
-                                leaveThis=0;
+                                num=0;
                             }
                             else
                             {
@@ -186,9 +190,9 @@ public partial class Question_ViewInfo : System.Web.UI.Page
                                 num= leaveP/pQty>num?num:leaveP/pQty;
                             }
                         }
-                        else
+                        else if(pQty>0)
                         {
-                            leaveThis=0;
+                            num=0;
                         }
                     }
                     else

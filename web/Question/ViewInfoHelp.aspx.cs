@@ -39,6 +39,11 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
     #region 购买
     protected void LinkButtonBuy_Command(object sender, CommandEventArgs e)
     {
+        if (hID != null && hID != "" && (string)this.Session["aLimitBelong"] == "客户")
+        {
+            ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('你的权限不够');", true);
+            return;
+        }
         if (e.CommandName == "buy")
         {
             if (this.Session["aID"] == null)
@@ -165,6 +170,10 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
     #endregion
     protected void GridView1_DataBound(object sender, EventArgs e)
     {
+        if (GridView1.Rows.Count == 0)
+        {
+            return;
+        }
         LinkButton LinkButtonBuy = (LinkButton)GridView1.Controls[0].Controls[1].Controls[0].Controls[3];
         LinkButtonBuy.Attributes.Add("onclick", "return confirm('确定要购买?');");
         LinkButtonBuy = (LinkButton)GridView1.Controls[0].Controls[1].Controls[0].Controls[5];
@@ -204,7 +213,7 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
                             store = (int)drp["pTotal"] - (int)drp["pUse"];
                             if (store <= 0)
                             {
-                                num = 0;
+                                y = 0;
                             }
                             else
                             {
@@ -215,9 +224,9 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
                                 y = ((store / numX) > y) ? y : (store / numX);
                             }
                         }
-                        else
+                        else if (numX > 0)
                         {
-                            num = 0;
+                            y = 0;
                         }
                     }
                     else { pPeiJian = drP[dc.ColumnName].ToString(); }

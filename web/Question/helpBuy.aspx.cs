@@ -9,7 +9,7 @@ using cylatro;
 
 public partial class Question_helpBuy : System.Web.UI.Page
 {
-    private static string pID;
+    string pID { get { return (string)ViewState["pID"]; } set { ViewState["pID"] = value; } }
     cylatro.Operation op = new cylatro.Operation();
 
     protected void Page_Load(object sender, EventArgs e)
@@ -26,12 +26,12 @@ public partial class Question_helpBuy : System.Web.UI.Page
 
         if (this.Session["ValidateCode"] == null)
         {
-            WebMessageBox.Show("验证码已过期!", "helpBuy.aspx");
+            WebMessageBox.Show("验证码已过期!", "helpBuy.aspx?pID=" + Server.UrlEncode(pID));
             return;
         }
         if (this.Session["ValidateCode"].ToString() != validate.ToUpper())
         {
-            WebMessageBox.Show("验证码错误!", "helpBuy.aspx");
+            WebMessageBox.Show("验证码错误!", "helpBuy.aspx?pID=" + Server.UrlEncode(pID));
             return;
         }
         if (op.selectAdminPeople(hID).Tables[0].Rows.Count > 0)

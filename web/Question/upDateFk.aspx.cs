@@ -10,11 +10,11 @@ using System.Web.UI.HtmlControls;
 public partial class Question_upDateFk : System.Web.UI.Page
 {
 
-    private static string id;
-    private static string FkTitle;
-    private static string FkType;
-    private static string FkContent;
-    private static string FkUsers;
+    string id { get { return (string)ViewState["id"]; } set { ViewState["id"] = value; } }
+    string FkTitle { get { return (string)ViewState["FkTitle"]; } set { ViewState["FkTitle"] = value; } }
+    string FkType { get { return (string)ViewState["FkType"]; } set { ViewState["FkType"] = value; } }
+    string FkContent { get { return (string)ViewState["FkContent"]; } set { ViewState["FkContent"] = value; } }
+    string FkUsers { get { return (string)ViewState["FkUsers"]; } set { ViewState["FkUsers"] = value; } }
 
     cylatro.Operation op = new cylatro.Operation();
 

@@ -143,6 +143,16 @@ namespace cylatro
         }
 
         /// <summary>
+        /// Sets the price, cost and term of the extra price id, with the operation record.
+        /// </summary>
+        public int updateApendPro(string id, string proApPrice, string proApPrimePrice, string proTlimit, string aID, string aName)
+        {
+            return Transaction(
+                Statement("update tb_apendProduct set proApPrice=@p1,proApPrimePrice=@p2,proTlimit=@p3 where id=@p0", id, proApPrice, proApPrimePrice, proTlimit),
+                Operate("修改", "附加产品", id + " " + proTlimit + " " + proApPrice, aID, aName));
+        }
+
+        /// <summary>
         /// aID buys the product productID from its balance: the customer's product (expiring a
         /// term later), the money taken and the finance record. {"0", message} when bought.
         /// </summary>
@@ -176,7 +186,7 @@ namespace cylatro
         /// </summary>
         public DataSet unitPrice(string uProductID)
         {
-            return Query("tb_userProduct", "select u.uTradePrice div nullif(cast(p.pPriceAllot as unsigned),0) as unitPrice from tb_userProduct u join tb_products p on p.productID=u.productID where u.uProductID=@p0", uProductID);
+            return Query("tb_userProduct", "select u.uTradePrice / nullif(cast(p.pPriceAllot as unsigned),0) as unitPrice from tb_userProduct u join tb_products p on p.productID=u.productID where u.uProductID=@p0", uProductID);
         }
 
         /// <summary>
@@ -184,7 +194,7 @@ namespace cylatro
         /// </summary>
         public int continuation(string uProductID, string uLoginID, string months, string aID, string type)
         {
-            int cost = Convert.ToInt32(unitPrice(uProductID).Tables[0].Rows[0]["unitPrice"]) * Convert.ToInt32(months);
+            int cost = Convert.ToInt32(Convert.ToDecimal(unitPrice(uProductID).Tables[0].Rows[0]["unitPrice"]) * Convert.ToInt32(months));
             return Transaction(
                 Statement("update tb_userProduct set expiryDay=date_add(expiryDay,interval @p1 month) where uProductID=@p0", uProductID, Convert.ToInt32(months)),
                 Statement("update tb_userDetails set uMoney=uMoney-@p1 where aID=@p0", uLoginID, cost),
