@@ -49,9 +49,14 @@ public class MonitorTests
         var b = new Browser();
         b.Get(Page);
         Assert.Equal(new[] { "未登录或超时,请登录！" }, b.Alerts);
+        Tick(b, "Timer1");
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, b.Alerts);
         b.SignIn(Browser.Account("客户", "客户"));
         b.Get(Page);
         Assert.Equal(new[] { "您没有监控查询权限！" }, b.Alerts);
+        b.Post(("__EVENTTARGET", "btn_search"));
+        Assert.Equal(new[] { "您没有监控查询权限！" }, b.Alerts);
+        Assert.DoesNotContain("gv_serverCondition", b.Html);
     }
 
     [Fact]
@@ -68,6 +73,11 @@ public class MonitorTests
             b.Post(("btn_closeYY", "关闭铃声"));
             Assert.Contains("value=\"开启铃声\"", b.Html);
             Assert.False(Alarm(b));
+            Tick(b, "Timer1");
+            Assert.False(Alarm(b));
+            var other = Admin();
+            other.Post(("btn_closeYY", "关闭铃声"));
+            other.Post(("btn_closeYY", "开启铃声"));
             Tick(b, "Timer1");
             Assert.False(Alarm(b));
 
@@ -140,6 +150,7 @@ public class MonitorTests
             (Server("Nulix", "正常", closed.ToString(), "老机房", "防盗报警"), "不正常"),
             (Server("全监控", "不正常", closed.ToString(), "新机房", "防盗负载"), "正常"),
             (Server("", "不正常", closed.ToString(), "老机房", "迪赛克"), "正常"),
+            (Server("FTP端", "正常", "localhost", "老机房", "迪赛克"), "不正常"),
         };
         try
         {

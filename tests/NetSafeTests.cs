@@ -60,6 +60,10 @@ public class NetSafeTests
         b.Post(("TextBox1", rows), ("ddl_insertWay", "指定格式导入"), ("btn_daoru", "导入"));
         Assert.Equal(new[] { "备案信息数据导入成功！" }, b.Alerts);
         Assert.Equal(2L, Db.Scalar("select count(*) from tb_IPYM where iYuming in (@a,@b) and iType='导入'", ("@a", "a" + d + ".cn"), ("@b", "b" + d + ".cn")));
+        b.Get("NetSafeSystem/AddBeiAn.aspx");
+        b.Post(("TextBox1", $"10.2.2.3 e{d}.cn www.x{d}.cn http://www.e{d}.cn Company3 ICP3 OK Open"), ("ddl_insertWay", "指定格式导入"), ("btn_daoru", "导入"));
+        Assert.Equal(new[] { $"域名e{d}.cn与来源域名www.x{d}.cn不匹配！" }, b.Alerts);
+        Assert.Equal(0L, Db.Scalar("select count(*) from tb_IPYM where iYuming=@e", ("@e", "e" + d + ".cn")));
 
         b.Get("NetSafeSystem/AddBeiAn.aspx");
         b.Post(("TextBox1", rows.Replace("10.2.2.1", "10.2.2.9").Replace(' ', '\t')), ("ddl_insertWay", "非指定格式导入"), ("btn_daoru", "导入"));
@@ -71,10 +75,20 @@ public class NetSafeTests
         b.Post(("TextBox1", $"a{d}.cn\r\nc{d}.cn"), ("ddl_insertWay", "域名导入"), ("btn_daoru", "导入"));
         Assert.Equal(new[] { $"备案信息数据导入成功！其中：域名：a{d}.cn已存在！ " }, b.Alerts);
         Assert.Equal(1L, Db.Scalar("select count(*) from tb_IPYM where iYuming=@c", ("@c", "c" + d + ".cn")));
+        object empty = Db.Scalar("select count(*) from tb_IPYM where iYuming=''");
+        b.Get("NetSafeSystem/AddBeiAn.aspx");
+        b.Post(("TextBox1", $"f{d}.cn\r\n\r\ng{d}.cn"), ("ddl_insertWay", "域名导入"), ("btn_daoru", "导入"));
+        Assert.Equal(new[] { "备案信息数据导入成功！" }, b.Alerts);
+        Assert.Equal(empty, Db.Scalar("select count(*) from tb_IPYM where iYuming=''"));
 
         b.Get("NetSafeSystem/AddBeiAn.aspx");
         Upload(b, d + ".doc", "x", "application/msword");
         Assert.Equal(new[] { "只能上传TXT格式文件！" }, b.Alerts);
+        b = Admin();
+        b.Get("NetSafeSystem/AddBeiAn.aspx");
+        Upload(b, new string('a', 300) + ".txt", rows, "text/plain");
+        Assert.Contains("id=\"lbl_uState\"", b.Html);
+        Assert.DoesNotContain("附件上传成功!", b.Html);
     }
 
     [Fact]
@@ -100,6 +114,14 @@ public class NetSafeTests
         b.Get("NetSafeSystem/ShowBeiAn.aspx?iID=" + a);
         Assert.Contains("<td>a" + d + ".cn</td>", b.Html);
         Assert.Contains("BeiAnAdmin.aspx?frame=true&amp;iID=" + a, b.Html);
+        var n = new Browser();
+        n.Get("NetSafeSystem/ShowBeiAn.aspx?iID=" + a);
+        Assert.DoesNotContain("a" + d + ".cn", n.Html);
+        n.Post(("__EVENTTARGET", ""));
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, n.Alerts);
+        Assert.DoesNotContain("a" + d + ".cn", n.Html);
+        n.Get("NetSafeSystem/SearchBeiAnExt.aspx");
+        Assert.DoesNotContain("DeleteBeiAn.aspx", n.Html);
 
         b.Get("NetSafeSystem/DeleteBeiAn.aspx?iID=" + a);
         Assert.Equal(new[] { "删除失败!" }, b.Alerts);
@@ -146,10 +168,19 @@ public class NetSafeTests
         b.Post(("TextBox1", rows.Replace("k1", "k9").Replace(' ', '\t')), ("insertWay", "rbtn_no"), ("btn_daoru", "导入"));
         Assert.Equal(new[] { $"非法信息数据导入成功！其中：Url：http://{d}.cn/1已更新！ Url：http://{d}.cn/2已更新！ " }, b.Alerts);
         Assert.Equal("k9,k2", Db.Scalar("select group_concat(cKeywords order by cUrl) from tb_YMCL where cUrl like concat('http://',@d,'%')", ("@d", d)));
+        b.Get("NetSafeSystem/AddFeiFa.aspx");
+        b.Post(("TextBox1", $"10.5.5.3 {d}.cn  k3 r3 X"), ("insertWay", "rbtn_yes"), ("btn_daoru", "导入"));
+        Assert.Equal(new[] { "请注意间隔字符个数！" }, b.Alerts);
+        Assert.Equal(0L, Db.Scalar("select count(*) from tb_YMCL where cYuming=@y", ("@y", d + ".cn")));
 
         b.Get("NetSafeSystem/AddFeiFa.aspx");
         Upload(b, d + ".doc", "x", "application/msword");
         Assert.Equal(new[] { "只能上传TXT格式文件！" }, b.Alerts);
+        b = Admin();
+        b.Get("NetSafeSystem/AddFeiFa.aspx");
+        Upload(b, new string('a', 300) + ".txt", rows, "text/plain");
+        Assert.Contains("id=\"lbl_uState\"", b.Html);
+        Assert.DoesNotContain("附件上传成功!", b.Html);
     }
 
     [Fact]
@@ -158,6 +189,7 @@ public class NetSafeTests
         string d = NewID();
         Db.Execute("insert into tb_YMCL(cIP,cYuming,cUrl,cKeywords,cRequest,cResult) values('10.6.6.1','a.cn',@a,'k1','r1','未处理'),('10.6.6.2','b.cn',@b,'k2','r2','已处理')",
             ("@a", $"http://{d}.cn/a"), ("@b", $"http://{d}.cn/b"));
+        Assert.DoesNotContain("deleteFeiFa.aspx", new Browser().Get("NetSafeSystem/SearchFeiFa.aspx"));
         var b = Admin();
         b.Get("NetSafeSystem/SearchFeiFa.aspx");
         b.Post(("cBox_IP", "on"), ("txt_search", ""), ("btn_search", "查询"));
@@ -222,6 +254,13 @@ public class NetSafeTests
         b.Get("NetSafeSystem/deleteTitle.aspx?tID=" + tID);
         Assert.Equal(new[] { "删除成功!" }, b.Alerts);
         Assert.Equal(0L, Db.Scalar("select count(*) from tb_sTitle where tID=@t", ("@t", tID)));
+        var n = new Browser();
+        n.Get("NetSafeSystem/GetTitle.aspx");
+        n.Post(("txtUrl", host + "/z"), ("btnGetUrl", "获取标题"));
+        Assert.DoesNotContain("标题/z", n.Html);
+        n.Post(("__EVENTTARGET", "lbtn_delAll"));
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, n.Alerts);
+        Assert.Equal(2L, Db.Scalar("select count(*) from tb_sTitle where tUrl like concat('http://',@h,'%')", ("@h", host)));
         b.Get("NetSafeSystem/GetTitle.aspx");
         b.Post(("txtUrl", ""), ("btnAddTitle", "添加到数据库"));
         Assert.Equal(new[] { "您输入的域名不能为空!" }, b.Alerts);
@@ -251,6 +290,7 @@ public class NetSafeTests
         b.SignIn(none);
         b.Get("NetSafeSystem/SearchBeiAnExt.aspx");
         Assert.Equal(new[] { "您没有网安查询权限！" }, b.Alerts);
+        Assert.DoesNotContain("DeleteBeiAn.aspx", b.Html);
         b.Get("NetSafeSystem/AddFeiFa.aspx");
         Assert.Equal(new[] { "您没有网安添加权限！" }, b.Alerts);
 

@@ -143,6 +143,13 @@ public class ResourceTests
         b.Post(("ddl_vlan", other), ("btn_update", "修改"));
         Assert.Equal(new[] { "vlan已修改！" }, b.Alerts);
         Assert.Equal(vlan + "," + other, Db.Scalar("select group_concat(vlan order by mID) from tb_DetailsCabinet where cRoom=@r and cID=@c", ("@r", room), ("@c", cID)));
+
+        string amp = room + "&B";
+        Db.Execute("insert into tb_DetailsCabinet(cRoom,cID,mID,vlan) values(@r,@c,1,@v)", ("@r", amp), ("@c", cID), ("@v", vlan));
+        b.Get("ResourceAdmin/UpdateVlan.aspx?cRoom=" + Url(amp) + "&cID=" + cID + "&mID=1");
+        Assert.Contains("机房：" + room + "&amp;B ", b.Html);
+        b.Post(("ddl_vlan", other), ("btn_update", "修改"));
+        Assert.Equal(other, Db.Scalar("select vlan from tb_DetailsCabinet where cRoom=@r and cID=@c", ("@r", amp), ("@c", cID)));
     }
 
     [Fact]
@@ -201,6 +208,7 @@ public class ResourceTests
         Assert.EndsWith("DetailsCabinet.aspx?cRoom=" + room + "&&cID=" + used, b.Url);
         Assert.Equal(13, Regex.Matches(b.Html, "Select\\$").Count);
         Assert.Contains("<td>1</td><td><font color=green>已使用</font></td>", b.Html);
+        Admin().Get("cabinetAdmin/DetailsCabinet.aspx?cRoom=" + Url(room) + "&cID=" + free);
         b.Post(("__EVENTTARGET", "AspNetPager1"), ("__EVENTARGUMENT", "2"));
         Assert.Contains("<td>14</td><td><font color=red>未使用</font></td>", b.Html);
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$0"));
@@ -239,7 +247,14 @@ public class ResourceTests
 
         b.Post(("btn_more", "批量添加"));
         b.Post(("ddl_cRoom", room), ("ddl_vlan", vlan), ("txt_1", p), ("txt_2", "0"), ("txt_3", "2"), ("txt_4", "3"), ("txt_04", "4"), ("btn_add", "添加"));
-        Assert.Equal(new[] { "注意：IP:" + p + ".0.2.3已存在！", "IP添加失败！" }, b.Alerts);
+        Assert.Equal(new[] { "注意：IP:" + p + ".0.2.3已存在！" }, b.Alerts);
+        b.Post(("ddl_cRoom", room), ("ddl_vlan", vlan), ("txt_1", p), ("txt_2", "0"), ("txt_3", "2"), ("txt_4", "0"), ("txt_04", "1"), ("btn_add", "添加"));
+        Assert.Equal(new[] { "注意：IP:" + p + ".0.2.1已存在！" }, b.Alerts);
+        b.Post(("ddl_cRoom", room), ("ddl_vlan", vlan), ("txt_ipMut", p + ".0.1.3\r\n" + p + ".0.1.2"), ("btn_addMulti", "添加"));
+        Assert.Equal(new[] { "注意：IP:" + p + ".0.1.2已存在！" }, b.Alerts);
+        b.Post(("ddl_cRoom", room), ("ddl_vlan", vlan), ("txt_1", p), ("txt_2", ""), ("txt_3", "3"), ("txt_4", "1"), ("txt_04", "1"), ("btn_add", "添加"));
+        Assert.Equal(new[] { "注意：输入的IP项有空值！" }, b.Alerts);
+        Assert.Equal(6L, Count("tb_IP where ip like concat(@p,'%')", ("@p", p)));
     }
 
     [Fact]
@@ -257,10 +272,14 @@ public class ResourceTests
         b.Post(("__EVENTTARGET", "lbtn_xiugai"));
         b.Post(("ddl_cRoom", room2), ("ddl_vlan", vlan2), ("txt_ip", p + ".0.0.1"), ("btn_xiugai1", "修改"));
         Assert.Equal(new[] { p + ".0.0.1IP信息修改成功！" }, b.Alerts);
+        b.Post(("ddl_cRoom", room2), ("ddl_vlan", vlan2), ("txt_ip", p + ".0.0.9"), ("btn_xiugai1", "修改"));
+        Assert.Equal(new[] { "注意：此IP不存在！" }, b.Alerts);
         b.Post(("btn_more", "批量修改"));
         b.Post(("ddl_cRoom", room2), ("ddl_vlan", vlan2), ("txt_1", p), ("txt_2", "0"), ("txt_3", "2"), ("txt_4", "1"), ("txt_04", "2"), ("btn_xiugai3", "修改"));
         Assert.Equal(new[] { "IP信息修改成功！" }, b.Alerts);
         Assert.Equal(3L, Count("tb_IP where ip like concat(@p,'%') and cRoom=@r and ipVlan=@v and ipUpdateDate is not null", ("@p", p), ("@r", room2), ("@v", vlan2)));
+        b.Post(("ddl_cRoom", room), ("ddl_vlan", vlan), ("txt_1", p), ("txt_2", "0"), ("txt_3", "2"), ("txt_4", ""), ("txt_04", "2"), ("btn_xiugai3", "修改"));
+        Assert.Equal(new[] { "IP信息修改失败！" }, b.Alerts);
     }
 
     [Fact]
@@ -316,5 +335,15 @@ public class ResourceTests
         b.Get("ipAdmin/SearchIP.aspx");
         Assert.Equal(new[] { "您没有资源查询权限！" }, b.Alerts);
         Assert.DoesNotContain("gv_ip", b.Html);
+        b.Post(("__EVENTTARGET", "btn_quanxian"));
+        Assert.Equal(new[] { "您没有资源查询权限！" }, b.Alerts);
+        Assert.DoesNotContain("gv_ip", b.Html);
+
+        var (room, vlan) = RoomAndVlan();
+        string cID = Cabinet(room, vlan, 1);
+        b.Get("ResourceAdmin/deleteCabinet.aspx?cID=" + cID + "&mID=1&cRoom=" + Url(room));
+        Assert.Equal(new[] { "您没有资源删除权限！" }, b.Alerts);
+        Assert.Equal("1 1", Db.Scalar("select concat(mNum,' ',mNotUse) from tb_cabinet where cID=@c", ("@c", cID)));
+        Assert.Equal(1L, Count("tb_DetailsCabinet where cID=@c", ("@c", cID)));
     }
 }

@@ -76,6 +76,7 @@ public partial class upload : System.Web.UI.Page
             catch (Exception ex)
             {
                 lbl_uState.Text = ex.Message;
+                return;
             }
         }
         // The file is decoded as GB2312, so text saved in another encoding will not read
@@ -125,6 +126,7 @@ public partial class upload : System.Web.UI.Page
                     if (str.Split('\r')[i].Split(' ')[1].ToString().Trim() == "")
                     {
                         cylatro.WebMessageBox.Show("请注意间隔字符个数！");
+                        return;
                     }
                     // A dot at position 4 shows a reminder of which page this is, and the row
                     // still goes on to the domain check.
@@ -147,10 +149,12 @@ public partial class upload : System.Web.UI.Page
                                 if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
                                 {
                                     cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    return;
                                 }
                                 else
                                 {
                                     cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    return;
                                 }
                             }
                         }
@@ -166,10 +170,12 @@ public partial class upload : System.Web.UI.Page
                             if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
                             {
                                 cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "不匹配！");
+                                return;
                             }
                             else
                             {
                                 cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "非法！");
+                                return;
                             }
                         }
                     }
@@ -264,10 +270,12 @@ public partial class upload : System.Web.UI.Page
                                 if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
                                 {
                                     cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    return;
                                 }
                                 else
                                 {
                                     cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    return;
                                 }
                             }
                         }
@@ -283,10 +291,12 @@ public partial class upload : System.Web.UI.Page
                             if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
                             {
                                 cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "不匹配！");
+                                return;
                             }
                             else
                             {
                                 cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "非法！");
+                                return;
                             }
                         }
                     }
@@ -353,6 +363,10 @@ public partial class upload : System.Web.UI.Page
                 string oldYM = "";
                 for (int i = 0; i < str.Split('\r').Length; i++)
                 {
+                    if (str.Split('\r')[i].ToString().Trim() == "")
+                    {
+                        continue;
+                    }
                     if (op.SearchIPYM(str.Split('\r')[i].ToString().Trim()).Tables[0].Rows.Count > 0)
                     {
                         oldYM = oldYM + "域名：" + str.Split('\r')[i].ToString().Trim() + "已存在！ ";

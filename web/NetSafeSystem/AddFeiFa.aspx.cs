@@ -84,6 +84,7 @@ public partial class uploadCL : System.Web.UI.Page
         catch (Exception ex)
         {
             lbl_uState.Text = ex.Message;
+            return;
         }
 
 
@@ -124,15 +125,17 @@ public partial class uploadCL : System.Web.UI.Page
             {
                 for (int i = 0; i <= strText.Split('\r').Length - 1; i++)
                 {
-                    // These messages do not stop the import; only an exception ends the loop.
+                    // Each message stops the import before anything is written.
                     if (strText.Split('\r')[i].Split(' ')[2].ToString().Trim() == "")
                     {
                         cylatro.WebMessageBox.Show("请注意间隔字符个数！");
+                        return;
                     }
                     //验证文本性质 剔除掉非备案数据导入备案库问题
                     if (strText.Split('\r')[i].Split(' ')[2].Split('.').Length < 2)
                     {
                         cylatro.WebMessageBox.Show("您所在页面是：非法信息数据导入页面！");
+                        return;
                     }
                 }
 

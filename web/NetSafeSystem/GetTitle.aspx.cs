@@ -15,17 +15,18 @@ public partial class NetSafeSystem_GetTitle : System.Web.UI.Page
     cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../'</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 14))
+        {
+            Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../'</script>");
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 14))
-            {
-                Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
-            }
-
             lblTitle.Visible = false;
             txtTitle.Visible = false;
 
@@ -207,11 +208,12 @@ public partial class NetSafeSystem_GetTitle : System.Web.UI.Page
         if (txtDgurl.Visible)
         {
             string[] txt = txtDgurl.Text.Split('\n');
+            txtTitle.Text = "";
             for (int i = 0; i < txt.Length; i++)
             {
                 if (getBgUrlTitile(txt[i].Trim()) == null || getBgUrlTitile(txt[i].Trim()) == "")
                 {
-                    txtTitle.Text = "未找到,请确认域名输入是否正确!";
+                    txtTitle.Text = txtTitle.Text + "未找到,请确认域名输入是否正确!" + "  ";
                 }
                 else
                 {

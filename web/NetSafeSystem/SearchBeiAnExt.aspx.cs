@@ -8,33 +8,32 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 
 public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
 {
     cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        //用session判断是否有此权限
+        if (Session["aID"] == null)
         {
-            //用session判断是否有此权限
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../'</script>");
-                return;
-            }
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../'</script>");
+            Response.End();
+        }
 
-            if (!op.CheckLimit(this.Session["aID"].ToString(), 14))
-            {
-                Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
-            }
+        if (!op.CheckLimit(this.Session["aID"].ToString(), 14))
+        {
+            Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
         }
 
     }
 
     protected void lbtn_daochu_Click(object sender, EventArgs e)
     {
-        // Exporting needs permission 16, separate from the query permission 14 checked on first
-        // load.
+        // Exporting needs permission 16, separate from the query permission 14 checked in
+        // Page_Load.
         if (Session["aID"] == null)
         {
             Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
@@ -50,7 +49,7 @@ public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
         {
             string str = System.Configuration.ConfigurationManager.ConnectionStrings["conStr"].ConnectionString.ToString();
             //解密处理
-            str = cylatro.StringFormat.Decrypting(str).ToLower();
+            str = cylatro.StringFormat.Decrypting(str);
 
             string[] separwww = { "user id=" };
             string[] separwwwD = { "password=" };
@@ -58,10 +57,10 @@ public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
             // Each value is the text after its key up to the next ';', e.g. "initial
             // catalog=db1;user id=u1" gives "db1". A missing key throws and ends in the
             // export-failure message.
-            string dbname = str.Split(separ, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
-            string dbpwd = str.Split(separwwwD, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string dbname = Regex.Split(str, separ[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
+            string dbpwd = Regex.Split(str, separwwwD[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
             string Path = Server.MapPath("upload");
-            string dbuser = str.Split(separwww, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string dbuser = Regex.Split(str, separwww[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
             op.DataBaseOut(ddl_search.Text.Trim(), txt_search.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(), sDate.Value.Trim(), eDate.Value.Trim(), Path, dbname,dbuser, dbpwd);
 
             //开始导出  路径固定

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 using cylatro;
 using System.Net.NetworkInformation;
 
@@ -18,27 +19,23 @@ public partial class NetSafeSystem_SearchFeiFaExt : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        // These checks run on every request, and code 14 gates viewing the page.
+        // parent.location replaces the whole frameset with the login page.
+        if (Session["aID"] == null)
         {
-            // These checks run only on the first request, and code 14 gates viewing the page.
-            // parent.location replaces the whole frameset with the login page.
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
-            if (!op.CheckLimit(Session["aID"].ToString(), 14))//查询权限
-            {
-                Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+        }
+        if (!op.CheckLimit(Session["aID"].ToString(), 14))//查询权限
+        {
+            Response.Write("<script>alert('您没有网安查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
         }
 
     }
     protected void lbtn_daochu_Click(object sender, EventArgs e)
     {
-        // The checks are repeated here because Page_Load checks only on the first request, not on
-        // this postback.
+        // Exporting also needs permission 16, which Page_Load does not check.
         if (Session["aID"] == null)
         {
             Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
@@ -52,19 +49,18 @@ public partial class NetSafeSystem_SearchFeiFaExt : System.Web.UI.Page
         try
         {
             string db_connStr = ConfigurationManager.ConnectionStrings["conStr"].ConnectionString.ToString();
-            // The whole string is lowercased, so the keys below match regardless of config casing.
-            // The extracted values come out lowercased too.
-            db_connStr = StringFormat.Decrypting(db_connStr).ToLower();
+            // The keys below match regardless of config casing; the values keep theirs.
+            db_connStr = StringFormat.Decrypting(db_connStr);
             string[] db_user = { "user id=" };
             string[] db_pass = { "password=" };
             string[] db_name = { "initial catalog=" };
             // For example, "...;initial catalog=netdb;user id=sa;..." gives "netdb": the text
             // after the key, up to the next ';'. If the key is absent, [1] throws and the catch
             // below shows the failure message.
-            string db_name1 = db_connStr.Split(db_name, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
-            string db_pass1 = db_connStr.Split(db_pass, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string db_name1 = Regex.Split(db_connStr, db_name[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
+            string db_pass1 = Regex.Split(db_connStr, db_pass[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
             string filePath = Server.MapPath("upload");
-            string db_user1 = db_connStr.Split(db_user, StringSplitOptions.RemoveEmptyEntries)[1].Split(';')[0].ToString().Trim();
+            string db_user1 = Regex.Split(db_connStr, db_user[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
             op.DataBaseFFOut(cBox_IP.Checked, ddl_search.Text.Trim(), txt_search.Text.Trim(), cBox_cResult.Checked, ddl_cResult.Text.Trim(), cBoxDate.Checked, sDate.Value.Trim(), eDate.Value.Trim(), filePath, db_name1, db_user1, db_pass1);
             // DownLoad expects the export to have left FeiFa.xls in the same upload folder passed
             // as filePath.

@@ -12,15 +12,11 @@ public partial class NetSafeSystem_ShowBeiAn : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        // parent.location sends the whole frameset to login.
+        if (Session["aID"] == null)
         {
-            // This check runs only on the first request. parent.location sends the whole frameset
-            // to login.
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
         }
     }
 }

@@ -19,6 +19,11 @@ public partial class ResourceAdmin_deleteCabinet : System.Web.UI.Page //IRequire
                 Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");	//提示登陆
                 return;
             }
+            else if (!op.CheckLimit(Session["aID"].ToString(), 19))
+            {
+                Response.Write("<script>alert('您没有资源删除权限！');parent.mainFrame.history.go(-1);</script>");
+                return;
+            }
 
         
 

@@ -23,28 +23,26 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
     Operation op = new Operation();
     /// <summary>
     /// A value of 1 means the alarm sound was muted with btn_closeYY; any other value lets
-    /// Timer1_Tick and Page_Load drive bgSound. Because the field is static, it is one value for
-    /// the whole application domain, shared by every session and kept across requests.
+    /// Timer1_Tick and Page_Load drive bgSound. It is kept in the page's ViewState, so each open
+    /// page keeps its own value across its postbacks, as the button's text does.
     /// </summary>
-    static int yyState;
+    int yyState { get { return Convert.ToInt32(ViewState["yyState"]); } set { ViewState["yyState"] = value; } }
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Postbacks from the timers and buttons skip this block, so the login and permission
-        // checks run only on the first request.
+        // The login and permission checks run on every request, the postbacks of the timers and
+        // buttons included; a denied request ends here, before any handler runs.
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+        }
+        if (!op.CheckLimit(Session["aID"].ToString(), 10))
+        {
+            Response.Write("<script>alert('您没有监控查询权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                // return leaves only Page_Load. The page still renders, but the grid is not bound
-                // on this request.
-                return;
-            }
-            if (!op.CheckLimit(Session["aID"].ToString(), 10))
-            {
-                Response.Write("<script>alert('您没有监控查询权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             // pds and Timer1_Tick call ToString on this value, so it has to be set before the
             // first dataSource call. The empty string falls through to the default listing.
             Session["serverJiankong"] = "";
@@ -84,14 +82,14 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             // succeeds.
             if (text =="不正常")
             {
-                // Parse sits outside the try, so an address that is not a literal IP throws out of
-                // the loop and ends the pass for the remaining rows.
-                IPAddress iP = IPAddress.Parse(op.SearchSRcondition().Tables[0].Rows[i][18].ToString());
+                // An address that is not a literal IP leaves iP null, so the connect below fails
+                // in its try and the row counts as 不正常.
+                IPAddress iP; IPAddress.TryParse(op.SearchSRcondition().Tables[0].Rows[i][18].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 80);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text="正常";
                 }
                 catch
@@ -147,10 +145,9 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    // Parse sits outside the try, so an address that is not a literal IP throws
-                    // out of this thread. Rows after it in this group are not checked in this
-                    // pass.
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString());
+                    // An address that is not a literal IP leaves iP null, so each connect below
+                    // fails in its try and the row counts as 不正常.
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         // Connect blocks until it succeeds or the system gives up, and no timeout
@@ -158,8 +155,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         // system connect timeout, and that time counts against the 28 seconds in
                         // Timer2_Tick.
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -172,8 +169,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -185,8 +182,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -198,8 +195,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -230,12 +227,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             else if (op.SearchSRconditionLJFBZ().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
                 // FTP端 checks only TCP port 21.
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -247,12 +244,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             {
                 // 邮件端 counts as 正常 if either the SMTP port 25 or the POP3 port 110 accepts a
                 // connection. Port 110 is tried only after port 25 fails.
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -264,8 +261,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -277,12 +274,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             else if (op.SearchSRconditionLJFBZ().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
                 // Nulix checks only TCP port 22.
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -331,12 +328,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString());
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -348,8 +345,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -361,8 +358,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -374,8 +371,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -406,12 +403,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
 
             else if (op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -421,12 +418,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "邮件端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -438,8 +435,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -450,12 +447,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -501,12 +498,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString());
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -518,8 +515,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -531,8 +528,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -544,8 +541,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -576,12 +573,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
 
             else if (op.SearchSRconditionLJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -591,12 +588,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionLJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "邮件端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -608,8 +605,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -620,12 +617,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionLJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionLJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -674,12 +671,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString());
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -691,8 +688,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -704,8 +701,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -717,8 +714,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -749,12 +746,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
 
             else if (op.SearchSRconditionXJFBZ().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -764,12 +761,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFBZ().Tables[0].Rows[i][17].ToString().Trim() == "邮件端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -781,8 +778,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -795,12 +792,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFBZ().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -846,12 +843,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString());
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -863,8 +860,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -876,8 +873,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -889,8 +886,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -920,12 +917,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -935,12 +932,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "邮件端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -952,8 +949,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -964,12 +961,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
                       else if (op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFFBZ().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -1015,12 +1012,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                 }            
                 if (text == "不正常")
                 {
-                    IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString());
+                    IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -1032,8 +1029,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                         try
                         {
                             IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            socket.Connect(endpoint);
+                            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                socket.Connect(endpoint);
                             text = "正常";
                         }
                         catch
@@ -1045,8 +1042,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                             try
                             {
                                 IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                socket.Connect(endpoint);
+                                using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                    socket.Connect(endpoint);
                                 text = "正常";
                             }
                             catch
@@ -1058,8 +1055,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                                 try
                                 {
                                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                                    socket.Connect(endpoint);
+                                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                                        socket.Connect(endpoint);
                                     text = "正常";
                                 }
                                 catch
@@ -1090,12 +1087,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
 
             else if (op.SearchSRconditionXJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "FTP端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 21);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -1105,12 +1102,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "邮件端")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 25);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch
@@ -1122,8 +1119,8 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
                     try
                     {
                         IPEndPoint endpoint = new IPEndPoint(iP, 110);
-                        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        socket.Connect(endpoint);
+                        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                            socket.Connect(endpoint);
                         text = "正常";
                     }
                     catch
@@ -1134,12 +1131,12 @@ public partial class serverAdmin_ServerCondition : System.Web.UI.Page
             }
             else if (op.SearchSRconditionXJFDesc().Tables[0].Rows[i][17].ToString().Trim() == "Nulix")
             {
-                IPAddress iP = IPAddress.Parse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString());
+                IPAddress iP; IPAddress.TryParse(op.SearchSRconditionXJFDesc().Tables[0].Rows[i][21].ToString(), out iP);
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(iP, 22);
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket.Connect(endpoint);
+                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        socket.Connect(endpoint);
                     text = "正常";
                 }
                 catch

@@ -11,17 +11,17 @@ using System.Web.UI.WebControls.WebParts;
 public partial class cabinetAdmin_DetailsCabinet : System.Web.UI.Page
 {
     cylatro.Operation op = new cylatro.Operation();
-    private static string cRoom;
-    public static string CRoom
+    private string cRoom { get { return (string)ViewState["cRoom"]; } set { ViewState["cRoom"] = value; } }
+    public string CRoom
     {
-        get { return cabinetAdmin_DetailsCabinet.cRoom; }
-        set { cabinetAdmin_DetailsCabinet.cRoom = value; }
+        get { return this.cRoom; }
+        set { this.cRoom = value; }
     }
-    private static string cID;
-    public static string CID
+    private string cID { get { return (string)ViewState["cID"]; } set { ViewState["cID"] = value; } }
+    public string CID
     {
-        get { return cabinetAdmin_DetailsCabinet.cID; }
-        set { cabinetAdmin_DetailsCabinet.cID = value; }
+        get { return this.cID; }
+        set { this.cID = value; }
     }
 
     protected void Page_Load(object sender, EventArgs e)

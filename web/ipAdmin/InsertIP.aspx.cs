@@ -92,6 +92,7 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
         if (ddl_vlan.Text == "" || ddl_cRoom.Text == "")
         {
             cylatro.WebMessageBox.Show("注意：机房或者VLAN不能为空！");        
+            return;
         }
         try
         {
@@ -133,6 +134,7 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
         if (ddl_vlan.Text == "" || ddl_cRoom.Text == "")
         {
             cylatro.WebMessageBox.Show("注意：机房或者VLAN不能为空！");
+            return;
         }
 
         string ipText = txt_ipMut.Text.Trim();
@@ -146,6 +148,7 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
                 if (op.SelectIP(ipArr[i].Trim()).Tables[0].Rows.Count > 0)
                 {
                     Response.Write("<script>alert('注意：IP:" + JsEncode(ipArr[i].Trim()) + "已存在！')</script>");    
+                    return;
                 }
             }
             for (j = 0; j < ipArr.Length; j++)
@@ -182,11 +185,13 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
         if (ddl_vlan.Text == "" || ddl_cRoom.Text == "")
         {            
             cylatro.WebMessageBox.Show("注意：机房或者VLAN不能为空！"); 
+            return;
         }
 
         if (txt_1.Text.Trim() == "" || txt_2.Text.Trim() == "" || txt_3.Text.Trim() == "" || txt_4.Text.Trim() == "" || txt_04.Text.Trim() == "")
         {
             cylatro.WebMessageBox.Show("注意：输入的IP项有空值！");
+            return;
         }
         try
         {
@@ -198,6 +203,7 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
                 if (op.SelectIP(ip).Tables[0].Rows.Count > 0)
                 {
                     Response.Write("<script>alert('注意：IP:" + JsEncode(ip) + "已存在！')</script>");  
+                    return;
                 }                
             }
             for (int j = strIDbegin; j <= strIDend; j++)
@@ -264,6 +270,7 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
         if (op.SelectIP(txt_ip.Text.Trim()).Tables[0].Rows.Count == 0)
         {
             cylatro.WebMessageBox.Show("注意：此IP不存在！");
+            return;
         }
         try
         {
@@ -332,18 +339,18 @@ public partial class ipAdmin_InsertIP : System.Web.UI.Page
             return;
         }
 
-        int strIDbegin = Convert.ToInt32(txt_4.Text.Trim());//IP段开始（号段）
-        int strIDend = Convert.ToInt32(txt_04.Text.Trim());//IP段结束（号段）
-        for (int i = strIDbegin; i <= strIDend; i++)
-        {
-            string ip = txt_1.Text.Trim() + "." + txt_2.Text.Trim() + "." + txt_3.Text.Trim() + "." + i;
-            if (op.SelectIP(ip).Tables[0].Rows.Count == 0)
-            {
-                Response.Write("<script>alert('注意：IP:" + JsEncode(ip) + "不存在！')</script>"); 
-            }
-        }
         try
         {
+            int strIDbegin = Convert.ToInt32(txt_4.Text.Trim());//IP段开始（号段）
+            int strIDend = Convert.ToInt32(txt_04.Text.Trim());//IP段结束（号段）
+            for (int i = strIDbegin; i <= strIDend; i++)
+            {
+                string ip = txt_1.Text.Trim() + "." + txt_2.Text.Trim() + "." + txt_3.Text.Trim() + "." + i;
+                if (op.SelectIP(ip).Tables[0].Rows.Count == 0)
+                {
+                    Response.Write("<script>alert('注意：IP:" + JsEncode(ip) + "不存在！')</script>"); 
+                }
+            }
             for (int j = strIDbegin; j <= strIDend; j++)
             {
                 string ip = txt_1.Text.Trim() + "." + txt_2.Text.Trim() + "." + txt_3.Text.Trim() + "." + j;

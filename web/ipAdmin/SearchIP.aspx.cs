@@ -14,18 +14,18 @@ public partial class ipAdmin_SearchIP : System.Web.UI.Page //IRequiresSessionSta
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)//管理员登陆 禁止从后台直接登陆服务器管理页面
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");	//提示登陆
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 20))
+        {
+            Response.Write("<script>alert('您没有资源查询权限！');parent.mainFrame.history.go(-1);</script>");	//提示登陆
+            Response.End();
+        }
         if (!IsPostBack)
         {
-            if (Session["aID"] == null)//管理员登陆 禁止从后台直接登陆服务器管理页面
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");	//提示登陆
-                return;
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 20))
-            {
-                Response.Write("<script>alert('您没有资源查询权限！');parent.mainFrame.history.go(-1);</script>");	//提示登陆
-                return;
-            }
            Session["SearchIP"] = "";
             databind_ddlJF();//绑定下拉菜单cRoom
             databind_ddlVLAN();//绑定下拉菜单vlan
