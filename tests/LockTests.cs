@@ -101,6 +101,10 @@ public class LockTests
         string sID = Ask(b, s, s.Customer, s.IPs[0]);
         b.Get("ServerAdmin/TrustshipApply.aspx");
         Assert.Contains("Reason.aspx?sID=" + sID, b.Html);
+        var gone = new Browser { Html = b.Html, Url = b.Url };
+        gone.Post(("__EVENTTARGET", "AspNetPager1"), ("__EVENTARGUMENT", "1"));
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, gone.Alerts);
+        Assert.DoesNotContain(sID, gone.Html);
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$" + Row(b, sID)));
         Assert.Contains("ServerPeizhi.aspx?sID=" + sID + "&&type=1", b.Url);
 
@@ -116,6 +120,9 @@ public class LockTests
         Assert.Contains(">已拒绝<", b.Html);
         Assert.Contains("机位不足</textarea>", b.Html);
         Assert.Contains(s.IPs[0], b.Html);
+        gone.Get("ServerAdmin/showMyApplyDetails.aspx?sID=" + sID);
+        Assert.Equal(new[] { "未登录或超时,请登录！" }, gone.Alerts);
+        Assert.DoesNotContain(s.IPs[0], gone.Html);
 
         b.Get("ServerAdmin/myApply.aspx");
         b.Post(("__EVENTTARGET", Target(b, "LinkButton1", Row(b, sID))));
@@ -199,7 +206,7 @@ public class LockTests
         o.Get(page);
         Assert.Equal("已领取|******", Span(o, "lbl_state") + "|" + Span(o, "lbl_pwd"));
         o.Post(("btn_suoding", "领取"));
-        Assert.Equal("服务器被" + holder + "抢了！", o.Alerts[0]);
+        Assert.Equal(new[] { "服务器被" + holder + "抢了！" }, o.Alerts);
         Assert.Equal(1L, Db.Scalar("select count(*) from tb_sLock where sID=@s", ("@s", sID)));
         o.Get(page);
         o.Post(("__EVENTTARGET", "lbtn_showPwd"));
@@ -261,6 +268,12 @@ public class LockTests
         Assert.Equal("NEW", Db.Scalar("select sPwd from tb_sPassword where sID=@s", ("@s", first)));
         Assert.Equal(2L, Db.Scalar("select count(*) from tb_operate where cType='服务器密码' and oContent like concat(@s,'%')", ("@s", first)));
         Assert.Null(Db.Scalar("select sPwd from tb_sPassword where sID=@s", ("@s", second)));
+        Db.Execute("update tb_sPassword set sPwd='A&B' where sID=@s", ("@s", first));
+        b.Get("ServerAdmin/ServerPassword.aspx");
+        b.Post(("ddl_type", "服务器编号"), ("txt_value", first), ("btn_search", "查询"));
+        b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Select$0"));
+        b.Post(("btn_update", "保存"));
+        Assert.Equal("A&B", Db.Scalar("select sPwd from tb_sPassword where sID=@s", ("@s", first)));
     }
 
     [Fact]
@@ -294,5 +307,9 @@ public class LockTests
         var none = As(Staff());
         none.Get("ServerAdmin/serverTrustship.aspx");
         Assert.Equal(new[] { "您没有服务器申请与领取权限！" }, none.Alerts);
+        Db.Execute("delete from tb_roleLimit where roleID=(select roleID from tb_admin where aID=@a)", ("@a", staff));
+        b.Get("ServerAdmin/myApply.aspx");
+        Assert.Equal(new[] { "您没有服务器申请与领取权限！" }, b.Alerts);
+        Assert.DoesNotContain(own, b.Html);
     }
 }

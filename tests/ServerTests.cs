@@ -227,6 +227,10 @@ public class ServerTests
         b.Post(("btn_delete", "删除"), ("lBox_sMAC", ""));
         Assert.Equal(new[] { "注意：已使用的服务器不能删除！" }, b.Alerts);
         b.Post(("btn_delete", "删除"), ("ddl_sState", "维护"), ("lBox_sMAC", ""));
+        Assert.Equal(new[] { "注意：已使用的服务器不能删除！" }, b.Alerts);
+        b.Post(("btn_updateState", "修改状态"), ("ddl_sState", "维护"), ("lBox_sMAC", ""));
+        b.Get("ServerAdmin/DetailsServer.aspx?sID=" + sID);
+        b.Post(("btn_delete", "删除"), ("lBox_sMAC", ""));
         Assert.Equal(new[] { "服务器：" + sID + "删除成功！" }, b.Alerts);
         Assert.Equal(0L, Db.Scalar("select count(*) from tb_server where sID=@s", ("@s", sID)));
         Assert.Equal("未使用10/0", "" + s.Unit(3) + s.Stock("nc8"));
@@ -248,6 +252,9 @@ public class ServerTests
         Assert.Equal(new[] { s.IPs[0], s.IPs[1] }, Items(b, "lBox_useIP"));
         b.Get("ServerAdmin/InsertServer.aspx?IP=" + s.IPs[2] + "&&cRoom=" + Uri.EscapeDataString(s.Room));
         Assert.Equal(new[] { s.IPs[2] }, Items(b, "lBox_useIP"));
+        Db.Execute("update tb_DetailsCabinet set vlan='' where cRoom=@r and mID=4", ("@r", s.Room));
+        b.Post(("__EVENTTARGET", "ddl_mID"), ("ddl_mID", "4"));
+        Assert.Equal(s.IPs, Items(b, "lBox_allVlanIP"));
     }
 
     [Fact]
@@ -314,6 +321,9 @@ public class ServerTests
         b.Get("ServerAdmin/ServerPeizhi.aspx?sID=" + sID + "&&type=1");
         Assert.Contains("lbl_jAName\" style=\"color:#003399;\">admin<", b.Html);
         Assert.DoesNotContain("btn_queren", b.Html);
+        b.Get("ServerAdmin/DetailsServer.aspx?sID=" + sID);
+        b.Post(("btn_update", "保存修改"), ("txt_duankou", ""), ("lBox_sMAC", ""));
+        Assert.Equal(new[] { "注意：托管服务器信息修改失败！" }, b.Alerts);
     }
 
     [Fact]
@@ -332,6 +342,11 @@ public class ServerTests
         b.Post(("__EVENTTARGET", "GridView2"), ("__EVENTARGUMENT", select));
         Assert.Contains("ServerAdmin/SearchServer.aspx?sPeizhi=", b.Url);
         Assert.Single(Servers(b));
+        Db.Execute("insert into tb_BZpeizhi(bPeizhi) values(@p)", ("@p", s.Plan + "&b"));
+        b.Get("ServerAdmin/PeizhiCondition.aspx");
+        select = Regex.Match(b.Html, s.Plan + "&amp;b</td>.*?(Select\\$\\d+)", RegexOptions.Singleline).Groups[1].Value;
+        b.Post(("__EVENTTARGET", "GridView2"), ("__EVENTARGUMENT", select));
+        Assert.Equal(s.Plan + "&amp;b", Selected(b, "ddl_BZpeizhi"));
     }
 
     [Fact]
@@ -352,6 +367,10 @@ public class ServerTests
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", delete));
         Assert.Equal(new[] { "该机房下还有正在使用的服务器！" }, b.Alerts);
         Db.Execute("delete from tb_server where sID=@s", ("@s", sID));
+        var gone = new Browser { Html = b.Html, Url = b.Url };
+        gone.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", delete));
+        Assert.Equal(new[] { "超时！请重新登录！" }, gone.Alerts);
+        Assert.Equal(1L, Db.Scalar("select count(*) from tb_mRoom where cRoom=@r", ("@r", s.Room)));
         b.Post(("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", delete));
         Assert.Equal(new[] { "删除成功！" }, b.Alerts);
         Assert.Equal(0L, Db.Scalar("select count(*) from tb_mRoom where cRoom=@r", ("@r", s.Room)));

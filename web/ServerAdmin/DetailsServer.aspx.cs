@@ -46,7 +46,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
 
                     DataSet server = op.SearchServerRecordBysID(sid);
                     
-                    lbl_sID.Text = sid; 
+                    lbl_sID.Text = Server.HtmlEncode(sid); 
                     ddl_sState.Text = server.Tables[0].Rows[0][5].ToString();  //状态
                     lbl_sXingzhi.Text = server.Tables[0].Rows[0][2].ToString();//性质
                     databind_ddl_BZpeizhi();
@@ -126,7 +126,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                 {
                     String sid = Request.QueryString["sID"].ToString();
                     DataSet server = null;
-                    lbl_sID.Text = sid;
+                    lbl_sID.Text = Server.HtmlEncode(sid);
                     try
                     {
                         for (int m = 0; m < op.SearchIPserverbySID(sid).Tables[0].Rows.Count; m++)
@@ -1031,12 +1031,20 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                     }
                     else
                     {
-                        if (op.UpdateServerTGPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, irenewNc, yp, irenewYp, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewirenewNc, renewyp, renewirenewYp, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
+                        try
                         {
-                            ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('托管服务器信息修改成功！');location='SearchServer.aspx';", true);
+                            if (op.UpdateServerTGPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, irenewNc, yp, irenewYp, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewirenewNc, renewyp, renewirenewYp, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
+                            {
+                                ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('托管服务器信息修改成功！');location='SearchServer.aspx';", true);
 
+                            }
+                            else
+                            {
+                                ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：托管服务器信息修改失败！');", true);
+                                return;
+                            }
                         }
-                        else
+                        catch
                         {
                             ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：托管服务器信息修改失败！');", true);
                             return;
@@ -1153,7 +1161,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
             }
             else
             {
-                if (ddl_sState.Text.Trim() == "使用")
+                if (op.SelectServerSID(lbl_sID.Text.Trim()).Tables[0].Rows.Count > 0 && op.SelectServerSID(lbl_sID.Text.Trim()).Tables[0].Rows[0]["sState"].ToString() == "使用")
                 {
                     ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：已使用的服务器不能删除！');", true);
                     return;

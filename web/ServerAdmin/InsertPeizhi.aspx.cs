@@ -150,6 +150,11 @@ public partial class ServerAdmin_InsertPeizhi2 : System.Web.UI.Page
                         ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('配置标准" + JsText(txt_bPeizhi.Text.Trim()) + "成功！');location='InsertPeizhi.aspx';", true);
 
                     }
+                    else
+                    {
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('配置标准" + JsText(txt_bPeizhi.Text.Trim()) + "失败！');", true);
+
+                    }
                 }
                 else
                 {

@@ -190,6 +190,8 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
     protected void ddl_cRoom_SelectedIndexChanged(object sender, EventArgs e)
     {
         databind_ddlCabinet();
+        databind_ddlMid();
+        lBox_allIP();
     }
     protected void ddl_cID_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -404,10 +406,13 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                 lBox_allVlanIP.DataValueField = "ip";
                 lBox_allVlanIP.DataBind();
             }
-            lBox_allVlanIP.DataSource = op.SelectCabinetVlanIP(ddl_cRoom.Text.Trim(), sVlan).Tables[0].DefaultView;
-            lBox_allVlanIP.DataTextField = "ip";
-            lBox_allVlanIP.DataValueField = "ip";
-            lBox_allVlanIP.DataBind();
+            else
+            {
+                lBox_allVlanIP.DataSource = op.SelectCabinetVlanIP(ddl_cRoom.Text.Trim(), sVlan).Tables[0].DefaultView;
+                lBox_allVlanIP.DataTextField = "ip";
+                lBox_allVlanIP.DataValueField = "ip";
+                lBox_allVlanIP.DataBind();
+            }
         }
         catch
         {

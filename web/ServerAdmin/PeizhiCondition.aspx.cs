@@ -126,7 +126,7 @@ public partial class PeizhiCondition : System.Web.UI.Page
 
     protected void GridView2_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("SearchServer.aspx?sPeizhi=" + GridView2.SelectedRow.Cells[0].Text.Trim());
+        Response.Redirect("SearchServer.aspx?sPeizhi=" + Server.UrlEncode(Server.HtmlDecode(GridView2.SelectedRow.Cells[0].Text.Trim())));
     }
     protected void GridView2_RowDataBound(object sender, GridViewRowEventArgs e)
     {

@@ -14,10 +14,10 @@ public partial class serverAdmin_PeizhiServer : System.Web.UI.Page
     cylatro.StringFormat sf = new cylatro.StringFormat();
 
     /// <summary>
-    /// Static, so one value is shared by every request in the application. The save handler does
-    /// not read it; it reloads the room into its own local.
+    /// The server's room, for the first load of this page only. The save handler does not read
+    /// it; it reloads the room into its own local.
     /// </summary>
-    static string cRoom = null;
+    string cRoom = null;
     protected void Page_Load(object sender, EventArgs e)
     {
 

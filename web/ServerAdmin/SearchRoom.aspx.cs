@@ -120,7 +120,16 @@ public partial class ServerAdmin_SearchRoom : System.Web.UI.Page
 
     protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-
+        if (Session["aID"] == null)
+        {
+            ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('超时！请重新登录！');location='../Default.aspx'", true);
+            return;
+        }
+        if (!op.CheckLimit(Session["aID"].ToString(), 19))
+        {
+            ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('您没有资源删除权限！');parent.mainFrame.history.go(-1);", true);
+            return;
+        }
         try
         {
             if (Convert.ToInt32(op.get_s_bysc("tb_server", "sState='使用'", GridView1.DataKeys[e.RowIndex].Value.ToString())) > 0)

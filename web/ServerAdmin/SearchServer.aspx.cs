@@ -634,7 +634,7 @@ new cylatro.Operation();
             Response.ClearHeaders();//清除缓冲区中的所有头
             Response.Buffer = false;//指示服务器是否对响应进行缓冲处理
             Response.ContentType = "application/octet-stream";//指定内存字节流的的类型
-            Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fi.FullName, System.Text.Encoding.UTF8) + ";charset=GB2312");//google浏览器则是已UTF-8编码为准
+            Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fi.Name, System.Text.Encoding.UTF8) + ";charset=GB2312");//google浏览器则是已UTF-8编码为准
             Response.AppendHeader("Content-Length", fi.Length.ToString());//制定长度
             Response.WriteFile(fi.FullName);//指定文件内容及长度输出
             Response.Flush();//向当前客服端发送所有缓冲输出，并使它们发送

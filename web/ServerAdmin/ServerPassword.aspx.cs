@@ -98,7 +98,7 @@ public partial class serverAdmin_ServerPassword : System.Web.UI.Page
             }
             else
             {
-                txt_sPwd.Text = GridView1.SelectedRow.Cells[3].Text.Trim();
+                txt_sPwd.Text = Server.HtmlDecode(GridView1.SelectedRow.Cells[3].Text.Trim());
             }
             lbl_oID.Text = Session["aID"].ToString();
         }

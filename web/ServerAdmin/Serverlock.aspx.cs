@@ -30,13 +30,13 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
             }
             try
             {
-                lbl_sID.Text = Request.QueryString["sID"].ToString();
+                lbl_sID.Text = Server.HtmlEncode(Request.QueryString["sID"].ToString());
                 Session["sIDLock"] = Request.QueryString["sID"].ToString();
                 Session["pzhi"] = Request.QueryString["pzhi"].ToString();
             }
             catch
             {
-                lbl_sID.Text = Session["sIDLock"].ToString();
+                lbl_sID.Text = Server.HtmlEncode(Session["sIDLock"].ToString());
             }
             lbl_state.Text = op.SelectServerSIDPz(lbl_sID.Text.Trim(), Session["pzhi"].ToString()).Tables[0].Rows[0]["sLockState"].ToString();
             lbl_aID.Text = Session["aName"].ToString();
@@ -255,6 +255,7 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
             if (op.searchSLock(lbl_sID.Text.Trim()).Tables[0].Rows[0]["oID"].ToString() !=Session["aID"].ToString())
             {   
                 cylatro.WebMessageBox.Show("服务器被" + op.searchSLock(lbl_sID.Text.Trim()).Tables[0].Rows[0]["oName"].ToString() + "抢了！", "SearchServer.aspx");
+                return;
             }
         }
         catch { }
@@ -263,7 +264,7 @@ public partial class serverAdmin_Serverlock : System.Web.UI.Page
         {      
             if (op.newOrder_s(otb.Tables[0].Rows[0]["productID"].ToString(), Session["sIDLock"].ToString(), Session["aID"].ToString(), Session["aID"].ToString(), Session["aName"].ToString()) == 0)
             {
-                Response.Redirect("showLockPwd.aspx?sID=" + lbl_sID.Text.Trim());
+                Response.Redirect("showLockPwd.aspx?sID=" + Server.UrlEncode(lbl_sID.Text.Trim()));
             }
             else
             {

@@ -13,18 +13,18 @@ public partial class ServerAdmin_TrustshipApply : System.Web.UI.Page
     Operation op = new Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["aID"] == null)
+        {
+            Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+            Response.End();
+        }
+        else if (!op.CheckLimit(Session["aID"].ToString(), 27))
+        {
+            Response.Write("<script>alert('您没有服务器托管配置权限！');parent.mainFrame.history.go(-1);</script>");
+            Response.End();
+        }
         if (!this.IsPostBack)
         {
-            if (Session["aID"] == null)
-            {
-                Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
-                return;
-            }
-            else if (!op.CheckLimit(Session["aID"].ToString(), 27))
-            {
-                Response.Write("<script>alert('您没有服务器托管配置权限！');parent.mainFrame.history.go(-1);</script>");
-                return;
-            }
             dataSource();
         }
     }

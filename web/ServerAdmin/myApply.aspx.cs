@@ -26,6 +26,7 @@ public partial class ServerAdmin_myApply : System.Web.UI.Page
                 if (!op.CheckLimit(this.Session["aID"].ToString(), 26))
                 {
                     this.Response.Write("<script>alert('您没有服务器申请与领取权限！');parent.mainFrame.history.go(-1);</script>");
+                    this.Response.End();
                 }
             }
 

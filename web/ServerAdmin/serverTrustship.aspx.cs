@@ -131,6 +131,8 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
     protected void ddl_cRoom_SelectedIndexChanged(object sender, EventArgs e)
     {
         databind_ddlCabinet();
+        databind_ddlMid();
+        lBox_allIP();
     }
     protected void ddl_cID_SelectedIndexChanged(object sender, EventArgs e)
     {

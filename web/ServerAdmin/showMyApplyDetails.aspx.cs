@@ -17,6 +17,7 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
             if (this.Session["aID"] == null)
             {
                 this.Response.Write("<script>alert('未登录或超时,请登录！');parent.location='../Default.aspx'</script>");
+                this.Response.End();
             }
             else
             {
@@ -24,6 +25,7 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
                 if (!op.CheckLimit(this.Session["aID"].ToString(), 26))
                 {
                     this.Response.Write("<script>alert('您没有服务器申请与领取权限！');parent.mainFrame.history.go(-1);</script>");
+                    this.Response.End();
                 }
             }
 
