@@ -1161,7 +1161,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
             }
             else
             {
-                if (op.SelectServerSID(lbl_sID.Text.Trim()).Tables[0].Rows.Count > 0 && op.SelectServerSID(lbl_sID.Text.Trim()).Tables[0].Rows[0]["sState"].ToString() == "使用")
+                if (op.SelectServerSID(lbl_sID.Text.Trim()).Tables[0].Select("sState='使用'").Length > 0)
                 {
                     ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：已使用的服务器不能删除！');", true);
                     return;
