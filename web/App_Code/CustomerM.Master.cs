@@ -60,7 +60,7 @@ public class LimitDaohang_Customer_CustomerMPage : System.Web.UI.MasterPage
     /// <summary>
     /// Each tick is a postback, which keeps the session alive while the page stays open.
     /// </summary>
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         try
         {

@@ -30,7 +30,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
 
     }
 
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         try
         {

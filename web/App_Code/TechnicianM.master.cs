@@ -69,7 +69,7 @@ public class LimitDaohang_Technician_TechnicianMPage : System.Web.UI.MasterPage
             lbl_aName.Text = Session["aName"].ToString();
         }
     }
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         
         try

@@ -523,7 +523,7 @@ public class addYM : System.Web.UI.Page
         Response.Redirect("SearchBeiAnExt.aspx");
     }
     #endregion
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         try
         {

@@ -453,7 +453,7 @@ public partial class upload : System.Web.UI.Page
     /// Each timer tick is a request that keeps the session in use. A missing key makes ToString
     /// throw, and an empty value is treated the same way; both redirect to the login page.
     /// </summary>
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         try
         {

@@ -6,7 +6,7 @@
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
-  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Unnamed1_Tick" />
+  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Timer1_Tick" />
 </ContentTemplate></asp:UpdatePanel>
   <p>操作人：<asp:Label ID="lbl_aID" runat="server" />
     <asp:FileUpload ID="FileUpload1" runat="server" />

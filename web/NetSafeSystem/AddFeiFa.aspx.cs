@@ -297,7 +297,7 @@ public partial class uploadCL : System.Web.UI.Page
     {
         Response.Redirect("SearchFeiFa.aspx");
     }
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         // Each timer tick is a postback, which keeps the session active. A missing key either
         // fails the check or throws, and both lead to the login page.

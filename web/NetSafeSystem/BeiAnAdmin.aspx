@@ -6,7 +6,7 @@
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
-  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Unnamed1_Tick" />
+  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Timer1_Tick" />
   <table>
     <tr><td>IP：</td><td><asp:TextBox ID="txt_iIP" runat="server" />
       <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txt_iIP" ErrorMessage="请输入IP" /></td></tr>

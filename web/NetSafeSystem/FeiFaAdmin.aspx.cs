@@ -187,7 +187,7 @@ public partial class ymclAdmin : System.Web.UI.Page
     }
     #endregion
 
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         
         try

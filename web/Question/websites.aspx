@@ -15,7 +15,7 @@
   </table>
   <asp:Button ID="btn_insert" runat="server" Text="提交申请" OnClick="btn_insert_Click" />
   <asp:Button ID="btn_reset" runat="server" Text="重置" OnClick="btn_reset_Click" />
-  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Unnamed1_Tick" />
+  <asp:Timer ID="Timer1" runat="server" Interval="300000" OnTick="Timer1_Tick" />
   </ContentTemplate></asp:UpdatePanel>
 </form>
 </body>

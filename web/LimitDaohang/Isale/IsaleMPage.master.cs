@@ -34,7 +34,7 @@ public partial class LimitDaohang_Isale_IsaleMPage : System.Web.UI.MasterPage
 
         }
     }
-    protected void Unnamed1_Tick(object sender, EventArgs e)
+    protected void Timer1_Tick(object sender, EventArgs e)
     {
         try
         {
