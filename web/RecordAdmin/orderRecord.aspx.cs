@@ -247,7 +247,7 @@ public partial class RecordAdmin_orderRecord : Page
                     //1.产品剩余库存
                     int productKucun = op.selectProductNum(Convert.ToInt32(pID));
                     //2.机柜剩余数
-                    if (productKucun.ToString() == "0" || op.SelectCabinemIDNumTotal(product_rooms).Tables[0].Rows[0][0].ToString() == "0")
+                    if (productKucun == 0 || op.SelectCabinemIDNumTotal(product_rooms).Tables[0].Rows[0][0].ToString() == "0")
                         return false;
                 }
                 else
@@ -255,7 +255,7 @@ public partial class RecordAdmin_orderRecord : Page
                     //1.产品剩余库存
                     int productKucun = op.selectProductNum(Convert.ToInt32(pID));
                     //2.机柜剩余数
-                    if (productKucun.ToString() == "0" || op.SelectCabinemIDNumTotal(product_rooms).Tables[0].Rows[0][0].ToString() == "0" || (op.selectIPkcsy(product_rooms).Tables[0].Rows.Count / ip_number).ToString() == "0")
+                    if (productKucun == 0 || op.SelectCabinemIDNumTotal(product_rooms).Tables[0].Rows[0][0].ToString() == "0" || op.selectIPkcsy(product_rooms).Tables[0].Rows.Count / ip_number == 0)
                         return false;
                 }
                 return true;
@@ -278,7 +278,7 @@ public partial class RecordAdmin_orderRecord : Page
                 {
                     //机柜剩余数
                     if (op.SelectCabinemIDNumTotal(subscribe_rooms).Tables[0].Rows[0][0].ToString() == "0" || 
-                        (op.selectIPkcsy(subscribe_rooms).Tables[0].Rows.Count / ip_number).ToString() =="0")
+                        op.selectIPkcsy(subscribe_rooms).Tables[0].Rows.Count / ip_number == 0)
                         return false;
                 }
                 return true;
@@ -288,7 +288,7 @@ public partial class RecordAdmin_orderRecord : Page
                 int ip_number = Convert.ToInt32(Pinfo.Rows[0]["pIP"].ToString().Trim().Split('个')[0].Trim());
                 String ip_room = Pinfo.Rows[0]["pRoom"].ToString().Trim();
 
-                if ((op.selectIPkcsy(ip_room).Tables[0].Rows.Count / ip_number).ToString() == "0")
+                if (op.selectIPkcsy(ip_room).Tables[0].Rows.Count / ip_number == 0)
                     return false;
                 return true;
             }

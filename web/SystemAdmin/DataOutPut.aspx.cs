@@ -97,9 +97,9 @@ public partial class SystemAdmin_DataOutPut : Page
             string[] list = conStr.Split(new string[] {"Uid="}, StringSplitOptions.RemoveEmptyEntries);
             string[] list2 = conStr.Split(new string[] {"Pwd="}, StringSplitOptions.RemoveEmptyEntries);
             string[] list3 = conStr.Split(new string[] {"initial catalog="}, StringSplitOptions.RemoveEmptyEntries);
-            string databaseName = list3[1].Split(';')[0].ToString().Trim();
-            string pwd = list2[1].Split(';')[0].ToString().Trim();
-            string uID = list[1].Split(';')[0].ToString().Trim();
+            string databaseName = list3[1].Split(';')[0].Trim();
+            string pwd = list2[1].Split(';')[0].Trim();
+            string uID = list[1].Split(';')[0].Trim();
             if (uID == txt_uID.Text.Trim() && pwd == txt_pwd.Text.Trim())
             {
                 string outPath = Server.MapPath("download");
