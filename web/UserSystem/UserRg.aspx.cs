@@ -95,8 +95,7 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
         {
             Sex_Input2.Checked = true;
         }
-        var astr_Pwd = ds.Tables[0].Rows[0]["aPwd"].ToString().Trim();
-        uPwd = astr_Pwd;
+        uPwd = ds.Tables[0].Rows[0]["aPwd"].ToString().Trim();
         PassWord_Input1.Attributes.Add("value", "SystemPwd");
         PassWord_Input2.Attributes.Add("value", "SystemPwd");
         Question_Input.Value = ds.Tables[0].Rows[0]["uPwdQuestion"].ToString().Trim();
@@ -119,7 +118,7 @@ public partial class UserSystem_UserRg : System.Web.UI.Page
             cylatro.WebMessageBox.Show("验证码已过期", Request.RawUrl);
             return;
         }
-        if (this.Session["ValidateCode"].ToString() != "" + this.imgcode.Text.ToUpper())
+        if (this.Session["ValidateCode"].ToString() != this.imgcode.Text.ToUpper())
         {
             cylatro.WebMessageBox.Show("验证码错误", Request.RawUrl);
             return;

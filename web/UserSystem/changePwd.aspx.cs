@@ -34,7 +34,7 @@ public partial class UserSystem_changePwd : System.Web.UI.Page
             WebMessageBox.Show("验证码已过期!", "changePwd.aspx");
             return;
         }
-        if (Session["ValidateCode"].ToString() != "" + this.txtYZ.Text.ToUpper())
+        if (Session["ValidateCode"].ToString() != this.txtYZ.Text.ToUpper())
         {
             WebMessageBox.Show("验证码错误!", "changePwd.aspx");
             return;
@@ -43,10 +43,10 @@ public partial class UserSystem_changePwd : System.Web.UI.Page
         var astrNewPwd = StringFormat.Encrypting(txtNewPwd.Text.Trim());
         try
         {
-            var str = Session["aID"].ToString();
-            if (astrOldPwd.Equals(op.selectAdminPeople(str).Tables[0].Rows[0]["aPwd"].ToString()))
+            var aID = Session["aID"].ToString();
+            if (astrOldPwd.Equals(op.selectAdminPeople(aID).Tables[0].Rows[0]["aPwd"].ToString()))
             {
-                if (op.upDateUserPwd(str, astrNewPwd) > 0)
+                if (op.upDateUserPwd(aID, astrNewPwd) > 0)
                 {
                     WebMessageBox.Show("密码修改成功！");
                     txtOldPwd.Text = "";

@@ -22,11 +22,11 @@ public partial class UserSystem_userDelete : System.Web.UI.Page
                 {
                     if (op.CheckLimit(Session["aID"].ToString(), 5))
                     {
-                        string attempID = Request.QueryString["aID"].ToString();
-                        string FormIDs = attempID + Request.QueryString["aLimitBelong"].ToString();
+                        string aID = Request.QueryString["aID"].ToString();
+                        string uDetails = aID + Request.QueryString["aLimitBelong"].ToString();
                         string UserName = Request.QueryString["aName"].ToString();
                         string adminID = op.SearchAPeopleByName(UserName).Tables[0].Rows[0]["aID"].ToString().Trim();
-                        int i = op.DeleteAdminPeople(attempID, FormIDs, adminID, UserName);
+                        int i = op.DeleteAdminPeople(aID, uDetails, adminID, UserName);
 
                         if (i == 1)
                         {
