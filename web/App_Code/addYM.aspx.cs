@@ -99,11 +99,11 @@ public class addYM : System.Web.UI.Page
                         lbox_lym.Items.Add(iLYuming.Trim());
                 }
                 //弹出页面编辑
-                String url = Request.Params["frame"];
+                String frame = Request.Params["frame"];
                 // When opened in a frame, the cancel button is disabled both on the server and in
                 // the browser. Its Enabled state later chooses the navigation after a successful
                 // update.
-                if (url != null && url == "true")
+                if (frame != null && frame == "true")
                 {
                     Button1.Enabled = false;
                     Button1.Attributes.Add("onclick", "return false;");
@@ -171,12 +171,12 @@ public class addYM : System.Web.UI.Page
             // in "a.abc.cn,", returns 0 and blocks the insert.
             for (int i = 0; i < txt_iLYuming.Text.Trim().Split(',').Length; i++)
             {
-                if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) != 1)
+                if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) != 1)
                 {
-                    if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) == 0)
-                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "与来源域名" + HttpUtility.JavaScriptStringEncode(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) + "不匹配！');", true);
+                    if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) == 0)
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "与来源域名" + HttpUtility.JavaScriptStringEncode(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) + "不匹配！');", true);
                     else
-                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "或者来源域名" + HttpUtility.JavaScriptStringEncode(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) + "非法！');", true);
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "或者来源域名" + HttpUtility.JavaScriptStringEncode(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) + "非法！');", true);
 
                     return;
                 }
@@ -303,34 +303,34 @@ public class addYM : System.Web.UI.Page
         }
         // Items are joined in list order with no trailing comma. The first item is also passed on
         // its own below, so the up/down buttons decide which source domain that is.
-        string temp = "";
+        string iLYuming = "";
         for (int i = 0; i < lbox_lym.Items.Count; i++)
         {
             if (i == lbox_lym.Items.Count - 1)
-                temp += lbox_lym.Items[i].Text.Trim();
+                iLYuming += lbox_lym.Items[i].Text.Trim();
             else
-                temp += lbox_lym.Items[i].Text.Trim() + ",";
+                iLYuming += lbox_lym.Items[i].Text.Trim() + ",";
         }
-        string temp2 = "";
+        string wsShouye = "";
         for (int i = 0; i < lbox_wsSY.Items.Count; i++)
         {
             if (i == lbox_wsSY.Items.Count - 1)
-                temp2 += lbox_wsSY.Items[i].Text.Trim();
+                wsShouye += lbox_wsSY.Items[i].Text.Trim();
             else
-                temp2 += lbox_wsSY.Items[i].Text.Trim() + ",";
+                wsShouye += lbox_wsSY.Items[i].Text.Trim() + ",";
         }
         #region 来源域名与域名校验
 
-        if (temp.Trim().Split(',').Length > 1)
+        if (iLYuming.Trim().Split(',').Length > 1)
         {
-            for (int i = 0; i < temp.Trim().Split(',').Length; i++)
+            for (int i = 0; i < iLYuming.Trim().Split(',').Length; i++)
             {
-                if (JudgeYuming(temp.Trim().Split(',')[i].ToString().Trim()) != 1)
+                if (JudgeYuming(iLYuming.Trim().Split(',')[i].Trim()) != 1)
                 {
-                    if (JudgeYuming(temp.Trim().Split(',')[i].ToString().Trim()) == 0)
-                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "与来源域名" + HttpUtility.JavaScriptStringEncode(temp.Trim().Split(',')[i].ToString().Trim()) + "不匹配！');", true);
+                    if (JudgeYuming(iLYuming.Trim().Split(',')[i].Trim()) == 0)
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "与来源域名" + HttpUtility.JavaScriptStringEncode(iLYuming.Trim().Split(',')[i].Trim()) + "不匹配！');", true);
                     else
-                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "或者来源域名" + HttpUtility.JavaScriptStringEncode(temp.Trim().Split(',')[i].ToString().Trim()) + "非法！');", true);
+                        ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名" + HttpUtility.JavaScriptStringEncode(txt_iYuming.Text.Trim()) + "或者来源域名" + HttpUtility.JavaScriptStringEncode(iLYuming.Trim().Split(',')[i].Trim()) + "非法！');", true);
 
                     return;
                 }
@@ -340,9 +340,9 @@ public class addYM : System.Web.UI.Page
         {
             // An empty list gives "", which fails as a mismatch, so an update needs at least one
             // source domain.
-            if (JudgeYuming(temp.Trim()) != 1)
+            if (JudgeYuming(iLYuming.Trim()) != 1)
             {
-                if (JudgeYuming(temp.Trim()) == 0)
+                if (JudgeYuming(iLYuming.Trim()) == 0)
                     ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名与来源域名不匹配！');", true);
                 else
                     ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('域名或者来源域名非法！');", true);
@@ -355,11 +355,11 @@ public class addYM : System.Web.UI.Page
         //修改后的判断
         try
         {
-            if (temp.Trim().Split(',').Length > 1)
+            if (iLYuming.Trim().Split(',').Length > 1)
             {
-                if (op.UpdateBeiAnPro(txt_iIP.Text.Trim(), txt_iYuming.Text.Trim(), temp.Trim(), temp2,
+                if (op.UpdateBeiAnPro(txt_iIP.Text.Trim(), txt_iYuming.Text.Trim(), iLYuming.Trim(), wsShouye,
                     txt_baState.Text.Trim(), txt_iCompany.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(),
-                    temp.Trim().Split(',')[0].Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim(),
+                    iLYuming.Trim().Split(',')[0].Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim(),
                     System.DateTime.Now, updateMessage()) > 0)
                 {
                     ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('网站备案信息修改成功！');location='SearchBeiAnExt.aspx';", true);
@@ -371,9 +371,9 @@ public class addYM : System.Web.UI.Page
             }
             else
             {
-                if (op.UpdateBeiAnPro(txt_iIP.Text.Trim(), txt_iYuming.Text.Trim(), temp.Trim(), temp2,
+                if (op.UpdateBeiAnPro(txt_iIP.Text.Trim(), txt_iYuming.Text.Trim(), iLYuming.Trim(), wsShouye,
                     txt_baState.Text.Trim(), txt_iCompany.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(),
-                    temp.Trim().Split(',')[0].Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim(),
+                    iLYuming.Trim().Split(',')[0].Trim(), Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim(),
                     System.DateTime.Now, updateMessage()) > 0)
                 {
                     // Button1 is disabled only when the page was opened with frame=true, and
@@ -434,26 +434,24 @@ public class addYM : System.Web.UI.Page
         string iCompany_after = txt_iCompany.Text.Trim();
         string bState_after = ddl_bState.Text.Trim();
         string wsState_after = ddl_wsState.Text.Trim();
-        string temp = "";
-        string temp2 = "";
+        string iLYuming_after = "";
+        string wsShouy_after = "";
         for (int i = 0; i < lbox_lym.Items.Count; i++)
         {
             if (i == lbox_lym.Items.Count - 1)
-                temp += lbox_lym.Items[i].Text.Trim();
+                iLYuming_after += lbox_lym.Items[i].Text.Trim();
             else
-                temp += lbox_lym.Items[i].Text.Trim() + ",";
+                iLYuming_after += lbox_lym.Items[i].Text.Trim() + ",";
         }
-        string iLYuming_after = temp;
        
         
         for (int i = 0; i < lbox_wsSY.Items.Count; i++)
         {
             if (i == lbox_wsSY.Items.Count - 1)
-                temp2 += lbox_wsSY.Items[i].Text.Trim();
+                wsShouy_after += lbox_wsSY.Items[i].Text.Trim();
             else
-                temp2 += lbox_wsSY.Items[i].Text.Trim() + ",";
+                wsShouy_after += lbox_wsSY.Items[i].Text.Trim() + ",";
         }
-        string wsShouy_after = temp2;
         
         #endregion
 

@@ -123,7 +123,7 @@ public partial class upload : System.Web.UI.Page
                 // IndexOutOfRangeException and ends in the failure message of the catch.
                 for (int i = 0; i < str.Split('\r').Length; i++)
                 {
-                    if (str.Split('\r')[i].Split(' ')[1].ToString().Trim() == "")
+                    if (str.Split('\r')[i].Split(' ')[1].Trim() == "")
                     {
                         cylatro.WebMessageBox.Show("请注意间隔字符个数！");
                         return;
@@ -140,20 +140,20 @@ public partial class upload : System.Web.UI.Page
                     {
                         for (int j = 0; j < (str.Split('\r')[i].Split(' ')[2]).Split(',').Length; j++)
                         {
-                            if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 1)
+                            if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].Trim(), str.Split('\r')[i].Split(' ')[1].Trim()) == 1)
                             {
                                 continue;
                             }
                             else
                             {
-                                if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
+                                if (JudgeYuming((str.Split('\r')[i].Split(' ')[2]).Split(',')[j].Trim(), str.Split('\r')[i].Split(' ')[1].Trim()) == 0)
                                 {
-                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].Trim() + "不匹配！");
                                     return;
                                 }
                                 else
                                 {
-                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[j].Trim() + "非法！");
                                     return;
                                 }
                             }
@@ -161,20 +161,20 @@ public partial class upload : System.Web.UI.Page
                     }
                     else
                     {
-                        if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 1)
+                        if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[1].Trim()) == 1)
                         {
                             continue;
                         }
                         else
                         {
-                            if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim()) == 0)
+                            if (JudgeYuming(str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[1].Trim()) == 0)
                             {
-                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "不匹配！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].Trim()) + "与来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].Trim() + "不匹配！");
                                 return;
                             }
                             else
                             {
-                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].ToString().Trim() + "非法！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split(' ')[1].Trim()) + "或者来源域名" + (str.Split('\r')[i].Split(' ')[2]).Split(',')[0].Trim() + "非法！");
                                 return;
                             }
                         }
@@ -187,34 +187,34 @@ public partial class upload : System.Web.UI.Page
                 {
                     // The domain at position 1 is the lookup key: a stored match means update, no
                     // match means insert.
-                    if (op.SearchIPYM(str.Split('\r')[i].Split(' ')[1].ToString().Trim()).Tables[0].Rows.Count > 0)
+                    if (op.SearchIPYM(str.Split('\r')[i].Split(' ')[1].Trim()).Tables[0].Rows.Count > 0)
                     {
                         // The log text is built before UpdateIP runs, because updateMessage reads
                         // the stored row to find what changed. After the update it would compare
                         // the new values with themselves.
-                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString().Trim(), str.Split('\r')[i].Split(' ')[4].ToString().Trim(), str.Split('\r')[i].Split(' ')[5].ToString().Trim(), str.Split('\r')[i].Split(' ')[6].ToString().Trim(), str.Split('\r')[i].Split(' ')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
-                        if (str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',').Length > 1)
+                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split(' ')[1].Trim(), str.Split('\r')[i].Split(' ')[0].Trim(), str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[3].Trim(), str.Split('\r')[i].Split(' ')[4].Trim(), str.Split('\r')[i].Split(' ')[5].Trim(), str.Split('\r')[i].Split(' ')[6].Trim(), str.Split('\r')[i].Split(' ')[7].Trim()), Session["aID"].ToString(), Session["aName"].ToString());
+                        if (str.Split('\r')[i].Split(' ')[2].Trim().Split(',').Length > 1)
                         {
-                            op.UpdateIP(str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString(), str.Split('\r')[i].Split(' ')[5].ToString(), str.Split('\r')[i].Split(' ')[4].ToString(), str.Split('\r')[i].Split(' ')[6].ToString(), str.Split('\r')[i].Split(' ')[7].ToString(), str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
-                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split(' ')[1].ToString().Trim() + "已更新！ ";
+                            op.UpdateIP(str.Split('\r')[i].Split(' ')[0].Trim(), str.Split('\r')[i].Split(' ')[1].Trim(), str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[3], str.Split('\r')[i].Split(' ')[5], str.Split('\r')[i].Split(' ')[4], str.Split('\r')[i].Split(' ')[6], str.Split('\r')[i].Split(' ')[7], str.Split('\r')[i].Split(' ')[2].Trim().Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
+                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split(' ')[1].Trim() + "已更新！ ";
                         }
                         else
                         {
-                            op.UpdateIP(str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString(), str.Split('\r')[i].Split(' ')[5].ToString(), str.Split('\r')[i].Split(' ')[4].ToString(), str.Split('\r')[i].Split(' ')[6].ToString(), str.Split('\r')[i].Split(' ')[7].ToString(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
-                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split(' ')[1].ToString().Trim() + "已更新！ ";
+                            op.UpdateIP(str.Split('\r')[i].Split(' ')[0].Trim(), str.Split('\r')[i].Split(' ')[1].Trim(), str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[3], str.Split('\r')[i].Split(' ')[5], str.Split('\r')[i].Split(' ')[4], str.Split('\r')[i].Split(' ')[6], str.Split('\r')[i].Split(' ')[7], str.Split('\r')[i].Split(' ')[2].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
+                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split(' ')[1].Trim() + "已更新！ ";
                         }
                     }
                     else
                     {
                         // The add log joins positions 1, 0, 4, 6 and 7 with '-'.
-                        op.InsertOperate("添加", "备案信息", str.Split('\r')[i].Split(' ')[1].ToString().Trim() + "-" + str.Split('\r')[i].Split(' ')[0].ToString().Trim() + "-" + str.Split('\r')[i].Split(' ')[4].ToString().Trim() + "-" + str.Split('\r')[i].Split(' ')[6].ToString().Trim() + "-" + str.Split('\r')[i].Split(' ')[7].ToString().Trim(), Session["aID"].ToString(), Session["aName"].ToString());
-                        if (str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',').Length > 1)
+                        op.InsertOperate("添加", "备案信息", str.Split('\r')[i].Split(' ')[1].Trim() + "-" + str.Split('\r')[i].Split(' ')[0].Trim() + "-" + str.Split('\r')[i].Split(' ')[4].Trim() + "-" + str.Split('\r')[i].Split(' ')[6].Trim() + "-" + str.Split('\r')[i].Split(' ')[7].Trim(), Session["aID"].ToString(), Session["aName"].ToString());
+                        if (str.Split('\r')[i].Split(' ')[2].Trim().Split(',').Length > 1)
                         {
-                            op.InsertIP(str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString(), str.Split('\r')[i].Split(' ')[5].ToString().Trim(), str.Split('\r')[i].Split(' ')[4].ToString(), str.Split('\r')[i].Split(' ')[6].ToString(), str.Split('\r')[i].Split(' ')[7].ToString(), str.Split('\r')[i].Split(' ')[2].ToString().Trim().Split(',')[0].Trim(), Session["aName"].ToString().Trim());
+                            op.InsertIP(str.Split('\r')[i].Split(' ')[0].Trim(), str.Split('\r')[i].Split(' ')[1].Trim(), str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[3], str.Split('\r')[i].Split(' ')[5].Trim(), str.Split('\r')[i].Split(' ')[4], str.Split('\r')[i].Split(' ')[6], str.Split('\r')[i].Split(' ')[7], str.Split('\r')[i].Split(' ')[2].Trim().Split(',')[0].Trim(), Session["aName"].ToString().Trim());
                         }
                         else
                         {
-                            op.InsertIP(str.Split('\r')[i].Split(' ')[0].ToString().Trim(), str.Split('\r')[i].Split(' ')[1].ToString().Trim(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), str.Split('\r')[i].Split(' ')[3].ToString(), str.Split('\r')[i].Split(' ')[5].ToString().Trim(), str.Split('\r')[i].Split(' ')[4].ToString(), str.Split('\r')[i].Split(' ')[6].ToString(), str.Split('\r')[i].Split(' ')[7].ToString(), str.Split('\r')[i].Split(' ')[2].ToString().Trim(), Session["aName"].ToString().Trim());
+                            op.InsertIP(str.Split('\r')[i].Split(' ')[0].Trim(), str.Split('\r')[i].Split(' ')[1].Trim(), str.Split('\r')[i].Split(' ')[2].Trim(), str.Split('\r')[i].Split(' ')[3], str.Split('\r')[i].Split(' ')[5].Trim(), str.Split('\r')[i].Split(' ')[4], str.Split('\r')[i].Split(' ')[6], str.Split('\r')[i].Split(' ')[7], str.Split('\r')[i].Split(' ')[2].Trim(), Session["aName"].ToString().Trim());
                         }
                     }
                 }
@@ -261,20 +261,20 @@ public partial class upload : System.Web.UI.Page
                     {
                         for (int j = 0; j < (str.Split('\r')[i].Split('\t')[2]).Split(',').Length; j++)
                         {
-                            if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 1)
+                            if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].Trim(), str.Split('\r')[i].Split('\t')[1].Trim()) == 1)
                             {
                                 continue;
                             }
                             else
                             {
-                                if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
+                                if (JudgeYuming((str.Split('\r')[i].Split('\t')[2]).Split(',')[j].Trim(), str.Split('\r')[i].Split('\t')[1].Trim()) == 0)
                                 {
-                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "不匹配！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].Trim()) + "与来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].Trim() + "不匹配！");
                                     return;
                                 }
                                 else
                                 {
-                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].ToString().Trim() + "非法！");
+                                    cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].Trim()) + "或者来源域名" + (str.Split('\r')[i].Split('\t')[2]).Split(',')[j].Trim() + "非法！");
                                     return;
                                 }
                             }
@@ -282,20 +282,20 @@ public partial class upload : System.Web.UI.Page
                     }
                     else
                     {
-                        if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 1)
+                        if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[1].Trim()) == 1)
                         {
                             continue;
                         }
                         else
                         {
-                            if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim()) == 0)
+                            if (JudgeYuming(str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[1].Trim()) == 0)
                             {
-                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "与来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "不匹配！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].Trim()) + "与来源域名" + str.Split('\r')[i].Split('\t')[2].Trim() + "不匹配！");
                                 return;
                             }
                             else
                             {
-                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].ToString().Trim()) + "或者来源域名" + str.Split('\r')[i].Split('\t')[2].ToString().Trim() + "非法！");
+                                cylatro.WebMessageBox.Show("域名" + (str.Split('\r')[i].Split('\t')[1].Trim()) + "或者来源域名" + str.Split('\r')[i].Split('\t')[2].Trim() + "非法！");
                                 return;
                             }
                         }
@@ -304,30 +304,30 @@ public partial class upload : System.Web.UI.Page
                 string oldYM = "";
                 for (int i = 0; i < str.Split('\r').Length; i++)
                 {
-                    if (op.SearchIPYM(str.Split('\r')[i].Split('\t')[1].ToString().Trim()).Tables[0].Rows.Count > 0)
+                    if (op.SearchIPYM(str.Split('\r')[i].Split('\t')[1].Trim()).Tables[0].Rows.Count > 0)
                     {
-                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[6].ToString().Trim(), str.Split('\r')[i].Split('\t')[7].ToString().Trim()), Session["aID"].ToString(), Session["aName"].ToString());
+                        op.InsertOperate("修改", "备案信息", updateMessage(str.Split('\r')[i].Split('\t')[1].Trim(), str.Split('\r')[i].Split('\t')[0].Trim(), str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[3].Trim(), str.Split('\r')[i].Split('\t')[4].Trim(), str.Split('\r')[i].Split('\t')[5].Trim(), str.Split('\r')[i].Split('\t')[6].Trim(), str.Split('\r')[i].Split('\t')[7].Trim()), Session["aID"].ToString(), Session["aName"].ToString());
                         if (str.Split('\r')[i].Split('\t')[2].Split(',').Length > 1)
                         {
-                            op.UpdateIP(str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString(), str.Split('\r')[i].Split('\t')[6].ToString(), str.Split('\r')[i].Split('\t')[7].ToString(), str.Split('\r')[i].Split('\t')[2].Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
-                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split('\t')[1].ToString().Trim() + "已更新！ ";
+                            op.UpdateIP(str.Split('\r')[i].Split('\t')[0].Trim(), str.Split('\r')[i].Split('\t')[1].Trim(), str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[3].Trim(), str.Split('\r')[i].Split('\t')[5].Trim(), str.Split('\r')[i].Split('\t')[4], str.Split('\r')[i].Split('\t')[6], str.Split('\r')[i].Split('\t')[7], str.Split('\r')[i].Split('\t')[2].Split(',')[0].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
+                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split('\t')[1].Trim() + "已更新！ ";
                         }
                         else
                         {
-                            op.UpdateIP(str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString(), str.Split('\r')[i].Split('\t')[6].ToString(), str.Split('\r')[i].Split('\t')[7].ToString(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
-                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split('\t')[1].ToString().Trim() + "已更新！ ";
+                            op.UpdateIP(str.Split('\r')[i].Split('\t')[0].Trim(), str.Split('\r')[i].Split('\t')[1].Trim(), str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[3].Trim(), str.Split('\r')[i].Split('\t')[5].Trim(), str.Split('\r')[i].Split('\t')[4], str.Split('\r')[i].Split('\t')[6], str.Split('\r')[i].Split('\t')[7], str.Split('\r')[i].Split('\t')[2].Trim(), Session["aName"].ToString().Trim(), System.DateTime.Now);
+                            oldYM = oldYM + "域名：" + str.Split('\r')[i].Split('\t')[1].Trim() + "已更新！ ";
                         }
                     }
                     else
                     {
-                        op.InsertOperate("添加", "备案信息", str.Split('\r')[i].Split('\t')[1].ToString().Trim() + "-" + str.Split('\r')[i].Split('\t')[0].ToString().Trim() + "-" + str.Split('\r')[i].Split('\t')[4].ToString().Trim() + "-" + str.Split('\r')[i].Split('\t')[6].ToString().Trim() + "-" + str.Split('\r')[i].Split('\t')[7].ToString().Trim(), Session["aID"].ToString(), Session["aName"].ToString());
+                        op.InsertOperate("添加", "备案信息", str.Split('\r')[i].Split('\t')[1].Trim() + "-" + str.Split('\r')[i].Split('\t')[0].Trim() + "-" + str.Split('\r')[i].Split('\t')[4].Trim() + "-" + str.Split('\r')[i].Split('\t')[6].Trim() + "-" + str.Split('\r')[i].Split('\t')[7].Trim(), Session["aID"].ToString(), Session["aName"].ToString());
                         if (str.Split('\r')[i].Split('\t')[2].Split(',').Length > 1)
                         {
-                            op.InsertIP(str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString(), str.Split('\r')[i].Split('\t')[6].ToString(), str.Split('\r')[i].Split('\t')[7].ToString(), str.Split('\r')[i].Split('\t')[2].Split(',')[0].Trim(), Session["aName"].ToString().Trim());
+                            op.InsertIP(str.Split('\r')[i].Split('\t')[0].Trim(), str.Split('\r')[i].Split('\t')[1].Trim(), str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[3].Trim(), str.Split('\r')[i].Split('\t')[5].Trim(), str.Split('\r')[i].Split('\t')[4], str.Split('\r')[i].Split('\t')[6], str.Split('\r')[i].Split('\t')[7], str.Split('\r')[i].Split('\t')[2].Split(',')[0].Trim(), Session["aName"].ToString().Trim());
                         }
                         else
                         {
-                            op.InsertIP(str.Split('\r')[i].Split('\t')[0].ToString().Trim(), str.Split('\r')[i].Split('\t')[1].ToString().Trim(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), str.Split('\r')[i].Split('\t')[3].ToString().Trim(), str.Split('\r')[i].Split('\t')[5].ToString().Trim(), str.Split('\r')[i].Split('\t')[4].ToString(), str.Split('\r')[i].Split('\t')[6].ToString(), str.Split('\r')[i].Split('\t')[7].ToString(), str.Split('\r')[i].Split('\t')[2].ToString().Trim(), Session["aName"].ToString().Trim());
+                            op.InsertIP(str.Split('\r')[i].Split('\t')[0].Trim(), str.Split('\r')[i].Split('\t')[1].Trim(), str.Split('\r')[i].Split('\t')[2].Trim(), str.Split('\r')[i].Split('\t')[3].Trim(), str.Split('\r')[i].Split('\t')[5].Trim(), str.Split('\r')[i].Split('\t')[4], str.Split('\r')[i].Split('\t')[6], str.Split('\r')[i].Split('\t')[7], str.Split('\r')[i].Split('\t')[2].Trim(), Session["aName"].ToString().Trim());
                         }
                     }
                 }
@@ -363,18 +363,18 @@ public partial class upload : System.Web.UI.Page
                 string oldYM = "";
                 for (int i = 0; i < str.Split('\r').Length; i++)
                 {
-                    if (str.Split('\r')[i].ToString().Trim() == "")
+                    if (str.Split('\r')[i].Trim() == "")
                     {
                         continue;
                     }
-                    if (op.SearchIPYM(str.Split('\r')[i].ToString().Trim()).Tables[0].Rows.Count > 0)
+                    if (op.SearchIPYM(str.Split('\r')[i].Trim()).Tables[0].Rows.Count > 0)
                     {
-                        oldYM = oldYM + "域名：" + str.Split('\r')[i].ToString().Trim() + "已存在！ ";
+                        oldYM = oldYM + "域名：" + str.Split('\r')[i].Trim() + "已存在！ ";
                     }
                     else
                     {
-                        op.InsertOperate("添加", "备案信息", "添加域名" + str.Split('\r')[i].ToString().Trim(), Session["aID"].ToString(), Session["aName"].ToString());
-                        op.InsertIP(str.Split('\r')[i].ToString().Trim(), Session["aName"].ToString().Trim());
+                        op.InsertOperate("添加", "备案信息", "添加域名" + str.Split('\r')[i].Trim(), Session["aID"].ToString(), Session["aName"].ToString());
+                        op.InsertIP(str.Split('\r')[i].Trim(), Session["aName"].ToString().Trim());
                     }
                 }
                 if (oldYM == "")
@@ -411,21 +411,21 @@ public partial class upload : System.Web.UI.Page
         string companyOld = op.SearchIPYM(iYuming).Tables[0].Rows[0]["iCompany"].ToString();
         string baStateSOld = op.SearchIPYM(iYuming).Tables[0].Rows[0]["bState"].ToString();
         string webStateOld = op.SearchIPYM(iYuming).Tables[0].Rows[0]["wsState"].ToString();
-        string lYM = op.SearchIPYM(iYuming).Tables[0].Rows[0]["iLYuming"].ToString();
-        string iWS = op.SearchIPYM(iYuming).Tables[0].Rows[0]["wsShouye"].ToString();
+        string lyYMOld = op.SearchIPYM(iYuming).Tables[0].Rows[0]["iLYuming"].ToString();
+        string wsSYOld = op.SearchIPYM(iYuming).Tables[0].Rows[0]["wsShouye"].ToString();
         // Each changed field appends its own "old to new" phrase with no separator between
         // phrases. Unchanged fields add nothing.
         if (ipOld != ip)
         {
             message = message + "IP由" + ipOld + "改为" + ip;
         }
-        if (lYM != lyYM)
+        if (lyYMOld != lyYM)
         {
-            message = message + "来源域名由" + lYM + "改为" + lyYM;
+            message = message + "来源域名由" + lyYMOld + "改为" + lyYM;
         }
-        if (iWS != wsSY)
+        if (wsSYOld != wsSY)
         {
-            message = message + "网站首页由" + iWS + "改为" + wsSY;
+            message = message + "网站首页由" + wsSYOld + "改为" + wsSY;
         }
         if (companyOld != company)
         {

@@ -56,7 +56,7 @@ public partial class uploadCL : System.Web.UI.Page
             Response.Write("<script>alert('您没有网安添加权限！');parent.mainFrame.history.go(-1);</script>");
             return;
         }
-        if (FileUpload1.FileName.ToString() == "")
+        if (FileUpload1.FileName == "")
         {
             cylatro.WebMessageBox.Show("未选中文件！");
             return;
@@ -93,9 +93,9 @@ public partial class uploadCL : System.Web.UI.Page
         // text.
         StreamReader sr = new StreamReader(Path.Combine(MapPath("upload"), lbl_aID.Text.Trim() + this.Session["fujian"].ToString()),
                           System.Text.Encoding.GetEncoding("GB2312"));
-        string htmlCodes = sr.ReadToEnd();
+        string fileText = sr.ReadToEnd();
         sr.Close();
-        TextBox1.Text = htmlCodes;
+        TextBox1.Text = fileText;
 
     }
     protected void btn_add_Click(object sender, EventArgs e)
@@ -126,7 +126,7 @@ public partial class uploadCL : System.Web.UI.Page
                 for (int i = 0; i <= strText.Split('\r').Length - 1; i++)
                 {
                     // Each message stops the import before anything is written.
-                    if (strText.Split('\r')[i].Split(' ')[2].ToString().Trim() == "")
+                    if (strText.Split('\r')[i].Split(' ')[2].Trim() == "")
                     {
                         cylatro.WebMessageBox.Show("请注意间隔字符个数！");
                         return;
@@ -151,24 +151,24 @@ public partial class uploadCL : System.Web.UI.Page
                 for (int i = 0; i <= strText.Split('\r').Length - 1; i++)
                 {
 
-                    if (op.searchYMCLbyYM(strText.Split('\r')[i].Split(' ')[2].ToString().Trim()).Tables[0].Rows.Count > 0)
+                    if (op.searchYMCLbyYM(strText.Split('\r')[i].Split(' ')[2].Trim()).Tables[0].Rows.Count > 0)
                     {
                         // The change summary must be logged before UpdateYMCL, because
                         // updateMessage reads the stored values for this URL and would find the
                         // new ones afterwards.
-                        op.InsertOperate("修改", "非法信息", updateMessage(strText.Split('\r')[i].Split(' ')[2].ToString().Trim(), strText.Split('\r')[i].Split(' ')[0].ToString().Trim(), strText.Split('\r')[i].Split(' ')[1].ToString().Trim(), strText.Split('\r')[i].Split(' ')[3].ToString().Trim(), strText.Split('\r')[i].Split(' ')[4].ToString().Trim(), strText.Split('\r')[i].Split(' ')[5].ToString().Trim()), this.Session["aID"].ToString(), this.Session["aName"].ToString());
-                        op.UpdateYMCL(strText.Split('\r')[i].Split(' ')[0].ToString().Trim(), strText.Split('\r')[i].Split(' ')[1].ToString().Trim(), strText.Split('\r')[i].Split(' ')[2].ToString().Trim(), strText.Split('\r')[i].Split(' ')[3].ToString(), strText.Split('\r')[i].Split(' ')[4].ToString(), strText.Split('\r')[i].Split(' ')[5].ToString(), this.Session["aName"].ToString().Trim(),DateTime.Now);
+                        op.InsertOperate("修改", "非法信息", updateMessage(strText.Split('\r')[i].Split(' ')[2].Trim(), strText.Split('\r')[i].Split(' ')[0].Trim(), strText.Split('\r')[i].Split(' ')[1].Trim(), strText.Split('\r')[i].Split(' ')[3].Trim(), strText.Split('\r')[i].Split(' ')[4].Trim(), strText.Split('\r')[i].Split(' ')[5].Trim()), this.Session["aID"].ToString(), this.Session["aName"].ToString());
+                        op.UpdateYMCL(strText.Split('\r')[i].Split(' ')[0].Trim(), strText.Split('\r')[i].Split(' ')[1].Trim(), strText.Split('\r')[i].Split(' ')[2].Trim(), strText.Split('\r')[i].Split(' ')[3], strText.Split('\r')[i].Split(' ')[4], strText.Split('\r')[i].Split(' ')[5], this.Session["aName"].ToString().Trim(),DateTime.Now);
                         // Updated URLs are collected for the final message; inserted ones are not
                         // listed.
-                        strR += "Url：" + strText.Split('\r')[i].Split(' ')[2].ToString().Trim() + "已更新！ ";
+                        strR += "Url：" + strText.Split('\r')[i].Split(' ')[2].Trim() + "已更新！ ";
                     }
                     else
                     {
-                        op.InsertOperate("添加", "非法信息", strText.Split('\r')[i].Split(' ')[0].ToString().Trim() + "-" + strText.Split('\r')[i].Split(' ')[1].ToString().Trim()
-                            + "-" + strText.Split('\r')[i].Split(' ')[2].ToString().Trim() + "-" + strText.Split('\r')[i].Split(' ')[3].ToString().Trim()
-                            + "-" + strText.Split('\r')[i].Split(' ')[4].ToString().Trim() + "-" + strText.Split('\r')[i].Split(' ')[5].ToString().Trim()
+                        op.InsertOperate("添加", "非法信息", strText.Split('\r')[i].Split(' ')[0].Trim() + "-" + strText.Split('\r')[i].Split(' ')[1].Trim()
+                            + "-" + strText.Split('\r')[i].Split(' ')[2].Trim() + "-" + strText.Split('\r')[i].Split(' ')[3].Trim()
+                            + "-" + strText.Split('\r')[i].Split(' ')[4].Trim() + "-" + strText.Split('\r')[i].Split(' ')[5].Trim()
                             , this.Session["aID"].ToString(), this.Session["aName"].ToString());
-                        op.InsertYMCL(strText.Split('\r')[i].Split(' ')[0].ToString().Trim(), strText.Split('\r')[i].Split(' ')[1].ToString().Trim(), strText.Split('\r')[i].Split(' ')[2].ToString().Trim(), strText.Split('\r')[i].Split(' ')[3].ToString(), strText.Split('\r')[i].Split(' ')[4].ToString(), strText.Split('\r')[i].Split(' ')[5].ToString(), this.Session["aName"].ToString().Trim());
+                        op.InsertYMCL(strText.Split('\r')[i].Split(' ')[0].Trim(), strText.Split('\r')[i].Split(' ')[1].Trim(), strText.Split('\r')[i].Split(' ')[2].Trim(), strText.Split('\r')[i].Split(' ')[3], strText.Split('\r')[i].Split(' ')[4], strText.Split('\r')[i].Split(' ')[5], this.Session["aName"].ToString().Trim());
 
                     }
                     
@@ -207,19 +207,19 @@ public partial class uploadCL : System.Web.UI.Page
                 // same field order as the space-separated branch.
                 for (int i = 0; i <= strText.Split('\r').Length - 1; i++)
                 {
-                    if (op.searchYMCLbyYM(strText.Split('\r')[i].Split('\t')[2].ToString().Trim()).Tables[0].Rows.Count > 0)
+                    if (op.searchYMCLbyYM(strText.Split('\r')[i].Split('\t')[2].Trim()).Tables[0].Rows.Count > 0)
                     {
-                        op.InsertOperate("修改", "非法信息", updateMessage(strText.Split('\r')[i].Split('\t')[2].ToString().Trim(), strText.Split('\r')[i].Split('\t')[0].ToString().Trim(), strText.Split('\r')[i].Split('\t')[1].ToString().Trim(), strText.Split('\r')[i].Split('\t')[3].ToString().Trim(), strText.Split('\r')[i].Split('\t')[4].ToString().Trim(), strText.Split('\r')[i].Split('\t')[5].ToString().Trim()), this.Session["aID"].ToString(), this.Session["aName"].ToString());
-                        op.UpdateYMCL(strText.Split('\r')[i].Split('\t')[0].ToString().Trim(), strText.Split('\r')[i].Split('\t')[1].ToString().Trim(), strText.Split('\r')[i].Split('\t')[2].ToString().Trim(), strText.Split('\r')[i].Split('\t')[3].ToString(), strText.Split('\r')[i].Split('\t')[4].ToString(), strText.Split('\r')[i].Split('\t')[5].ToString(), this.Session["aName"].ToString().Trim(), DateTime.Now);
-                        strR += "Url：" + strText.Split('\r')[i].Split('\t')[2].ToString().Trim() + "已更新！ ";
+                        op.InsertOperate("修改", "非法信息", updateMessage(strText.Split('\r')[i].Split('\t')[2].Trim(), strText.Split('\r')[i].Split('\t')[0].Trim(), strText.Split('\r')[i].Split('\t')[1].Trim(), strText.Split('\r')[i].Split('\t')[3].Trim(), strText.Split('\r')[i].Split('\t')[4].Trim(), strText.Split('\r')[i].Split('\t')[5].Trim()), this.Session["aID"].ToString(), this.Session["aName"].ToString());
+                        op.UpdateYMCL(strText.Split('\r')[i].Split('\t')[0].Trim(), strText.Split('\r')[i].Split('\t')[1].Trim(), strText.Split('\r')[i].Split('\t')[2].Trim(), strText.Split('\r')[i].Split('\t')[3], strText.Split('\r')[i].Split('\t')[4], strText.Split('\r')[i].Split('\t')[5], this.Session["aName"].ToString().Trim(), DateTime.Now);
+                        strR += "Url：" + strText.Split('\r')[i].Split('\t')[2].Trim() + "已更新！ ";
                     }
                     else
                     {
-                        op.InsertOperate("添加", "非法信息", strText.Split('\r')[i].Split('\t')[0].ToString().Trim() + "-" + strText.Split('\r')[i].Split('\t')[1].ToString().Trim()
-                            + "-" + strText.Split('\r')[i].Split('\t')[2].ToString().Trim() + "-" + strText.Split('\r')[i].Split('\t')[3].ToString().Trim()
-                            + "-" + strText.Split('\r')[i].Split('\t')[4].ToString().Trim() + "-" + strText.Split('\r')[i].Split('\t')[5].ToString().Trim()
+                        op.InsertOperate("添加", "非法信息", strText.Split('\r')[i].Split('\t')[0].Trim() + "-" + strText.Split('\r')[i].Split('\t')[1].Trim()
+                            + "-" + strText.Split('\r')[i].Split('\t')[2].Trim() + "-" + strText.Split('\r')[i].Split('\t')[3].Trim()
+                            + "-" + strText.Split('\r')[i].Split('\t')[4].Trim() + "-" + strText.Split('\r')[i].Split('\t')[5].Trim()
                             , this.Session["aID"].ToString(), this.Session["aName"].ToString());
-                        op.InsertYMCL(strText.Split('\r')[i].Split('\t')[0].ToString().Trim(), strText.Split('\r')[i].Split('\t')[1].ToString().Trim(), strText.Split('\r')[i].Split('\t')[2].ToString().Trim(), strText.Split('\r')[i].Split('\t')[3].ToString(), strText.Split('\r')[i].Split('\t')[4].ToString(), strText.Split('\r')[i].Split('\t')[5].ToString(), this.Session["aName"].ToString().Trim());
+                        op.InsertYMCL(strText.Split('\r')[i].Split('\t')[0].Trim(), strText.Split('\r')[i].Split('\t')[1].Trim(), strText.Split('\r')[i].Split('\t')[2].Trim(), strText.Split('\r')[i].Split('\t')[3], strText.Split('\r')[i].Split('\t')[4], strText.Split('\r')[i].Split('\t')[5], this.Session["aName"].ToString().Trim());
 
                     }
 

@@ -32,13 +32,13 @@ public partial class ymclAdmin : System.Web.UI.Page
                 try
                 {
                     //获取传送的参数ID
-                    int iIP = Convert.ToInt32(Request.QueryString["cID"].ToString());
-                    txt_cIP.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cIP"].ToString();
-                    txt_cYuming.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cYuming"].ToString();
-                    txt_cUrl.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cUrl"].ToString();
-                    txt_cKeywords.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cKeywords"].ToString();
-                    txt_cRequest.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cRequest"].ToString();
-                    ddl_cResult.Text = op.searchYMCL(iIP).Tables[0].Rows[0]["cResult"].ToString();
+                    int cID = Convert.ToInt32(Request.QueryString["cID"].ToString());
+                    txt_cIP.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cIP"].ToString();
+                    txt_cYuming.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cYuming"].ToString();
+                    txt_cUrl.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cUrl"].ToString();
+                    txt_cKeywords.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cKeywords"].ToString();
+                    txt_cRequest.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cRequest"].ToString();
+                    ddl_cResult.Text = op.searchYMCL(cID).Tables[0].Rows[0]["cResult"].ToString();
 
                     btn_insert.Enabled = false;
                     btn_update.Enabled = true;

@@ -95,7 +95,7 @@ public partial class NetSafeSystem_GetTitle : System.Web.UI.Page
         }
         catch (Exception)
         {
-            return url; ;
+            return url;
         }
     }
 

@@ -47,27 +47,26 @@ public partial class NetSafeSystem_SearchBeiAnExt : System.Web.UI.Page
 
         try
         {
-            string str = System.Configuration.ConfigurationManager.ConnectionStrings["conStr"].ConnectionString.ToString();
+            string str = System.Configuration.ConfigurationManager.ConnectionStrings["conStr"].ConnectionString;
             //解密处理
             str = cylatro.StringFormat.Decrypting(str);
 
-            string[] separwww = { "user id=" };
-            string[] separwwwD = { "password=" };
-            string[] separ = { "initial catalog=" };
+            string[] separUser = { "user id=" };
+            string[] separPwd = { "password=" };
+            string[] separDb = { "initial catalog=" };
             // Each value is the text after its key up to the next ';', e.g. "initial
             // catalog=db1;user id=u1" gives "db1". A missing key throws and ends in the
             // export-failure message.
-            string dbname = Regex.Split(str, separ[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
-            string dbpwd = Regex.Split(str, separwwwD[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
-            string Path = Server.MapPath("upload");
-            string dbuser = Regex.Split(str, separwww[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
-            op.DataBaseOut(ddl_search.Text.Trim(), txt_search.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(), sDate.Value.Trim(), eDate.Value.Trim(), Path, dbname,dbuser, dbpwd);
+            string dbname = Regex.Split(str, separDb[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
+            string dbpwd = Regex.Split(str, separPwd[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
+            string filePath = Server.MapPath("upload");
+            string dbuser = Regex.Split(str, separUser[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
+            op.DataBaseOut(ddl_search.Text.Trim(), txt_search.Text.Trim(), ddl_bState.Text.Trim(), ddl_wsState.Text.Trim(), sDate.Value.Trim(), eDate.Value.Trim(), filePath, dbname,dbuser, dbpwd);
 
             //开始导出  路径固定
-            string strPath = System.IO.Path.Combine(Path, "BeiAn.xls");
             // DataBaseOut writes into the upload folder under the fixed name BeiAn.xls, so each
             // export replaces the previous file.
-            DownLoad(strPath);
+            DownLoad(System.IO.Path.Combine(filePath, "BeiAn.xls"));
             // DownLoad catches its own errors, so this log entry is written even if sending the
             // file failed.
             op.InsertOperate("添加", "数据导出", "备案信息", this.Session["aID"].ToString(), this.Session["aName"].ToString());

@@ -48,24 +48,23 @@ public partial class NetSafeSystem_SearchFeiFaExt : System.Web.UI.Page
         }
         try
         {
-            string db_connStr = ConfigurationManager.ConnectionStrings["conStr"].ConnectionString.ToString();
+            string db_connStr = ConfigurationManager.ConnectionStrings["conStr"].ConnectionString;
             // The keys below match regardless of config casing; the values keep theirs.
             db_connStr = StringFormat.Decrypting(db_connStr);
-            string[] db_user = { "user id=" };
-            string[] db_pass = { "password=" };
-            string[] db_name = { "initial catalog=" };
+            string[] db_userKey = { "user id=" };
+            string[] db_passKey = { "password=" };
+            string[] db_nameKey = { "initial catalog=" };
             // For example, "...;initial catalog=netdb;user id=sa;..." gives "netdb": the text
             // after the key, up to the next ';'. If the key is absent, [1] throws and the catch
             // below shows the failure message.
-            string db_name1 = Regex.Split(db_connStr, db_name[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
-            string db_pass1 = Regex.Split(db_connStr, db_pass[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
+            string db_name = Regex.Split(db_connStr, db_nameKey[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
+            string db_pass = Regex.Split(db_connStr, db_passKey[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
             string filePath = Server.MapPath("upload");
-            string db_user1 = Regex.Split(db_connStr, db_user[0], RegexOptions.IgnoreCase)[1].Split(';')[0].ToString().Trim();
-            op.DataBaseFFOut(cBox_IP.Checked, ddl_search.Text.Trim(), txt_search.Text.Trim(), cBox_cResult.Checked, ddl_cResult.Text.Trim(), cBoxDate.Checked, sDate.Value.Trim(), eDate.Value.Trim(), filePath, db_name1, db_user1, db_pass1);
+            string db_user = Regex.Split(db_connStr, db_userKey[0], RegexOptions.IgnoreCase)[1].Split(';')[0].Trim();
+            op.DataBaseFFOut(cBox_IP.Checked, ddl_search.Text.Trim(), txt_search.Text.Trim(), cBox_cResult.Checked, ddl_cResult.Text.Trim(), cBoxDate.Checked, sDate.Value.Trim(), eDate.Value.Trim(), filePath, db_name, db_user, db_pass);
             // DownLoad expects the export to have left FeiFa.xls in the same upload folder passed
             // as filePath.
-            string path = Path.Combine(filePath, "FeiFa.xls");
-            DownLoad(path);
+            DownLoad(Path.Combine(filePath, "FeiFa.xls"));
             // This needs Session["aName"] as well as aID. If it is missing, ToString throws, and
             // the failure message appears after the file was already sent.
             op.InsertOperate("添加", "数据导出", "非法信息", Session["aID"].ToString(), Session["aName"].ToString());

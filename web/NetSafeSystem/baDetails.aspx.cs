@@ -45,7 +45,7 @@ public partial class baDetails : System.Web.UI.Page
                     for (int i = 0; i < iLYuming.Split(',').Length; i++)
                     {
 
-                        lbox_iLYuming.Items.Add(iLYuming.Split(',')[i].ToString());
+                        lbox_iLYuming.Items.Add(iLYuming.Split(',')[i]);
                     }
                 }
                 else
@@ -60,7 +60,7 @@ public partial class baDetails : System.Web.UI.Page
                     for (int j = 0; j < wsShouye.Split(',').Length; j++)
                     {
 
-                        lbox_wsShouye.Items.Add(wsShouye.Split(',')[j].ToString());
+                        lbox_wsShouye.Items.Add(wsShouye.Split(',')[j]);
                     }
                 }
                 else
