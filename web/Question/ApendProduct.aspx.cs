@@ -34,7 +34,7 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         System.Data.DataTable dt = null;
         
         /*判断此新产品是选择的还是自己填写的*/
-        if (hd_Np.Value.ToString().Trim() != "新添产品")
+        if (hd_Np.Value.Trim() != "新添产品")
         {
             if (txt_product.Text.Trim() != "")
             {
@@ -70,7 +70,7 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         }
 
         /*判断时限是否由下拉框选择*/
-        if (hd_Tl.Value.ToString().Trim() != "设置时限")
+        if (hd_Tl.Value.Trim() != "设置时限")
         {
             if (ddl_Time.Text == "1年")
             {
@@ -91,21 +91,21 @@ public partial class Question_ApendProduct : System.Web.UI.Page
         s_apPrimePrice = txt_cPrice.Text.Trim();
 
         /*先获取当前产品所有的，看看是否有重复的*/
-        DataTable dt5 = op.getAllApendPro(s_Product).Tables[0];
-        if (dt5.Rows.Count > 0)
+        DataTable dtApend = op.getAllApendPro(s_Product).Tables[0];
+        if (dtApend.Rows.Count > 0)
         {
-            for (int i = 0; i < dt5.Rows.Count; i++)
+            for (int i = 0; i < dtApend.Rows.Count; i++)
             {
-                if (dt5.Rows[i]["id"].ToString() == Request.QueryString["apID"])
+                if (dtApend.Rows[i]["id"].ToString() == Request.QueryString["apID"])
                 {
                     continue;
                 }
-                if ((dt5.Rows[i]["proApPrice"].ToString() == s_apPrice) && (dt5.Rows[i]["proApPrimePrice"].ToString() == s_apPrimePrice))
+                if ((dtApend.Rows[i]["proApPrice"].ToString() == s_apPrice) && (dtApend.Rows[i]["proApPrimePrice"].ToString() == s_apPrimePrice))
                 {
                     cylatro.WebMessageBox.Show("不能重复添加同一名称，并且价格相同的产品！");
                     return;
                 }
-                else if (dt5.Rows[i]["proTlimit"].ToString() == s_tlimit)
+                else if (dtApend.Rows[i]["proTlimit"].ToString() == s_tlimit)
                 {
                     cylatro.WebMessageBox.Show("不能重复添加同一名称，并且期限相同的产品！");
                     return;

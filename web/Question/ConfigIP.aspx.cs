@@ -145,10 +145,10 @@ public partial class NetSafeSystem_ConfigIP : System.Web.UI.Page
             ListBoxIP.Items.Clear();
             return;
         }
-        DataSet dslocal = op.SelectVlan(dcID);
-        if (dslocal.Tables[0].Rows.Count > 0)
+        DataSet dsVlan = op.SelectVlan(dcID);
+        if (dsVlan.Tables[0].Rows.Count > 0)
         {
-            string vlan = dslocal.Tables[0].Rows[0]["vlan"].ToString();
+            string vlan = dsVlan.Tables[0].Rows[0]["vlan"].ToString();
             if (vlan == "")
             {
                 LabelIPSection.Text = "没有数据";

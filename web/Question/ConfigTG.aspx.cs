@@ -57,8 +57,8 @@ public partial class Question_ConfigTG : System.Web.UI.Page
         LabelRoom.Text = room;
         try
         {
-            DataSet dss = op.selectIPBySID(this.TextBoxSID.Text);
-            ListBoxUseIP.DataSource = dss;
+            DataSet dsUseIP = op.selectIPBySID(this.TextBoxSID.Text);
+            ListBoxUseIP.DataSource = dsUseIP;
             ListBoxUseIP.DataValueField = "sIP";
             ListBoxUseIP.DataTextField = "sIP";
             ListBoxUseIP.DataBind();
@@ -138,10 +138,10 @@ public partial class Question_ConfigTG : System.Web.UI.Page
             ListBoxIP.Items.Clear();
             return;
         }
-        DataSet ds11 = op.SelectVlan(dcID);
-        if (ds11.Tables[0].Rows.Count > 0)
+        DataSet dsVlan = op.SelectVlan(dcID);
+        if (dsVlan.Tables[0].Rows.Count > 0)
         {
-            string v=ds11.Tables[0].Rows[0]["vlan"].ToString();
+            string v=dsVlan.Tables[0].Rows[0]["vlan"].ToString();
             if(v=="")
             {
                 LabelIPSection.Text = "没有数据";

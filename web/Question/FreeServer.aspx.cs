@@ -192,7 +192,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
             HtmlInputCheckBox cb = (HtmlInputCheckBox)GridView1.Rows[i].FindControl("CheckBox");
             if (cb.Checked)
             {
-                list.Add(cb.Value.ToString());
+                list.Add(cb.Value);
 
             }
         }
@@ -275,42 +275,42 @@ public partial class Question_FreeServer : System.Web.UI.Page
         if (type == "IP")
         {
 
-            DataTable dt3 = op.getAllApendPro("IP").Tables[0];
+            DataTable dtIP = op.getAllApendPro("IP").Tables[0];
             int selqty = Convert.ToInt32(content) - 1;
-            if (dt3.Rows.Count > 0)
+            if (dtIP.Rows.Count > 0)
             {
-                IPMoney = Convert.ToInt32(dt3.Rows[0]["proApPrice"].ToString()) * selqty * Convert.ToInt32(lbl_proNum.Text.Trim());
+                IPMoney = Convert.ToInt32(dtIP.Rows[0]["proApPrice"].ToString()) * selqty * Convert.ToInt32(lbl_proNum.Text.Trim());
             }
         }
 
         //基本服务器改变 加价的损失
         if (type == "服务器")
         {
-            DataTable dt2 = op.getAllApendPro(dt.Rows[0]["pName"].ToString()).Tables[0];
+            DataTable dtApend = op.getAllApendPro(dt.Rows[0]["pName"].ToString()).Tables[0];
 
-            if (dt2.Rows.Count > 0)
+            if (dtApend.Rows.Count > 0)
             {
-                for (int i = 0; i < dt2.Rows.Count; i++)
+                for (int i = 0; i < dtApend.Rows.Count; i++)
                 {
-                    if (dt2.Rows[i]["proTlimit"].ToString() == content)
+                    if (dtApend.Rows[i]["proTlimit"].ToString() == content)
                     {
                         if (content == "1个月")
                         {
-                            proMoney = Convert.ToInt32(dt2.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
+                            proMoney = Convert.ToInt32(dtApend.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
                         }
                         if (content == "3个月")
                         {
-                            proMoney = Convert.ToInt32(dt2.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
+                            proMoney = Convert.ToInt32(dtApend.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
                         }
                     }
 
-                    if (dt2.Rows[i]["proTlimit"].ToString() == "6个月" && content == "半年")
+                    if (dtApend.Rows[i]["proTlimit"].ToString() == "6个月" && content == "半年")
                     {
-                        proMoney = Convert.ToInt32(dt2.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
+                        proMoney = Convert.ToInt32(dtApend.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
                     }
-                    if (dt2.Rows[i]["proTlimit"].ToString() == "12个月" && content == "1年")
+                    if (dtApend.Rows[i]["proTlimit"].ToString() == "12个月" && content == "1年")
                     {
-                        proMoney = Convert.ToInt32(dt2.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
+                        proMoney = Convert.ToInt32(dtApend.Rows[i]["proApPrice"].ToString()) * Convert.ToInt32(lbl_proNum.Text.Trim());
                     }
 
                 }
@@ -344,7 +344,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
             HtmlInputCheckBox cb = (HtmlInputCheckBox)GridView1.Rows[i].FindControl("CheckBox");
             if (cb.Checked)
             {
-                list.Add(cb.Value.ToString());
+                list.Add(cb.Value);
             }
         }
 
@@ -364,7 +364,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
 
                 for (int i = 0; i < list.Count; i++)
                 {
-                    Val += op.buy_server(dtPro.Rows[0]["pPriceAllot"].ToString(), list[i].ToString(),
+                    Val += op.buy_server(dtPro.Rows[0]["pPriceAllot"].ToString(), list[i],
                     this.Session["aID"].ToString(), this.Session["aID"].ToString(), this.Session["aName"].ToString(), dtPro.Rows[0]["pPrice"].ToString(), proID.ToString());
                 }
 
@@ -395,9 +395,9 @@ public partial class Question_FreeServer : System.Web.UI.Page
 
         int Val = -1;
         int proprice;
-        string appendServiceMonth = "";
+        string ipNum = "";
         string childProID = "";
-        string uName = "";
+        string timeLimit = "";
         List<string> list = new List<string>();
 
         if (this.Session["aID"] == null)
@@ -412,7 +412,7 @@ public partial class Question_FreeServer : System.Web.UI.Page
             HtmlInputCheckBox cb = (HtmlInputCheckBox)GridView1.Rows[i].FindControl("CheckBox");
             if (cb.Checked)
             {
-                list.Add(cb.Value.ToString());
+                list.Add(cb.Value);
             }
         }
 
@@ -420,14 +420,14 @@ public partial class Question_FreeServer : System.Web.UI.Page
         {
             try
             {
-                appendServiceMonth = ddl_IpNum.SelectedItem.Text.Trim() + "个";
-                uName = ddl_Time.SelectedItem.Text.Trim();
+                ipNum = ddl_IpNum.SelectedItem.Text.Trim() + "个";
+                timeLimit = ddl_Time.SelectedItem.Text.Trim();
                 childProID = Request.Params["pID"].ToString();
                 proprice = Convert.ToInt32(lbl_Money.Text.Trim()) / Convert.ToInt32(lbl_proNum.Text.Trim());
                 for (int i = 0; i < list.Count; i++)
                 {
-                    Val = Math.Max(Val, op.newOrder_s(childProID, list[i].ToString(),
-                    this.Session["aID"].ToString(), this.Session["aID"].ToString(), this.Session["aName"].ToString(), proprice, appendServiceMonth, "订购的", uName));
+                    Val = Math.Max(Val, op.newOrder_s(childProID, list[i],
+                    this.Session["aID"].ToString(), this.Session["aID"].ToString(), this.Session["aName"].ToString(), proprice, ipNum, "订购的", timeLimit));
 
                 }
                 if (Val == 0)

@@ -124,8 +124,8 @@ public partial class Question_ViewInfo : System.Web.UI.Page
                 ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('你还未登录,请先登录!');", true);
                 return;
             }
-            int dp = int.Parse(e.CommandArgument.ToString());
-            int i = op.newUserOrder(dp, (string)Session["aID"]);
+            int productID = int.Parse(e.CommandArgument.ToString());
+            int i = op.newUserOrder(productID, (string)Session["aID"]);
             if (i == 0)
             {
                 cylatro.MsgBox.alert("成功","您已经成功定下此物品!");

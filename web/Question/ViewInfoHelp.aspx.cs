@@ -61,7 +61,7 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
             {
                 try
                 {
-                    int num = int.Parse((Label13.Text.Trim()).ToString());
+                    int num = int.Parse(Label13.Text.Trim());
                     if (num > (int)ds.Tables[0].Rows[0]["uMoney"])
                     {
                         ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('你的余额不足!');", true);
@@ -190,10 +190,10 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
         DataSet dsProduct = op.SelectProductByID(productID);
         DataSet ds = op.selectProductStore(productID);
         string pPeiJian = "";
-        int numX = 0;
+        int needNum = 0;
         string roomid = "";
         int store = 0;
-        int y = 1;
+        int leaveNum = 1;
         if (dsProduct.Tables[0].Rows[0]["pType"].ToString() == "租赁")
         {
             int num = 0;
@@ -205,7 +205,7 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
                     DataColumn dc = ds.Tables[0].Columns[i];
                     if (i % 2 != 0)
                     {
-                        numX = (int)drP[dc.ColumnName];
+                        needNum = (int)drP[dc.ColumnName];
                         DataSet pj = op.selectPeiJian(pPeiJian, roomid);
                         if (pj.Tables[0].Rows.Count > 0)
                         {
@@ -213,26 +213,26 @@ public partial class Question_ViewInfoHelp : System.Web.UI.Page
                             store = (int)drp["pTotal"] - (int)drp["pUse"];
                             if (store <= 0)
                             {
-                                y = 0;
+                                leaveNum = 0;
                             }
                             else
                             {
                                 if (i == 1)
                                 {
-                                    y = store / numX;
+                                    leaveNum = store / needNum;
                                 }
-                                y = ((store / numX) > y) ? y : (store / numX);
+                                leaveNum = ((store / needNum) > leaveNum) ? leaveNum : (store / needNum);
                             }
                         }
-                        else if (numX > 0)
+                        else if (needNum > 0)
                         {
-                            y = 0;
+                            leaveNum = 0;
                         }
                     }
                     else { pPeiJian = drP[dc.ColumnName].ToString(); }
                 }
             }
-            num = y;
+            num = leaveNum;
             int cabNum =System.Convert.ToInt32( op.SelectCabinemIDNumTotal(roomid).Tables[0].Rows[0][0].ToString());
             if (num <= cabNum)
             {

@@ -42,9 +42,9 @@ public partial class Question_upDateFk : System.Web.UI.Page
     }
     protected void btnEmail_Click(object sender, EventArgs e)
     {
-        s();
+        showEmail();
     }
-    private void s()
+    private void showEmail()
     {
         this.yjT.Visible = true;
         this.yjF.Visible = true;
@@ -59,7 +59,7 @@ public partial class Question_upDateFk : System.Web.UI.Page
         {
             op.UpdateFeedBackStat(id, "1");
             op.InsertOperate("添加", "反馈信息处理", "邮件内容:" + this.txtYjContent.Text.Trim(), FkUsers,
-                           (op.SearchName(FkUsers)).Tables[0].Rows[0]["aName"].ToString());
+                           op.SearchName(FkUsers).Tables[0].Rows[0]["aName"].ToString());
             cylatro.WebMessageBox.Show("邮件发送成功!", "ServerList.aspx");
             return;
         }

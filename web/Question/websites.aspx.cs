@@ -47,14 +47,14 @@ public partial class addYM :System.Web.UI.Page
             //如果来源域名中有多个域名，则判断每个来源域名中域名是否有中文等
             for (int i = 0; i < txt_iLYuming.Text.Trim().Split(',').Length; i++)
             {
-                if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) != 1)
+                if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) != 1)
                 {
                     //如果不为1则表明来源域名中域名有中文存在或来源域名中域名与域名不相同
-                    if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim()) == 0)
+                    if (JudgeYuming(txt_iLYuming.Text.Trim().Split(',')[i].Trim()) == 0)
                     {
                         //如果来源域名中域名与域名不相同
                         ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(),
-                           "click", "alert('域名" + txt_iYuming.Text.Trim() + "与来源域名" + txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim() + "不匹配！');",
+                           "click", "alert('域名" + txt_iYuming.Text.Trim() + "与来源域名" + txt_iLYuming.Text.Trim().Split(',')[i].Trim() + "不匹配！');",
                            true);
                         return;
                     }
@@ -62,7 +62,7 @@ public partial class addYM :System.Web.UI.Page
                     {
                         //域名中有中文
                         ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(),
-                          "click", "alert('域名" + txt_iYuming.Text.Trim() + "或者来源域名" + txt_iLYuming.Text.Trim().Split(',')[i].ToString().Trim() + "非法！');",
+                          "click", "alert('域名" + txt_iYuming.Text.Trim() + "或者来源域名" + txt_iLYuming.Text.Trim().Split(',')[i].Trim() + "非法！');",
                           true);
                         return;
                     }
@@ -155,7 +155,7 @@ public partial class addYM :System.Web.UI.Page
         bool flag = false;
         for (int i = 0; i < iLYuming.Length; i++)
         {
-            if ((((iLYuming[i] < '0') || (iLYuming[i] > '9')) && ((((iLYuming[i] < 'A') || (iLYuming[i] > 'Z')) && ((iLYuming[i] < 'a') || (iLYuming[i] > 'z'))) && (iLYuming[i] != '.') && (iLYuming[i] != '-'))))
+            if (((iLYuming[i] < '0') || (iLYuming[i] > '9')) && ((iLYuming[i] < 'A') || (iLYuming[i] > 'Z')) && ((iLYuming[i] < 'a') || (iLYuming[i] > 'z')) && (iLYuming[i] != '.') && (iLYuming[i] != '-'))
             {
                 return -1;
             }
