@@ -22,26 +22,6 @@ public class LimitDaohang_Technician_TechnicianMPage : System.Web.UI.MasterPage
     protected UpdatePanel UpdatePanel1;
     protected HtmlForm form1;
 
-    #region 通用属性
-
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
-
-    #endregion
-
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
