@@ -23,14 +23,6 @@ public class LimitDaohang_Customer_CustomerMPage : System.Web.UI.MasterPage
     protected HtmlForm form1;
 
     cylatro.Operation op = new cylatro.Operation();
-    protected DefaultProfile Profile
-    {
-        get { return (DefaultProfile)this.Context.Profile; }
-    }
-    protected HttpApplication ApplicationInstance
-    {
-        get { return Context.ApplicationInstance; }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         bool signedIn;
