@@ -22,7 +22,7 @@ public partial class _Default : System.Web.UI.Page
     private string[] MSG1 = { "上传文件大小超过限制.", "上传文件扩展名是不允许的扩展名.", "上传文件失败\\n请重试."};
     protected void Page_Load(object sender, EventArgs e)
     {
-        HttpPostedFile File = (HttpPostedFile)Request.Files[0];
+        HttpPostedFile File = Request.Files[0];
         // Only the name part is kept; an empty name means no file was chosen, and nothing is
         // written.
         string FileName = Path.GetFileName(File.FileName);//原始文件名称
