@@ -65,7 +65,7 @@ public partial class KuCunAdmin_addParts : System.Web.UI.Page
         }
         // Here a result of 0 means the model already exists. The type ID, the model and the
         // capacity text are passed.
-        if (op.selectPJExists(Convert.ToInt32(ddl_pType0.SelectedValue.ToString()), txt_pXinghao.Text.Trim(), txtDaxiao.Text.Trim()) == 0)
+        if (op.selectPJExists(Convert.ToInt32(ddl_pType0.SelectedValue), txt_pXinghao.Text.Trim(), txtDaxiao.Text.Trim()) == 0)
         {
             ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：此配件型号已存在！');", true);
             return;

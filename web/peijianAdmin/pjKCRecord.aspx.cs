@@ -56,7 +56,7 @@ public partial class peijianAdmin_pjKCRecord : System.Web.UI.Page
     }
     protected void databind_ddlPXinghao()
     {
-        ddl_pXinghao.DataSource = op.SearchPeijian(ddl_cRoom.Text.Trim(),ddl_pType.SelectedValue.ToString()).Tables[0].DefaultView;
+        ddl_pXinghao.DataSource = op.SearchPeijian(ddl_cRoom.Text.Trim(),ddl_pType.SelectedValue).Tables[0].DefaultView;
         ddl_pXinghao.DataTextField = "pXinghao";
         ddl_pXinghao.DataValueField = "pXinghao";
         ddl_pXinghao.DataBind();
