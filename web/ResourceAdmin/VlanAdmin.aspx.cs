@@ -91,7 +91,7 @@ public partial class ResourceAdmin_VlanAdmin : System.Web.UI.Page
     protected void lBoxVlan_SelectedIndexChanged(object sender, EventArgs e)
     {
         // Delete acts on the textbox content, which is filled here but can also be typed.
-        txt_vlan.Text = lBoxVlan.SelectedValue.ToString();
+        txt_vlan.Text = lBoxVlan.SelectedValue;
     }
 
     //点击“删除”按钮

@@ -32,14 +32,14 @@ public partial class ResourceAdmin_deleteCabinet : System.Web.UI.Page //IRequire
 
                 string cabli_cID = Request.QueryString["cID"].ToString();
                 string cabli_mID = Request.QueryString["mID"].ToString();
-                string cabli_DZXH = Request.QueryString["cRoom"].ToString();
-                op.DeleteDectBycIDmID(cabli_DZXH, cabli_cID, cabli_mID);
-                op.UpdateCabinetMNotUse(cabli_DZXH, cabli_cID);
+                string cabli_cRoom = Request.QueryString["cRoom"].ToString();
+                op.DeleteDectBycIDmID(cabli_cRoom, cabli_cID, cabli_mID);
+                op.UpdateCabinetMNotUse(cabli_cRoom, cabli_cID);
 
                 //机柜RUsNumberUse
-                op.UpdateCabinetMNumUseDel(cabli_DZXH, cabli_cID);
+                op.UpdateCabinetMNumUseDel(cabli_cRoom, cabli_cID);
                
-                Response.Write("<script>location='Cabinet.aspx?cRoom=" + Server.UrlEncode(cabli_DZXH) + "&&cID=" + Server.UrlEncode(cabli_cID) + "'</script>");
+                Response.Write("<script>location='Cabinet.aspx?cRoom=" + Server.UrlEncode(cabli_cRoom) + "&&cID=" + Server.UrlEncode(cabli_cID) + "'</script>");
             }
 
         }
