@@ -94,9 +94,8 @@ public partial class ProductAdmin_list_ApProduct : System.Web.UI.Page
     private PagedDataSource pds()
     {
         PagedDataSource ps = new PagedDataSource();
-        DataSet ds = null;
         // An empty filter, as left by btn_all, is passed through unchanged.
-        ds = op.getAllApendPro(txt_proName.Text.Trim().ToString());
+        DataSet ds = op.getAllApendPro(txt_proName.Text.Trim());
         ps.DataSource = ds.Tables[0].DefaultView;
         // Uses the total row count of all pages, not the current page.
         aspPageFLCss(ds.Tables[0].Rows.Count);

@@ -155,7 +155,7 @@ public partial class ProductAdmin_AddProduct : System.Web.UI.Page
     }
 
     //根据产品类型显示相应选项
-    protected void ddl_sXingzhi_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddl_pType_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (ddl_pType.Text == "租赁")
         {

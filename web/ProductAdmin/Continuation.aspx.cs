@@ -52,11 +52,11 @@ public partial class ProductAdmin_Continuation : System.Web.UI.Page
             if (dsa.Tables[0].Rows.Count > 0)
             {
                 DataRow dra = dsa.Tables[0].Rows[0];
-                string pID = dra["sID"].ToString();
+                string sID = dra["sID"].ToString();
 
                 // This is a different method from selectuProductByID above. It takes the sID found
                 // on the rented product row.
-                DataSet dsb = op.SelectuProductByID(pID);
+                DataSet dsb = op.SelectuProductByID(sID);
                 if (dsb.Tables[0].Rows.Count > 0)
                 {
                     DataRow drb = dsb.Tables[0].Rows[0];
@@ -84,8 +84,7 @@ public partial class ProductAdmin_Continuation : System.Web.UI.Page
         }
         catch (Exception ee)
         {
-            string mess = "";
-            mess = "产品获取失败!";
+            string mess = "产品获取失败!";
             if (Session["aID"] != null && Session["aID"].ToString().ToLower() == "admin")
             {
                 // Only the admin account sees the raw error. Quotes become ^ so the message does

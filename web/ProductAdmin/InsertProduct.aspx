@@ -7,7 +7,7 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
   <p>产品名称：<asp:TextBox ID="txt_productName" runat="server" />
-    产品类型：<asp:DropDownList ID="ddl_pType" runat="server" AutoPostBack="True" OnSelectedIndexChanged="ddl_sXingzhi_SelectedIndexChanged">
+    产品类型：<asp:DropDownList ID="ddl_pType" runat="server" AutoPostBack="True" OnSelectedIndexChanged="ddl_pType_SelectedIndexChanged">
       <asp:ListItem>租赁</asp:ListItem><asp:ListItem>托管</asp:ListItem><asp:ListItem>IP</asp:ListItem><asp:ListItem>域名</asp:ListItem>
     </asp:DropDownList></p>
   <p>价格：<asp:TextBox ID="txt_price" runat="server" /> 原价：<asp:TextBox ID="txt_PrimePrice" runat="server" />

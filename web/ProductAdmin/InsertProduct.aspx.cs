@@ -148,7 +148,7 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
         ddl_YPxh.DataBind();
     }
     //选择产品性质时触发
-    protected void ddl_sXingzhi_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddl_pType_SelectedIndexChanged(object sender, EventArgs e)
     {
         // Each product type shows only its own panels. Any value other than the three listed,
         // domains included, falls to the last branch and shows just the domain panel.
@@ -240,18 +240,18 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
         {
             // Normalises the billing period to a month count: "1年" becomes "12个月" and "半年" becomes
             // "6个月". Any other choice is passed as its trimmed text.
-            string str = "";
+            string priceAllot = "";
             if (ddl_pPriceAllot.Text == "1年")
             {
-                str = "12个月";
+                priceAllot = "12个月";
             }
             else if (ddl_pPriceAllot.Text == "半年")
             {
-                str = "6个月";
+                priceAllot = "6个月";
             }
             else
             {
-                str = ddl_pPriceAllot.Text.Trim();
+                priceAllot = ddl_pPriceAllot.Text.Trim();
             }
             // Only rentals send hardware parts and their quantities. The other types send empty
             // models and zero quantities.
@@ -259,14 +259,14 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
             {
                 // The renewal product is added only for rentals, and only after InsertProduct
                 // reports at least one row.
-                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), str, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
+                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), priceAllot, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
                     ddl_sPeizhi.Text.Trim(), ddl_JXxh.Text.Trim(), int.Parse(ddl_JXsl.Text.Trim()), ddl_DYxh.Text.Trim(), int.Parse(ddl_DYsl.Text.Trim()),
                     ddl_ZBxh.Text.Trim(), int.Parse(ddl_ZBsl.Text.Trim()), ddl_CPUxh.Text.Trim(), int.Parse(ddl_CPUsl.Text.Trim()), ddl_FSxh.Text.Trim(), int.Parse(ddl_FSsl.Text.Trim()),
                     ddl_NCxh.Text.Trim(), int.Parse(ddl_NCsl.Text.Trim()), ddl_YPxh.Text.Trim(), int.Parse(ddl_YPsl.Text.Trim()),
                     ddl_cRoom.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_mHeight.Text.Trim(), ddl_IP.Text.Trim(), ddl_yuming.Text.Trim(),Session["aID"].ToString(),Session["aName"].ToString()) > 0)
                 {
                     //提前续费添加
-                    op.insertApendPro(txt_productName.Text.Trim(),txt_price.Text.Trim(),txt_PrimePrice.Text.Trim(),str,Session["aID"].ToString(),Session["aName"].ToString());
+                    op.insertApendPro(txt_productName.Text.Trim(),txt_price.Text.Trim(),txt_PrimePrice.Text.Trim(),priceAllot,Session["aID"].ToString(),Session["aName"].ToString());
 
                     // On success the browser moves to SearchProduct.aspx. On failure the form
                     // stays filled for another try.
@@ -279,7 +279,7 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
             }
             else if (ddl_pType.Text.Trim() == "托管")
             {
-                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), str, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
+                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), priceAllot, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
                 "", "", 0, "", 0,
                 "", 0, "", 0, "", 0,
                 "", 0, "", 0,
@@ -302,7 +302,7 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
                 }
                 // IP products take their data centre from ddl_ipCroom, not ddl_cRoom, and send no
                 // bandwidth, height or domain.
-                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), str, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
+                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), priceAllot, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
                 "", "", 0, "", 0,
                 "", 0, "", 0, "", 0,
                 "", 0, "", 0,
@@ -318,7 +318,7 @@ public partial class ServerAdmin_ProductAdmin_InsertProduct :System.Web.UI.Page
             else
             {
                 // Every remaining type keeps only the domain field.
-                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), str, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
+                if (op.InsertProduct(txt_productName.Text.Trim(), int.Parse(txt_price.Text.Trim()), int.Parse(txt_PrimePrice.Text.Trim()), priceAllot, txt_pRemarks.Text.Trim(), ddl_pType.Text.Trim(),
                 "", "", 0, "", 0,
                 "", 0, "", 0, "", 0,
                 "", 0, "", 0,

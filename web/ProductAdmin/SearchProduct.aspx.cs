@@ -216,7 +216,7 @@ public partial class ServerAdmin_ProductAdmin_SearchProduct : System.Web.UI.Page
             return;
         }
         
-        int pID = Convert.ToInt32(((LinkButton)sender).CommandArgument.ToString().Trim());
+        int pID = Convert.ToInt32(((LinkButton)sender).CommandArgument.Trim());
         #region 修改操作
         if (op.updateProductState(pID, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
         {
@@ -245,16 +245,15 @@ public partial class ServerAdmin_ProductAdmin_SearchProduct : System.Web.UI.Page
     private PagedDataSource pds()
     {
         PagedDataSource pds = new PagedDataSource();
-        DataSet sqlDataSourceView = null;
 
         pds.DataSource = op.SearchProduct(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_fOperate.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_pState.Text.Trim()).Tables[0].DefaultView;
-        sqlDataSourceView = op.SearchProduct(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_fOperate.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_pState.Text.Trim()); ;
-        aspPageFLCss(sqlDataSourceView.Tables["tb_products"].Rows.Count);
+        DataSet ds = op.SearchProduct(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_fOperate.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_pState.Text.Trim());
+        aspPageFLCss(ds.Tables["tb_products"].Rows.Count);
         pds.AllowPaging = true;
         pds.PageSize = 13;
         AspNetPager1.PageSize = 13;
         pds.CurrentPageIndex = AspNetPager1.CurrentPageIndex - 1;                               //设置可编辑“当前显示页”
-        if (sqlDataSourceView.Tables["tb_products"].Rows.Count > 13) AspNetPager1.RecordCount = pds.PageCount * 13;       //设置可编辑“显示的信息总数”
+        if (ds.Tables["tb_products"].Rows.Count > 13) AspNetPager1.RecordCount = pds.PageCount * 13;       //设置可编辑“显示的信息总数”
         else AspNetPager1.RecordCount = pds.PageCount;                                          //设置可编辑“显示的信息总数”
 
         return pds;

@@ -65,9 +65,9 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
             return;
         }
         // Paging on this page goes through GridViewP_PageIndexChanging, not AspNetPager.
-        string username = Session["aID"].ToString();
+        string aID = Session["aID"].ToString();
         ////绑定GRIDVIEW
-        GridViewP.DataSource = op.selectProducts(username);
+        GridViewP.DataSource = op.selectProducts(aID);
         GridViewP.DataBind();
     }
 
@@ -127,10 +127,9 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
                 ScriptManager.RegisterStartupScript(this.GridViewP, this.GetType(), "delete", "alert('未找到用户!');", true);
                 return;
             }
-            int res = -1;
             // The cell 4 text is upper-cased before it is passed on. receives reports success with
             // 0, unlike receives_pro, which uses 1.
-            res = op.receives(this.GridViewP.Rows[e.RowIndex].Cells[4].Text.ToUpper(), uProductID.ToString(), uID);
+            int res = op.receives(this.GridViewP.Rows[e.RowIndex].Cells[4].Text.ToUpper(), uProductID.ToString(), uID);
             switch (res)
             {
                 case 0:
@@ -192,7 +191,7 @@ public partial class ProductAdmin_UserProductManage : System.Web.UI.Page
     /// <param name="e"></param>
     protected void lbtn_sID_Click(object sender, EventArgs e)
     {
-        string id = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string id = ((LinkButton)sender).CommandArgument.Trim();
         Response.Redirect("../ServerAdmin/DetailsServer.aspx?sID=" + id);
     }
 

@@ -160,10 +160,10 @@ public partial class ProductAdmin_productList :System.Web.UI.Page
         }
         if (HD_Count.Value != "")
         {
-            double pageCount = Convert.ToDouble(HD_Count.Value);
-            double pass = Convert.ToDouble(HD_pagesize.Value);
+            double count = Convert.ToDouble(HD_Count.Value);
+            double pagesize = Convert.ToDouble(HD_pagesize.Value);
             // Last zero-based index: 25 rows at 10 per page gives ceil(2.5) = 3 pages, so index 2.
-            int currentPage = (int)Math.Ceiling(pageCount / pass);
+            int currentPage = (int)Math.Ceiling(count / pagesize);
             currentPage = currentPage - 1;
             if (HD_pageIndex.Value == currentPage.ToString())
             {

@@ -81,7 +81,7 @@ public partial class ProductAdmin_showReceivePro : System.Web.UI.Page
             DataSet ds2= op.unitPrice(uProductID);
             if (ds.Tables[0].Rows.Count >0&& ds2.Tables[0].Rows.Count>0)
             {
-                int money = Convert.ToInt32(ds.Tables[0].Rows[0]["uMoney"]); ;//账户存款
+                int money = Convert.ToInt32(ds.Tables[0].Rows[0]["uMoney"]);//账户存款
                 decimal uPrice = Convert.ToDecimal(ds2.Tables[0].Rows[0]["unitPrice"]);//产品单价
                 int zullin = Convert.ToInt32(uPrice * Convert.ToInt32(applyMonth));//租赁价格
                 if (money < zullin)

@@ -110,11 +110,10 @@ public partial class Question_ReceiveProduct : System.Web.UI.Page
             ScriptManager.RegisterStartupScript(this.GridViewP, this.GetType(), "delete", "alert('未找到用户!');", true);
             return;
         }
-        int res = -1;
         // Passes the cell 4 text, the product ID, the row's sID data key, the customer ID and the
         // staff name from Session["aName"]. receives_pro reports success with 1, while receives on
         // the user product page uses 0.
-        res = op.receives_pro(this.GridViewP.Rows[e.RowIndex].Cells[4].Text, uProductID.ToString(), this.GridViewP.DataKeys[e.RowIndex].Value.ToString(), uID, Session["aName"].ToString());
+        int res = op.receives_pro(this.GridViewP.Rows[e.RowIndex].Cells[4].Text, uProductID.ToString(), this.GridViewP.DataKeys[e.RowIndex].Value.ToString(), uID, Session["aName"].ToString());
         switch (res)
         {
             case 1:
@@ -186,7 +185,7 @@ public partial class Question_ReceiveProduct : System.Web.UI.Page
     /// <param name="e"></param>
     protected void lbtn_sID_Click(object sender, EventArgs e)
     {
-        string id = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string id = ((LinkButton)sender).CommandArgument.Trim();
         Response.Redirect("../ServerAdmin/DetailsServer.aspx?sID=" + id);
     }
 
