@@ -343,7 +343,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
     //机柜绑定
     protected void databind_ddlCabinet()
     {
-        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue.ToString()).Tables[0].DefaultView;      //选择该机房下没使用的机柜
+        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue).Tables[0].DefaultView;      //选择该机房下没使用的机柜
         ddl_cID.DataTextField = "cID";
         ddl_cID.DataValueField = "cID";
         ddl_cID.DataBind();
@@ -568,12 +568,12 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
             msg += "备注：由" + beforeRemark + "变为" + txt_sRemark.Text.Trim() + " ";
         }
         //机房/机柜/机位
-        String ssButifRoom = server.Tables[0].Rows[0][3].ToString();
-        String ssButifCid = server.Tables[0].Rows[0][4].ToString();
-        String ssButifMid = server.Tables[0].Rows[0][5].ToString();
-        if (ssButifRoom != ddl_cRoom.Text.Trim() || ssButifCid != ddl_cID.Text.Trim() || ssButifMid != ddl_mID.Text.Trim())
+        String ssRoom = server.Tables[0].Rows[0][3].ToString();
+        String ssCid = server.Tables[0].Rows[0][4].ToString();
+        String ssMid = server.Tables[0].Rows[0][5].ToString();
+        if (ssRoom != ddl_cRoom.Text.Trim() || ssCid != ddl_cID.Text.Trim() || ssMid != ddl_mID.Text.Trim())
         {
-            msg += "机位：由" + ssButifRoom.Trim() + "-" + ssButifCid.Trim() + "-" + ssButifMid.Trim() + "变为" + ddl_cRoom.Text.Trim() + "-" + ddl_cID.Text.Trim() + "-" + ddl_mID.Text.Trim() + " ";
+            msg += "机位：由" + ssRoom.Trim() + "-" + ssCid.Trim() + "-" + ssMid.Trim() + "变为" + ddl_cRoom.Text.Trim() + "-" + ddl_cID.Text.Trim() + "-" + ddl_mID.Text.Trim() + " ";
         }
         //用途
         String beforeYT = server.Tables[0].Rows[0][16].ToString();
@@ -762,36 +762,36 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                     int cpufsSum = Convert.ToInt32(op.SearchPeijianUse(sid, "CPU散热风扇").Tables[0].Rows[0][4].ToString());
                     //内存
                     String nc = "";
-                    String irenewNc = "";
+                    String ncSum = "";
                     for (int m = 0; m < op.SearchPeijianUse(sid, "内存").Tables[0].Rows.Count; m++)
                     {
 
                         if (m == op.SearchPeijianUse(sid, "内存").Tables[0].Rows.Count - 1)
                         {
                             nc += op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["pXinghao"].ToString().Trim();
-                            irenewNc += op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["cNum"].ToString().Trim();
+                            ncSum += op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["cNum"].ToString().Trim();
                         }
                         else
                         {
                             nc = nc + op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["pXinghao"].ToString().Trim() + "-";
-                            irenewNc = irenewNc + op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["cNum"].ToString().Trim() + "-";
+                            ncSum = ncSum + op.SearchPeijianUse(sid, "内存").Tables[0].Rows[m]["cNum"].ToString().Trim() + "-";
                         }
                     }
                     //硬盘
                     String yp = "";
-                    String irenewYp = "";
+                    String ypSum = "";
                     for (int m = 0; m < op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows.Count; m++)
                     {
 
                         if (m == op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows.Count - 1)
                         {
                             yp += op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["pXinghao"].ToString().Trim();
-                            irenewYp += op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["cNum"].ToString().Trim();
+                            ypSum += op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["cNum"].ToString().Trim();
                         }
                         else
                         {
                             yp = yp + op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["pXinghao"].ToString().Trim() + "-";
-                            irenewYp = irenewYp + op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["cNum"].ToString().Trim() + "-";
+                            ypSum = ypSum + op.SearchPeijianUse(sid, "硬盘").Tables[0].Rows[m]["cNum"].ToString().Trim() + "-";
                         }
                     }
                     //修改后的服务器配件
@@ -812,39 +812,39 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                     int renewcpufsSum = Convert.ToInt32(ddl_FSsl.Text.Trim());
                     //内存
                     String renewnc = "";
-                    String renewirenewNc = "";
+                    String renewncSum = "";
                     for (int m = 0; m < lBox_nc.Items.Count; m++)
                     {
                         if (m == lBox_nc.Items.Count - 1)
                         {
                             renewnc += lBox_nc.Items[m].Text.Split('(')[0].Trim();
-                            renewirenewNc += lBox_nc.Items[m].Text.Split('(')[1].Split(')')[0].Trim();
+                            renewncSum += lBox_nc.Items[m].Text.Split('(')[1].Split(')')[0].Trim();
                         }
                         else
                         {
                             renewnc = renewnc + lBox_nc.Items[m].Text.Split('(')[0].Trim() + "-";
-                            renewirenewNc = renewirenewNc + lBox_nc.Items[m].Text.Split('(')[1].Split(')')[0].Trim() + "-";
+                            renewncSum = renewncSum + lBox_nc.Items[m].Text.Split('(')[1].Split(')')[0].Trim() + "-";
                         }
                     }
                     //硬盘
                     String renewyp = "";
-                    String renewirenewYp = "";
+                    String renewypSum = "";
                     for (int m = 0; m < lBox_yp.Items.Count; m++)
                     {
                         if (m == lBox_yp.Items.Count - 1)
                         {
                             renewyp += lBox_yp.Items[m].Text.Split('(')[0].Trim();
-                            renewirenewYp += lBox_yp.Items[m].Text.Split('(')[1].Split(')')[0].Trim();
+                            renewypSum += lBox_yp.Items[m].Text.Split('(')[1].Split(')')[0].Trim();
                         }
                         else
                         {
                             renewyp = renewyp + lBox_yp.Items[m].Text.Split('(')[0].Trim() + "-";
-                            renewirenewYp = renewirenewYp + lBox_yp.Items[m].Text.Split('(')[1].Split(')')[0].Trim() + "-";
+                            renewypSum = renewypSum + lBox_yp.Items[m].Text.Split('(')[1].Split(')')[0].Trim() + "-";
                         }
                     }
 
-                    int cNCTotal = Convert.ToInt32(op.SelectPJxh("内存", cNC).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(cNCSum);
-                    int cYPTotal = Convert.ToInt32(op.SelectPJxh("硬盘", cYP).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(cYPSum);
+                    int cNCTotal = Convert.ToInt32(op.SelectPJxh("内存", cNC).Tables[0].Rows[0][6].ToString()) * cNCSum;
+                    int cYPTotal = Convert.ToInt32(op.SelectPJxh("硬盘", cYP).Tables[0].Rows[0][6].ToString()) * cYPSum;
                     int renewNcTotal = 0;
                     int renewYpTotal = 0;
                     for (int m = 0; m < lBox_nc.Items.Count; m++)
@@ -921,7 +921,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
 
                     if (lbl_sXingzhi.Text.Trim() == "租赁")
                     {
-                        if (jx != renewjx || jxSum != renewjxSum || dy != renewdy || dySum != renewdySum || zb != renewzb || zbSum != renewzbSum || cpu != renewcpu || cpuSum != renewcpuSum || cpufs != renewcpufs || cpufsSum != renewcpufsSum || nc != renewnc || irenewNc != renewirenewNc || yp != renewyp || irenewYp != renewirenewYp)
+                        if (jx != renewjx || jxSum != renewjxSum || dy != renewdy || dySum != renewdySum || zb != renewzb || zbSum != renewzbSum || cpu != renewcpu || cpuSum != renewcpuSum || cpufs != renewcpufs || cpufsSum != renewcpufsSum || nc != renewnc || ncSum != renewncSum || yp != renewyp || ypSum != renewypSum)
                         {
                             try
                             {
@@ -958,7 +958,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                                     {
                                         if (op.SearchPeijianUse(lbl_sID.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows.Count > 0)
                                         {
-                                            if ((Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) + Convert.ToInt32(op.SearchPeijianUse(lbl_sID.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][4].ToString())) < Convert.ToInt32(renewirenewNc.Split('-')[i].Trim()))
+                                            if ((Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) + Convert.ToInt32(op.SearchPeijianUse(lbl_sID.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][4].ToString())) < Convert.ToInt32(renewncSum.Split('-')[i].Trim()))
                                             {
                                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：" + ddl_cRoom.Text.Trim() + "，库存中型号为" + renewnc.Split('-')[i].Trim() + " 的内存库存不足！请及时补充库存！');", true);
                                                 return;
@@ -967,7 +967,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                                         }
                                         else
                                         {
-                                            if (Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(renewirenewNc.Split('-')[i].Trim()))
+                                            if (Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "内存", renewnc.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(renewncSum.Split('-')[i].Trim()))
                                             {
                                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：" + ddl_cRoom.Text.Trim() + "，库存中型号为" + renewnc.Split('-')[i].Trim() + " 的内存库存不足！请及时补充库存！');", true);
                                                 return;
@@ -980,7 +980,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                                     {
                                         if (op.SearchPeijianUse(lbl_sID.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows.Count > 0)
                                         {
-                                            if ((Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) + Convert.ToInt32(op.SearchPeijianUse(lbl_sID.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][4].ToString())) < Convert.ToInt32(renewirenewYp.Split('-')[i].Trim()))
+                                            if ((Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) + Convert.ToInt32(op.SearchPeijianUse(lbl_sID.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][4].ToString())) < Convert.ToInt32(renewypSum.Split('-')[i].Trim()))
                                             {
                                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：" + ddl_cRoom.Text.Trim() + "，库存中型号为" + renewyp.Split('-')[i].Trim() + " 的硬盘库存不足！请及时补充库存！');", true);
                                                 return;
@@ -989,7 +989,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                                         }
                                         else
                                         {
-                                            if (Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(renewirenewYp.Split('-')[i].Trim()))
+                                            if (Convert.ToInt32(op.SearchPeijian(ddl_cRoom.Text.Trim(), "硬盘", renewyp.Split('-')[i].Trim()).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(renewypSum.Split('-')[i].Trim()))
                                             {
                                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('注意：" + ddl_cRoom.Text.Trim() + "，库存中型号为" + renewyp.Split('-')[i].Trim() + " 的硬盘库存不足！请及时补充库存！');", true);
                                                 return;
@@ -1011,7 +1011,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
 
                         try
                         {
-                            if (op.UpdateServerZLPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, irenewNc, yp, irenewYp, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewirenewNc, renewyp, renewirenewYp, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
+                            if (op.UpdateServerZLPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, ncSum, yp, ypSum, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewncSum, renewyp, renewypSum, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
                             {
                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('租赁服务器信息修改成功！');location='SearchServer.aspx';", true);
 
@@ -1033,7 +1033,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
                     {
                         try
                         {
-                            if (op.UpdateServerTGPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, irenewNc, yp, irenewYp, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewirenewNc, renewyp, renewirenewYp, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
+                            if (op.UpdateServerTGPro(lbl_sID.Text.Trim(), ip, updateServerString(), ddl_sDaikuan.Text.Trim(), sMac, lbl_sXingzhi.Text.Trim(), ddl_sPeizhi.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim(), ddl_sState.Text.Trim(), txt_sRemark.Text.Trim(), ddl_yongtu.Text.Trim(), ddl_jiankong.Text.Trim(), txt_zhuye.Text.Trim(), Convert.ToInt32(txt_duankou.Text.Trim()), jx, jxSum, zb, zbSum, dy, dySum, cpu, cpuSum, cpufs, cpufsSum, nc, ncSum, yp, ypSum, cSystem, cSkSum, cZB, cZBSum, cDy, cDySum, cCPU, cCPUSum, cFS, cFSSum, cNC, cNCSum, cYP, cYPSum, renewjx, renewjxSum, renewzb, renewzbSum, renewdy, renewdySum, renewcpu, renewcpuSum, renewcpufs, renewcpufsSum, renewnc, renewncSum, renewyp, renewypSum, renewNcTotal, cNCTotal, renewYpTotal, cYPTotal, Session["aID"].ToString().Trim(), Session["aName"].ToString().Trim()) > 0)
                             {
                                 ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "alert('托管服务器信息修改成功！');location='SearchServer.aspx';", true);
 
@@ -1071,7 +1071,7 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
         {
             for (int i = 0; i < lBox_useIP.Items.Count; i++)
             {
-                ip_ls.Add(lBox_useIP.Items[i].Value.ToString());
+                ip_ls.Add(lBox_useIP.Items[i].Value);
             }
         }
 
@@ -1539,16 +1539,16 @@ public partial class serverAdmin_DetailsServer : System.Web.UI.Page
         {
             for (int i = 0; i < ip_ls.Count; i++)
             {
-                String ipVlan = op.SelectIP(ip_ls[i].ToString()).Tables[0].Rows[0]["ipVlan"].ToString().Trim();
-                String vlan = op.SelectCabinetCID(this.ddl_cID.SelectedItem.Value.ToString()).Tables[0].Rows[0]["vlan"].ToString().Trim();
+                String ipVlan = op.SelectIP(ip_ls[i]).Tables[0].Rows[0]["ipVlan"].ToString().Trim();
+                String vlan = op.SelectCabinetCID(this.ddl_cID.SelectedItem.Value).Tables[0].Rows[0]["vlan"].ToString().Trim();
 
                 if (ipVlan.Equals(vlan))
                 {
-                    lBox_useIP.Items.Add(ip_ls[i].ToString());
+                    lBox_useIP.Items.Add(ip_ls[i]);
                 }
                 else if (vlan == "" || vlan == null)
                 {
-                    lBox_useIP.Items.Add(ip_ls[i].ToString());
+                    lBox_useIP.Items.Add(ip_ls[i]);
                 }              
             }
         }

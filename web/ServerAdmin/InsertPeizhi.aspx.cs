@@ -177,18 +177,18 @@ public partial class ServerAdmin_InsertPeizhi2 : System.Web.UI.Page
         {
             ddl_JXxh.Text = ds.Tables[0].Rows[0][2].ToString();
             ddl_JXsl.Text = ds.Tables[0].Rows[0][3].ToString();
-            ddl_ZBxh.Text = ds.Tables[0].Rows[0][4].ToString(); ;
-            ddl_ZBsl.Text = ds.Tables[0].Rows[0][5].ToString(); ;
-            ddl_DYxh.Text = ds.Tables[0].Rows[0][6].ToString(); ;
-            ddl_DYsl.Text = ds.Tables[0].Rows[0][7].ToString(); ;
-            ddl_CPUxh.Text = ds.Tables[0].Rows[0][8].ToString(); ;
-            ddl_CPUsl.Text = ds.Tables[0].Rows[0][9].ToString(); ;
-            ddl_FSxh.Text = ds.Tables[0].Rows[0][10].ToString(); ;
-            ddl_FSsl.Text = ds.Tables[0].Rows[0][11].ToString(); ;
-            ddl_NCxh.Text = ds.Tables[0].Rows[0][12].ToString(); ;
-            ddl_NCsl.Text = ds.Tables[0].Rows[0][13].ToString(); ;
-            ddl_YPxh.Text = ds.Tables[0].Rows[0][14].ToString(); ;
-            ddl_YPsl.Text = ds.Tables[0].Rows[0][15].ToString(); ;
+            ddl_ZBxh.Text = ds.Tables[0].Rows[0][4].ToString();
+            ddl_ZBsl.Text = ds.Tables[0].Rows[0][5].ToString();
+            ddl_DYxh.Text = ds.Tables[0].Rows[0][6].ToString();
+            ddl_DYsl.Text = ds.Tables[0].Rows[0][7].ToString();
+            ddl_CPUxh.Text = ds.Tables[0].Rows[0][8].ToString();
+            ddl_CPUsl.Text = ds.Tables[0].Rows[0][9].ToString();
+            ddl_FSxh.Text = ds.Tables[0].Rows[0][10].ToString();
+            ddl_FSsl.Text = ds.Tables[0].Rows[0][11].ToString();
+            ddl_NCxh.Text = ds.Tables[0].Rows[0][12].ToString();
+            ddl_NCsl.Text = ds.Tables[0].Rows[0][13].ToString();
+            ddl_YPxh.Text = ds.Tables[0].Rows[0][14].ToString();
+            ddl_YPsl.Text = ds.Tables[0].Rows[0][15].ToString();
         }
         catch { }
     }
@@ -212,11 +212,11 @@ public partial class ServerAdmin_InsertPeizhi2 : System.Web.UI.Page
         {
             try
             {
-                DataSet dsNC = op.SelectPJxh("内存", ddl_NCxh.Text.Trim()); ;
+                DataSet dsNC = op.SelectPJxh("内存", ddl_NCxh.Text.Trim());
                 string strNC = dsNC.Tables[0].Rows[0][6].ToString();
                 int NC = Convert.ToInt32(strNC) * Convert.ToInt32(ddl_NCsl.Text.Trim());
 
-                DataSet dsYP = op.SelectPJxh("硬盘", ddl_YPxh.Text.Trim()); ;
+                DataSet dsYP = op.SelectPJxh("硬盘", ddl_YPxh.Text.Trim());
                 string strYP = dsYP.Tables[0].Rows[0][6].ToString();
                 int YP = Convert.ToInt32(strYP) * Convert.ToInt32(ddl_YPsl.Text.Trim());
 
@@ -310,8 +310,8 @@ public partial class ServerAdmin_InsertPeizhi2 : System.Web.UI.Page
             }
             else if (NumNC != nc  && NumYP == yp)
             {
-                string a1 = nc + "G";
-                if (a1 == dt.Rows[i]["spState"].ToString())
+                string ncState = nc + "G";
+                if (ncState == dt.Rows[i]["spState"].ToString())
                 {
                     op.UpdateServer(dt.Rows[i]["sID"].ToString(), "标准", Session["aID"].ToString(), Session["aName"].ToString(), DateTime.Now);
                 }
@@ -326,8 +326,8 @@ public partial class ServerAdmin_InsertPeizhi2 : System.Web.UI.Page
             }
             else if (NumNC == nc && NumYP != yp)
             {
-                string a2 = yp + "G";
-                if (a2 == dt.Rows[i]["spState"].ToString())
+                string ypState = yp + "G";
+                if (ypState == dt.Rows[i]["spState"].ToString())
                 {
                     op.UpdateServer(dt.Rows[i]["sID"].ToString(), "标准", Session["aID"].ToString(), Session["aName"].ToString(), DateTime.Now);
                 }

@@ -32,13 +32,13 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                     }
                 }
                 lbl_aName.Text = Session["aName"].ToString();
-                string flag = "";
+                string mode = "";
                 try
                 {
                     Request.QueryString["cRoom"].ToString();
                     Request.QueryString["cID"].ToString();
                     Request.QueryString["mID"].ToString();
-                    flag = "cRoom";
+                    mode = "cRoom";
                 }
                 catch
                 {
@@ -47,13 +47,13 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                 try
                 {
                     Request.QueryString["IP"].ToString();
-                    flag = "IP";
+                    mode = "IP";
                 }
                 catch
                 {
 
                 }
-                if (flag == "cRoom")
+                if (mode == "cRoom")
                 {
                     string JZ = Request.QueryString["cRoom"].ToString();
                     string xq = op.SearchJFbycRoom(JZ).Tables[0].Rows[0][2].ToString();
@@ -69,7 +69,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                     databind_lblsID();
                     databind_ddl_BZpeizhi();
                 }
-                else if (flag == "IP")
+                else if (mode == "IP")
                 {
                     string JZ = Request.QueryString["cRoom"].ToString();
                     string xq = op.SearchJFbycRoom(JZ).Tables[0].Rows[0][2].ToString();
@@ -93,7 +93,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
                     databind_ddl_BZpeizhi();
                 }
                 lBox_allIP();
-                if (flag == "IP") lBox_useIP.Items.Insert(0, Request.QueryString["IP"].ToString().Trim());
+                if (mode == "IP") lBox_useIP.Items.Insert(0, Request.QueryString["IP"].ToString().Trim());
             }
         }
         catch (Exception)
@@ -127,7 +127,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
     }
     protected void databind_ddlJF()
     {
-        ddl_cRoom.DataSource = op.SearchJF(ddl_sIDhead.SelectedValue.ToString()).Tables[0].DefaultView;
+        ddl_cRoom.DataSource = op.SearchJF(ddl_sIDhead.SelectedValue).Tables[0].DefaultView;
         ddl_cRoom.DataTextField = "cRoom";
         ddl_cRoom.DataValueField = "cRoom";
         ddl_cRoom.DataBind();
@@ -137,7 +137,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
         string newsID = "";
         try
         {
-            newsID = op.SelectServerSbh(ddl_sIDhead.SelectedValue.ToString()).Tables[0].Rows[0]["sID"].ToString();
+            newsID = op.SelectServerSbh(ddl_sIDhead.SelectedValue).Tables[0].Rows[0]["sID"].ToString();
             txt_sID.Text = (Convert.ToInt32(newsID.Substring(2, 4)) + 1).ToString().PadLeft(4, '0');
         }
         catch (Exception)
@@ -161,7 +161,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
 
     protected void databind_ddlCabinet()
     {
-        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue.ToString()).Tables[0].DefaultView;
+        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue).Tables[0].DefaultView;
         ddl_cID.DataTextField = "cID";
         ddl_cID.DataValueField = "cID";
         ddl_cID.DataBind();
@@ -170,10 +170,10 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
     {
         try
         {
-            int mmm = Convert.ToInt32(op.SelectCabinet(ddl_cRoom.SelectedValue, ddl_cID.SelectedValue).Tables[0].Rows[0][3].ToString());
+            int mNumber = Convert.ToInt32(op.SelectCabinet(ddl_cRoom.SelectedValue, ddl_cID.SelectedValue).Tables[0].Rows[0][3].ToString());
             string[] slist = new string[100];
             ddl_mID.Items.Clear();
-            for (int i1 = 1; i1 <= mmm; i1++)
+            for (int i1 = 1; i1 <= mNumber; i1++)
             {
                 if (op.SelectCabinetJWNuse(ddl_cRoom.SelectedValue, ddl_cID.SelectedValue, i1.ToString()).Tables[0].Rows[0]["dcState"].ToString() == "未使用")
                 {
@@ -239,7 +239,7 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
             ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('机位不能为空！');", true);
             return;
         }
-        String sIDServer = op.SearchJF(ddl_sIDhead.SelectedValue.ToString()).Tables[0].Rows[0][2].ToString() + txt_sID.Text.Trim();
+        String sIDServer = op.SearchJF(ddl_sIDhead.SelectedValue).Tables[0].Rows[0][2].ToString() + txt_sID.Text.Trim();
         if (op.SelectServerSID(sIDServer).Tables[0].Rows.Count > 0)
         {
             ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('该服务器编号已存在！');", true);
@@ -299,37 +299,37 @@ public partial class serverAdmin_InsertServer : System.Web.UI.Page
 
             try
             {
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "机箱", sJX).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sJXnu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "机箱", sJX).Tables[0].Rows[0][5].ToString()) < sJXnu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sJX + " 的机箱！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "电源", sDy).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sDynu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "电源", sDy).Tables[0].Rows[0][5].ToString()) < sDynu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sDy + " 的电源！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "主板", sZb).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sZbnu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "主板", sZb).Tables[0].Rows[0][5].ToString()) < sZbnu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sZb + " 的主板！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "CPU", sCpu).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sCpunu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "CPU", sCpu).Tables[0].Rows[0][5].ToString()) < sCpunu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sCpu + " 的CPU！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "CPU散热风扇", sCpusr).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sCpusrnu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "CPU散热风扇", sCpusr).Tables[0].Rows[0][5].ToString()) < sCpusrnu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sCpusr + " 的CPU散热风扇！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "内存", sNc).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sNcnu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "内存", sNc).Tables[0].Rows[0][5].ToString()) < sNcnu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sNc + " 的内存！请及时补充库存！');", true);
                     return;
                 }
-                if (Convert.ToInt32(op.SearchPeijian(cRoom, "硬盘", sYp).Tables[0].Rows[0][5].ToString()) < Convert.ToInt32(sYpnu))
+                if (Convert.ToInt32(op.SearchPeijian(cRoom, "硬盘", sYp).Tables[0].Rows[0][5].ToString()) < sYpnu)
                 {
                     ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "click", "alert('注意：" + cRoom + "库存中已无 型号为 " + sYp + " 的硬盘！请及时补充库存！');", true);
                     return;

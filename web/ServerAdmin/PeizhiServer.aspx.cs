@@ -156,7 +156,7 @@ public partial class serverAdmin_PeizhiServer : System.Web.UI.Page
     {
         if (Session["aID"] == null)
         {
-            ScriptManager.RegisterStartupScript(UpdatePanel1, GetType(), "click", "alert('超时！请重新登录！');location='../Default.aspx'", true); ;
+            ScriptManager.RegisterStartupScript(UpdatePanel1, GetType(), "click", "alert('超时！请重新登录！');location='../Default.aspx'", true);
             return;
         }
         else if (!op.CheckLimit(Session["aID"].ToString(), 21))
@@ -189,18 +189,18 @@ public partial class serverAdmin_PeizhiServer : System.Web.UI.Page
         string ypxh0 = op.SearchBZpeizhi(sPeizhi).Tables["tb_BZpeizhi"].Rows[0][14].ToString();
         int ypsl0 = Convert.ToInt32(op.SearchBZpeizhi(sPeizhi).Tables["tb_BZpeizhi"].Rows[0][15].ToString());
 
-        DataSet ds2 = op.SelectServerSID(Session["sID"].ToString());
+        DataSet ds = op.SelectServerSID(Session["sID"].ToString());
         // Column 6 of the part row is the size of one unit, multiplied by the count. For example,
         // a size of 8 with a count of 4 gives 32.
-        int nc0 = Convert.ToInt32(op.SelectPJxh("内存",ncxh0).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(ncsl0);
-        int yp0 = Convert.ToInt32(op.SelectPJxh("硬盘", ypxh0).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(ypsl0);
+        int nc0 = Convert.ToInt32(op.SelectPJxh("内存",ncxh0).Tables[0].Rows[0][6].ToString()) * ncsl0;
+        int yp0 = Convert.ToInt32(op.SelectPJxh("硬盘", ypxh0).Tables[0].Rows[0][6].ToString()) * ypsl0;
 
         // These lookups and conversions run before the try. A failure here is not turned into the
         // failure alert.
         int nc1 = Convert.ToInt32(op.SelectPJxh("内存",ddl_NCxh.Text.Trim()).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(ddl_NCsl.Text.Trim());//修改之后的内存大小
         int yp1 = Convert.ToInt32(op.SelectPJxh("硬盘", ddl_YPxh.Text.Trim()).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(ddl_YPsl.Text.Trim());//修改之后的硬盘大小
 
-        string cRoom = ds2.Tables[0].Rows[0]["cRoom"].ToString();
+        string cRoom = ds.Tables[0].Rows[0]["cRoom"].ToString();
         try
         {
             // The save is refused only when every model and every count equals the standard setup.

@@ -13,9 +13,7 @@ using Wuqi.Webdiyer;
 
 public partial class serverAdmin_SearchServer : System.Web.UI.Page
 {
-    cylatro.Operation op =
-
-new cylatro.Operation();
+    cylatro.Operation op = new cylatro.Operation();
     protected void Page_Load(object sender, EventArgs e)
     {
         try
@@ -242,8 +240,7 @@ new cylatro.Operation();
                 GridView1.DataBind();
                 int startLine = GridView1.Rows.Count;
                 int startjuqi = GridView1.Rows.Count;
-                string s = ((LinkButton)GridView1.Rows[0].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim();
-                if (((LinkButton)GridView1.Rows[0].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim() == key)
+                if (((LinkButton)GridView1.Rows[0].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim() == key)
                 {
                     startLine--;
                 }
@@ -251,8 +248,8 @@ new cylatro.Operation();
                 {
                     try
                     {
-                        if (((LinkButton)GridView1.Rows[m + 1].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim() ==
-                          ((LinkButton)GridView1.Rows[m].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim())
+                        if (((LinkButton)GridView1.Rows[m + 1].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim() ==
+                          ((LinkButton)GridView1.Rows[m].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim())
                         { startLine--; }
                     }
                     catch
@@ -265,15 +262,14 @@ new cylatro.Operation();
                 break;
             }
             int RowCount, AddCount;
-            Int32 PageSize = (int)this.GridView1.PageSize;
-            RowCount = Convert.ToInt32((Int32)this.GridView1.PageSize);
-            AddCount = Convert.ToInt32(this.GridView1.PageSize);
+            RowCount = this.GridView1.PageSize;
+            AddCount = this.GridView1.PageSize;
             this.GridView1.PageIndex = j;
             this.GridView1.DataBind();
             // Example: the previous page ended with A and this page reads A,A,B,C,C. AddCount
             // starts at 5. The first row matches key (4), and the pairs A-A and C-C are repeats
             // (2). That counts only B and C as new.
-            if (((LinkButton)GridView1.Rows[0].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim() == key)
+            if (((LinkButton)GridView1.Rows[0].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim() == key)
             {
                 AddCount--;
             }
@@ -281,21 +277,21 @@ new cylatro.Operation();
             {
                 try
                 {
-                    if (((LinkButton)GridView1.Rows[k + 1].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim() ==
-                        ((LinkButton)GridView1.Rows[k].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim())
+                    if (((LinkButton)GridView1.Rows[k + 1].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim() ==
+                        ((LinkButton)GridView1.Rows[k].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim())
                     { AddCount--; }
                 }
                 catch
                 {
                     // Comparing the last row with a row past the end throws. That is where the
                     // last ID is kept as key for the next page.
-                    key = ((LinkButton)GridView1.Rows[k].Cells[0].FindControl("lbtn_sID")).CommandArgument.ToString().Trim();
+                    key = ((LinkButton)GridView1.Rows[k].Cells[0].FindControl("lbtn_sID")).CommandArgument.Trim();
                     break;
                 }
             }
             i = i + AddCount;
         }
-        this.lbl_total.Text = (i).ToString();
+        this.lbl_total.Text = i.ToString();
         // Leaves the grid back on its first page after the walk.
         GridView1.PageIndex = 0;
         GridView1.DataBind();
@@ -325,7 +321,7 @@ new cylatro.Operation();
 
     protected void databind_ddlCabinet()
     {//绑定机柜的方法
-        if (ddl_cRoom.SelectedValue.ToString() == "机房")
+        if (ddl_cRoom.SelectedValue == "机房")
         {
             ddl_cID.Items.Clear();
             ddl_cID.Items.Insert(0, "机柜");
@@ -333,7 +329,7 @@ new cylatro.Operation();
         }
         else
         {
-            ddl_cID.DataSource = op.SelectCabinetCRoom(ddl_cRoom.SelectedValue.ToString()).Tables[0].DefaultView;
+            ddl_cID.DataSource = op.SelectCabinetCRoom(ddl_cRoom.SelectedValue).Tables[0].DefaultView;
             ddl_cID.DataTextField = "cID";
             ddl_cID.DataValueField = "cID";
             ddl_cID.DataBind();
@@ -364,8 +360,7 @@ new cylatro.Operation();
         int i;
         DataSet ds;
         //计算数据的条数
-        int obj = op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim());
-        i = Convert.ToInt32(obj.ToString());
+        i = op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim());
         AspNetPager1.RecordCount = i;
         //按条件查询数据并按查询连接数据库
         ds = op.SelectServer(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim(), AspNetPager1.StartRecordIndex, AspNetPager1.EndRecordIndex);
@@ -404,7 +399,7 @@ new cylatro.Operation();
 
         //服务器信息显示绑定
 
-        AspNetPager1.RecordCount = Convert.ToInt32(op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim()).ToString());
+        AspNetPager1.RecordCount = op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim());
         //按条件查询数据并按查询连接数据库
         DataSet ds;
 
@@ -424,7 +419,7 @@ new cylatro.Operation();
 
     private void databind_gvServer()
     {
-        AspNetPager1.RecordCount = Convert.ToInt32(op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim()).ToString());
+        AspNetPager1.RecordCount = op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim());
         //按条件查询数据并按查询连接数据库
         DataSet ds;
 
@@ -444,7 +439,7 @@ new cylatro.Operation();
     }
     private void databind_gvServer2()
     {
-        AspNetPager1.RecordCount = Convert.ToInt32(op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim()).ToString());
+        AspNetPager1.RecordCount = op.SelectServerTotalAll(ddl_type.Text.Trim(), txt_value.Text.Trim(), ddl_sDaikuan.Text.Trim(), ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_sXingzhi.Text.Trim(), ddl_sState.Text.Trim(), ddl_BZpeizhi.Text.Trim(), ddl_ZBxh.Text.Trim(), ddl_CPUxh.Text.Trim(), ddl_NCxh.Text.Trim(), ddl_NCsl.Text.Trim(), ddl_YPxh.Text.Trim(), ddl_YPsl.Text.Trim());
         //按条件查询数据并按查询连接数据库
         DataSet ds;
 
@@ -531,7 +526,7 @@ new cylatro.Operation();
     }
     protected void lbtn_sID_Click(object sender, EventArgs e)
     {
-        string sID = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string sID = ((LinkButton)sender).CommandArgument.Trim();
 
         Session["JQCXfs"] = ddl_type.Text.Trim();
         Session["JQCXvalue"] = txt_value.Text.Trim();
@@ -575,8 +570,8 @@ new cylatro.Operation();
             }
 
 
-            string sID = ((LinkButton)sender).CommandArgument.ToString().Trim();
-            string sState = ((LinkButton)sender).Text.ToString().Trim();
+            string sID = ((LinkButton)sender).CommandArgument.Trim();
+            string sState = ((LinkButton)sender).Text.Trim();
             if (sState == "空闲")
             {
                 op.UpdateServerState2(sID, "使用", Session["aID"].ToString(), Session["aName"].ToString(), DateTime.Now, "---");
@@ -604,13 +599,13 @@ new cylatro.Operation();
     //脚本地方
     protected void lbtn_ba_Click(object sender, EventArgs e)
     {
-        string sID = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string sID = ((LinkButton)sender).CommandArgument.Trim();
         ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "location='../NetSafeSystem/SearchBeiAnExt.aspx?sIP=" + ScriptUrlValue(sID) + "';", true);
     }
     //脚本
     protected void lbtn_ff_Click(object sender, EventArgs e)
     {
-        string sID = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string sID = ((LinkButton)sender).CommandArgument.Trim();
         ScriptManager.RegisterStartupScript(UpdatePanel1, this.GetType(), "click", "location='../NetSafeSystem/SearchFeiFa.aspx?sIP=" + ScriptUrlValue(sID) + "';", true);
     }
     private static string ScriptUrlValue(string value)

@@ -366,8 +366,8 @@ public partial class ServerAdmin_ServerPeizhi : System.Web.UI.Page
                 #region 总的内存和硬盘大小
                 // Total = column 6 of the part's SelectPJxh row × quantity. For example, a value
                 // of 8 with a quantity of 4 gives 32.
-                int bServerMemory = Convert.ToInt32(op.SelectPJxh("内存", bIDnc).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(bZslnc);
-                int bServerDisk = Convert.ToInt32(op.SelectPJxh("硬盘", bIDyp).Tables[0].Rows[0][6].ToString()) * Convert.ToInt32(bZslyp);
+                int bServerMemory = Convert.ToInt32(op.SelectPJxh("内存", bIDnc).Tables[0].Rows[0][6].ToString()) * bZslnc;
+                int bServerDisk = Convert.ToInt32(op.SelectPJxh("硬盘", bIDyp).Tables[0].Rows[0][6].ToString()) * bZslyp;
                 int mServerMemory = 0;
                 int mServerDisk = 0;
                 // Each list entry is parsed as "model(count)". The model is the text before '('

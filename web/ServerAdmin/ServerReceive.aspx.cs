@@ -39,7 +39,7 @@ public partial class ServerAdmin_ServerReceive : System.Web.UI.Page
 
     protected void lbtn_sID_Click(object sender, EventArgs e)
     {
-        string sID = ((LinkButton)sender).CommandArgument.ToString().Trim();
+        string sID = ((LinkButton)sender).CommandArgument.Trim();
         Response.Redirect("../ServerAdmin/DetailsServer.aspx?sID=" + sID);
 
     }

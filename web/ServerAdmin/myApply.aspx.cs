@@ -124,7 +124,7 @@ public partial class ServerAdmin_myApply : System.Web.UI.Page
             }
             else
             {
-                string sID = ((LinkButton)sender).CommandArgument.ToString();
+                string sID = ((LinkButton)sender).CommandArgument;
 
                 //检查托管申请流程的状态，实际该审核
                 if (op.SelectServerApplyBySID(sID).Tables[0].Rows[0]["tState"].ToString() == "未处理")

@@ -57,7 +57,7 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
     /// </summary>
     protected void databind_ddlJF()
     {
-        ddl_cRoom.DataSource = op.SearchJF(ddl_sIDhead.SelectedValue.ToString()).Tables[0].DefaultView;
+        ddl_cRoom.DataSource = op.SearchJF(ddl_sIDhead.SelectedValue).Tables[0].DefaultView;
         ddl_cRoom.DataTextField = "cRoom";
         ddl_cRoom.DataValueField = "cRoom";
         ddl_cRoom.DataBind();
@@ -70,8 +70,8 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
         string lastsID = "";
         try
         {
-            lastsID = op.SelectServerSbh(ddl_sIDhead.SelectedValue.ToString()).Tables[0].Rows[0][0].ToString();
-            lbl_sID.Text = ((Convert.ToInt32(lastsID.Substring(2, 4))) + 1).ToString().PadLeft(4, '0');
+            lastsID = op.SelectServerSbh(ddl_sIDhead.SelectedValue).Tables[0].Rows[0][0].ToString();
+            lbl_sID.Text = (Convert.ToInt32(lastsID.Substring(2, 4)) + 1).ToString().PadLeft(4, '0');
         }
         catch
         {
@@ -84,7 +84,7 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
         try
         {
             lastsID = op.SelectServerSbh(sIDhead).Tables[0].Rows[0][0].ToString();
-            lbl_sID.Text = ((Convert.ToInt32(lastsID.Substring(2, 4))) + 1).ToString().PadLeft(4, '0');
+            lbl_sID.Text = (Convert.ToInt32(lastsID.Substring(2, 4)) + 1).ToString().PadLeft(4, '0');
         }
         catch
         {
@@ -96,7 +96,7 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
     /// </summary>
     protected void databind_ddlCabinet()
     {
-        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue.ToString()).Tables[0].DefaultView;
+        ddl_cID.DataSource = op.SelectCabinetCRoomNuse(ddl_cRoom.SelectedValue).Tables[0].DefaultView;
         ddl_cID.DataTextField = "cID";
         ddl_cID.DataValueField = "cID";
         ddl_cID.DataBind();
@@ -164,8 +164,8 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
     {
         try
         {
-            string showname = op.SelectCabinetVlan(ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim()).Tables[0].Rows[0]["vlan"].ToString().Trim();
-            lBox_allVlanIP.DataSource = op.SelectCabinetVlanIP(ddl_cRoom.Text.Trim(), showname).Tables[0].DefaultView;
+            string vlan = op.SelectCabinetVlan(ddl_cRoom.Text.Trim(), ddl_cID.Text.Trim(), ddl_mID.Text.Trim()).Tables[0].Rows[0]["vlan"].ToString().Trim();
+            lBox_allVlanIP.DataSource = op.SelectCabinetVlanIP(ddl_cRoom.Text.Trim(), vlan).Tables[0].DefaultView;
             lBox_allVlanIP.DataTextField = "ip";
             lBox_allVlanIP.DataValueField = "ip";
             lBox_allVlanIP.DataBind();
@@ -212,7 +212,7 @@ public partial class ServerAdmin_ServerTrustship : System.Web.UI.Page
         }
         else
         {
-            string sID = op.SearchJF(ddl_sIDhead.SelectedValue.ToString()).Tables[0].Rows[0][2].ToString() + lbl_sID.Text.Trim();
+            string sID = op.SearchJF(ddl_sIDhead.SelectedValue).Tables[0].Rows[0][2].ToString() + lbl_sID.Text.Trim();
             string useIP = "";
             for (int i = 0; i < lBox_useIP.Items.Count; i++)
             {

@@ -30,16 +30,16 @@ public partial class serverAdmin_showLockPwd : System.Web.UI.Page
             try
             {
                 string sID = Request.QueryString["sID"].ToString();
-                string tSQL = "";
+                string sPwd = "";
                 try
                 {
-                    tSQL = op.SearchSPwd(sID).Tables[0].Rows[0]["sPwd"].ToString();
+                    sPwd = op.SearchSPwd(sID).Tables[0].Rows[0]["sPwd"].ToString();
                 }
                 catch
                 {
-                    tSQL = "服务器领取成功但还未录入密码！";
+                    sPwd = "服务器领取成功但还未录入密码！";
                 }
-                Text1.Value = tSQL;
+                Text1.Value = sPwd;
                 
                 if (Text1.Value.Trim() == "")
                 {

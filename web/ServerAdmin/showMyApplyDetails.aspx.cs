@@ -31,7 +31,7 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
 
             if (Request.QueryString["sID"] != null)//表单有跳转参数
             {
-                String tem = Request.QueryString["sID"].ToString().Trim();
+                String sID = Request.QueryString["sID"].ToString().Trim();
                 databind_ddl_BZpeizhi();//绑定配置单下拉
 
                 databind_ddlJXxh();//绑定机箱型号下拉
@@ -42,7 +42,7 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
                 databind_ddlNCxh();//绑定内存型号下拉
                 databind_ddlYPxh();//绑定硬盘型号下拉
 
-                databind_info(tem);
+                databind_info(sID);
             }
             else
             {
@@ -148,8 +148,8 @@ public partial class ServerAdmin_showMyApplyDetails : System.Web.UI.Page
         //配置相关
         try
         {
-            DataSet peizhi = op.SelectServerSID(sID);
-            ddl_sPeizhi.Text = peizhi.Tables[0].Rows[0][2].ToString();
+            DataSet serverDS = op.SelectServerSID(sID);
+            ddl_sPeizhi.Text = serverDS.Tables[0].Rows[0][2].ToString();
 
             ddl_JXxh.Text = op.SearchPeijianUse(sID, "机箱").Tables[0].Rows[0][3].ToString();
             ddl_JXsl.Text = op.SearchPeijianUse(sID, "机箱").Tables[0].Rows[0][4].ToString();
